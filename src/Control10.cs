@@ -1,0 +1,90 @@
+using UnityEngine;
+
+/// <summary>
+/// Drives the Acee found at Start from the on-screen buttons. b1–b3 are shown once the matching
+/// cooldown clock has reached its maximum.
+/// </summary>
+public class Control10 : MonoBehaviour
+{
+    public Acee player;
+    public GameObject b1;
+    public GameObject b2;
+    public GameObject b3;
+    public GameObject Chan;
+    void Start()
+    {
+        // An Acee must exist when this starts, because Update reads it every frame.
+        player = FindObjectOfType<Acee>();
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        // Chan is hidden while time is frozen at timeScale 0.
+        if (Time.timeScale == 0)
+        {
+            Chan.SetActive(false);
+        }
+        else
+        {
+            Chan.SetActive(true);
+        }
+
+        if (player.t1 >= player.max1)
+        {
+            b1.SetActive(true);
+        }
+        else
+        {
+            b1.SetActive(false);
+        }
+        if (player.t2 >= player.max2)
+        {
+            b2.SetActive(true);
+        }
+        else
+        {
+            b2.SetActive(false);
+        }
+        if (player.t3 >= player.max3)
+        {
+            b3.SetActive(true);
+        }
+        else
+        {
+            b3.SetActive(false);
+        }
+    }
+    public void cLeft()
+    {
+        player.Left();
+    }
+    public void cRight()
+    {
+        player.Right();
+    }
+    public void cThoi()
+    {
+        player.Thooi();
+    }
+    public void dJumpp()
+    {
+        player.JuMp();
+    }
+    public void eAttackkkk()
+    {
+        player.ATTACKK();
+    }
+    public void fSkill1()
+    {
+        player.Skill1();
+    }
+    public void gSkill2()
+    {
+        player.Skill2();
+    }
+    public void hSkill3()
+    {
+        player.Skill3();
+    }
+}

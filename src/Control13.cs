@@ -1,0 +1,113 @@
+using UnityEngine;
+
+/// <summary>
+/// Links on-screen buttons to the first Crocodil found at start and lights each skill button once
+/// its cooldown has run out.
+/// </summary>
+public class Control13 : MonoBehaviour
+{
+    public Crocodil player;
+
+    public GameObject b1;
+
+    public GameObject b2;
+
+    public GameObject b3;
+
+    public GameObject Chan;
+
+    // Start is called before the first frame update
+    void Start()
+    {
+        player = FindObjectOfType<Crocodil>();
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+
+        // Chan is hidden whenever the time scale is zero.
+        if (Time.timeScale == 0)
+        {
+            Chan.SetActive(false);
+        }
+        else
+        {
+            Chan.SetActive(true);
+        }
+
+        // A button is lit only when its clock has reached the matching max, and nothing else is
+        // tested here.
+        if (player.t1 >= player.max1)
+        {
+            b1.SetActive(true);
+        }
+        else
+        {
+            b1.SetActive(false);
+        }
+
+        if (player.t2 >= player.max2)
+        {
+            b2.SetActive(true);
+        }
+        else
+        {
+            b2.SetActive(false);
+        }
+
+        if (player.t3 >= player.max3)
+        {
+            b3.SetActive(true);
+        }
+        else
+        {
+            b3.SetActive(false);
+        }
+    }
+
+    /// <summary>
+    /// UI event handlers that just forward to the fighter.
+    /// </summary>
+    public void cLeft()
+    {
+        player.Left();
+    }
+
+    public void cRight()
+    {
+        player.Right();
+    }
+
+    public void cThoi()
+    {
+        player.Thooi();
+    }
+
+    public void dJumpp()
+    {
+        player.JuMp();
+    }
+
+    public void eAttackkkk()
+    {
+        player.ATTACKK();
+    }
+
+    public void fSkill1()
+    {
+        player.Skill1();
+    }
+
+    public void gSkill2()
+    {
+        player.Skill2();
+    }
+
+    public void hSkill3()
+    {
+        player.Skill3();
+    }
+
+
+}

@@ -1,0 +1,91 @@
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+/// <summary>
+/// Touch panel for the Smokee fighter. A skill button is shown only once that skill's t has reached
+/// its max. The handlers below forward presses without checking cooldowns themselves.
+/// </summary>
+public class Control21 : MonoBehaviour
+{
+    public Smokee player;
+    public GameObject b1;
+    public GameObject b2;
+    public GameObject b3;
+    public GameObject Chan;
+    // Use this for initialization
+    void Start()
+    {
+        player = FindObjectOfType<Smokee>();
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        // Hides Chan while the game is paused (timeScale 0).
+        if (Time.timeScale == 0)
+        {
+            Chan.SetActive(false);
+        }
+        else
+        {
+            Chan.SetActive(true);
+        }
+        if (player.t1 >= player.max1)
+        {
+            b1.SetActive(true);
+        }
+        else
+        {
+            b1.SetActive(false);
+        }
+        if (player.t2 >= player.max2)
+        {
+            b2.SetActive(true);
+        }
+        else
+        {
+            b2.SetActive(false);
+        }
+        if (player.t3 >= player.max3)
+        {
+            b3.SetActive(true);
+        }
+        else
+        {
+            b3.SetActive(false);
+        }
+    }
+    public void cLeft()
+    {
+        player.Left();
+    }
+    public void cRight()
+    {
+        player.Right();
+    }
+    public void cThoi()
+    {
+        player.Thooi();
+    }
+    public void dJumpp()
+    {
+        player.JuMp();
+    }
+    public void eAttackkkk()
+    {
+        player.ATTACKK();
+    }
+    public void fSkill1()
+    {
+        player.Skill1();
+    }
+    public void gSkill2()
+    {
+        player.Skill2();
+    }
+    public void hSkill3()
+    {
+        player.Skill3();
+    }
+
+}

@@ -1,0 +1,80 @@
+using UnityEngine;
+
+/// <summary>
+/// Routes the on-screen buttons to the Saboo found at start. Each skill button shows only when that
+/// skill's timer has reached its max.
+/// </summary>
+public class Control31 : MonoBehaviour
+{
+    public Saboo player;
+    public GameObject b1;
+    public GameObject b2;
+    public GameObject b3;
+    public GameObject Chan;
+    // Start is called before the first frame update
+    void Start()
+    {
+        player = FindObjectOfType<Saboo>();
+    }
+
+    // Update is called once per frame
+    void Update()
+    {      
+        // Chan is hidden while the game is paused with a time scale of zero.
+        if (Time.timeScale == 0)
+        {
+            Chan.SetActive(false);
+        }
+        else
+        {
+            Chan.SetActive(true);
+        }
+        if (player.t1>= player.max1)
+        {
+            b1.SetActive(true);
+        }
+        else{ b1.SetActive(false); }
+        if (player.t2 >= player.max2)
+        {
+            b2.SetActive(true);
+        }
+        else { b2.SetActive(false); }
+        if (player.t3 >= player.max3)
+        {
+            b3.SetActive(true);
+        }
+        else { b3.SetActive(false); }
+    }
+    public void cLeft()
+    {
+        player.Left();
+    }
+    public void cRight()
+    {
+        player.Right();
+    }
+    public void cThoi()
+    {
+        player.Thooi();
+    }
+    public void dJumpp()
+    {
+        player.JuMp();
+    }
+    public void eAttackkkk()
+    {
+        player.ATTACKK();
+    }
+    public void fSkill1()
+    {
+        player.Skill1();
+    }
+    public void gSkill2()
+    {
+        player.Skill2();
+    }
+    public void hSkill3()
+    {
+        player.Skill3();
+    }
+}

@@ -1,0 +1,432 @@
+using UnityEngine;
+using System.Collections;
+
+/// <summary>
+/// Same controller as SanjiH but bound to HelEne health and with no opponent lookup.
+/// </summary>
+public class SanjiJ : MonoBehaviour {
+	
+	Rigidbody2D mybody;
+	Animator myanim;
+	
+	public float speed;
+	public float jumpHigh;
+	bool R;
+	bool L;
+	
+	public bool ground;
+	public bool doubleJump;
+	
+	public Transform ce;
+	public LayerMask las;
+	
+	public bool att;
+	public float attTimer;
+	public float MaxAttTimer;
+	
+	public bool sk1;
+	public bool sk2;
+	public bool sk3;
+	public float demSkil1;
+	public float demSkil2;
+	public float demSkil3;
+	public GameObject au3;
+	
+	public float t1;
+	public float t2;
+	public float t3;
+	public float max1;
+	public float max2;
+	public float max3;
+	
+	public bool hurt;
+	public bool hurt1;
+	public bool hurt2;
+	public float hu1;
+	public float hu2;
+	float ht1;
+	float ht2;
+	public bool stone;
+	public bool die;
+	public bool chet;
+	
+	public float Mau;
+	public float mauMax;
+	public bool dinh ;
+	// Use this for initialization
+	void Start () {
+		Mau = mauMax;
+		t1 = 0; t2 = 0; t3 = 0;
+		mybody = GetComponent<Rigidbody2D> ();
+		myanim = GetComponent<Animator> ();
+	}
+	
+	// Update is called once per frame
+	void Update () {
+			// Timers run from the first frame, unlike SanjiH which waits for an "ene" object.
+			t1 += Time.deltaTime;
+			t2 += Time.deltaTime;
+			t3 += Time.deltaTime;
+		
+		// Death state follows HelEne health only after it goes strictly below zero; exactly zero
+		// does not trigger it.
+		if (HelEne.Mau < 0) {
+			chet = true;
+		}
+		
+		// Owner-only broadcast, buffered for others, so every frame's call is kept for late
+		// joiners.
+		if ( GetComponent<NetworkView> ().isMine) {
+			GetComponent<NetworkView>().RPC ("Aniim", RPCMode.OthersBuffered , ground , att , sk1 , sk2 , sk3 , hurt , die, chet  , Mathf.Abs (mybody.velocity.x), stone);
+		
+			
+		}
+		ground = Physics2D.OverlapCircle (ce.transform.position, 0.1f, las);
+		// Input velocity is skipped while hurt, wall-pinned or knocked down to keep knockback
+		// intact.
+		if (hurt == false && dinh == false && die == false) {
+			if (L) {
+				mybody.velocity = new Vector2 (-speed, mybody.velocity.y);
+			}
+			if (R) {
+				mybody.velocity = new Vector2 (speed, mybody.velocity.y);
+			}
+		}
+		if (ground) {
+			doubleJump = false;
+		}
+		
+		if (att) {
+			attTimer += Time.deltaTime;
+			if (attTimer > MaxAttTimer) {
+				attTimer = 0;
+				att = false;
+			}
+		}
+		if (sk1) {
+			demSkil1 += Time.deltaTime;
+			// Skill durations are fixed at 3, 2 and 4 seconds; max1-max3 are not used here.
+			if (demSkil1 > 3) {
+				demSkil1 = 0;
+				sk1 = false;
+				
+			}
+		}else{
+			demSkil1 = 0;
+		}
+		if (sk2) {
+			demSkil2 += Time.deltaTime;
+			if (demSkil2 > 2) {
+				demSkil2 = 0;
+				sk2  = false;
+				
+			}
+		}else{
+			demSkil2  = 0;
+		}
+		if (sk3) {
+			demSkil3 += Time.deltaTime;
+			if (demSkil3 > 4) {
+				// Undoes the speed of 20 set by SKK3, assuming 10 is the normal walk speed.
+				speed =10;
+				demSkil3 = 0;
+				sk3 = false;
+				
+			}
+		}else{
+			demSkil3  = 0;
+		}
+		if (hurt1) {
+			// Damage is applied every frame while hurt1 holds, so it scales with frame rate and
+			// hu1.
+			HelEne.TruMau();
+			ht1 += Time.deltaTime;
+			if (ht1 > hu1) {
+				stone = false;
+				die =false;
+				ht1 = 0;
+				hurt = false;
+				hurt1 = false;
+			}
+		}
+		if (hurt2) {
+			HelEne.TruNhiuMau();
+			
+			ht2 += Time.deltaTime;
+			if (ht2 > hu2) {
+				stone = false;
+				die =false;
+				ht2 = 0;
+				hurt = false;
+				hurt2 = false;
+			}
+		}
+	}
+	[RPC]
+	void Aniim(bool gr , bool at , bool s1s , bool s2s , bool s3s , bool hurtt , bool diee , bool chett , float sp , bool st){
+		myanim.SetBool ("ground" , gr);
+		myanim.SetBool ("att" , at);
+		myanim.SetBool ("skil1" , s1s);
+		myanim.SetBool ("skil2" , s2s);
+		myanim.SetBool ("skil3" , s3s);
+		myanim.SetBool ("hurt" , hurtt);
+		myanim.SetBool ("die" , diee);
+		myanim.SetBool ("chet" , chett);
+		myanim.SetFloat ("speed" , sp);
+		myanim.SetBool ("stone" , st);
+	}
+	public void Left(){
+		transform.localScale = new Vector3 (-3.1f , 3.1f, 1);
+		L = true;
+	}
+	
+	public void Right(){
+		transform.localScale = new Vector3 (3.1f , 3.1f, 1);
+		R = true;
+	}
+	
+	public void Thooi(){
+		R = false;
+		L = false;
+		mybody.velocity = new Vector2 (0 ,mybody.velocity.y);
+	}
+	
+	public void JuMp(){
+		if (ground) {
+			mybody.velocity = new Vector2 (mybody.velocity.x, jumpHigh);
+		}
+		// One air jump per airtime; reset happens only when Update sees ground.
+		if (ground == false && doubleJump == false) {
+			mybody.velocity = new Vector2 (mybody.velocity.x, jumpHigh);
+			doubleJump =true;
+			
+		}
+	}
+	public void ATTACKK(){
+		att = true;
+		if (transform.localScale.x >0) {
+			mybody.velocity = new Vector2 (speed/4 , mybody.velocity.y);
+		}else{
+			mybody.velocity = new Vector2 (-speed/4 , mybody.velocity.y);
+			
+		}
+	}
+	public void Skill1(){
+		if (ground && hurt == false && sk3 == false && sk2==false) {
+			GetComponent<NetworkView> ().RPC ("AudiSk1",RPCMode.OthersBuffered);
+			t1 = 0;
+			sk1 = true;
+		}
+	}
+	public void Skill2(){
+		if (ground && hurt == false && sk3 == false && sk1 == false) {
+			GetComponent<NetworkView> ().RPC ("AudiSk23",RPCMode.OthersBuffered);			
+			t2 = 0;
+			sk2= true;
+			
+		}
+	}
+	public void Skill3(){
+		// A skill needs ground, no hurt state and no other active skill.
+		if (ground && hurt == false && sk1 == false && sk2 == false) {
+			GetComponent<NetworkView> ().RPC ("AudiSk23",RPCMode.OthersBuffered);
+			t3 = 0;
+			sk3 = true;	
+			StartCoroutine (SKK3());
+		}
+	}
+	/// <summary>
+	/// Dash fires after 0.3 s in the facing direction with zero vertical velocity, then speed is
+	/// raised to 20.
+	/// </summary>
+	IEnumerator SKK3(){
+		yield return new WaitForSeconds (0.3f); 
+		if (transform.localScale.x >0) {
+			mybody.velocity = new Vector2 (speed , 0);
+		}else{
+			mybody.velocity = new Vector2 (-speed , 0);
+		}
+		speed = 20;
+	}
+	[RPC]
+	void AudiSk1(){
+		ce.gameObject.GetComponent<AudioSource>().Play ();
+	}
+	[RPC]
+	void AudiSk23(){
+		au3.gameObject.GetComponent<AudioSource>().Play ();
+	}
+	[RPC]
+	void AudiDau(){
+		GetComponent<AudioSource>().Play ();
+	}
+	
+	void OnTriggerEnter2D(Collider2D col){
+		
+		if(col.tag == "danh") {
+			GetComponent<NetworkView>().RPC ("AudiDau",RPCMode.OthersBuffered);
+			
+			hurt = true;
+			hurt1 = true;
+			// The int overload excludes 9, giving values 1..8, so the launch branch has a 1 in 8
+			// chance.
+			int so = Random.Range(1 , 9);
+			if(so == 1){
+				die = true;
+				if(transform.position.x > col.transform.position.x){
+					mybody.velocity = new Vector2(speed , jumpHigh);
+				}else{
+					mybody.velocity = new Vector2(-speed , jumpHigh);
+				}
+			}
+			else{
+				if(transform.position.x > col.transform.position.x){
+					mybody.velocity = new Vector2(speed/2 , 0);
+				}else{
+					mybody.velocity = new Vector2(-speed/2 , 0);
+				}
+			}
+			
+		}
+		if(col.tag == "cau") {
+			
+			
+			hurt = true;
+			hurt2 = true;
+			int so = Random.Range(1 , 9);
+			if(so == 1){
+				die = true;
+				if(transform.position.x > col.transform.position.x){
+					mybody.velocity = new Vector2(speed , jumpHigh);
+				}else{
+					mybody.velocity = new Vector2(-speed , jumpHigh);
+				}
+			}
+			else{
+				if(transform.position.x > col.transform.position.x){
+					mybody.velocity = new Vector2(speed/2 , 0);
+				}else{
+					mybody.velocity = new Vector2(-speed/2, 0);
+				}
+			}
+			
+		}  if(col.tag == "box") {
+			
+			
+			hurt = true;
+			hurt2 = true;
+			
+			die = true;
+			
+		} if(col.tag == "bay") {
+			
+			
+			hurt = true;
+			hurt1 = true;
+			
+			die = true;
+			if(transform.position.x > col.transform.position.x){
+				mybody.velocity = new Vector2(10, jumpHigh);
+			}else{
+				mybody.velocity = new Vector2(-10, jumpHigh);
+			}
+			
+		}
+		if(col.tag == "kik") {
+			
+			
+			hurt = true;
+			hurt2 = true;
+			
+			die = true;
+			if(transform.position.x > col.transform.position.x){
+				mybody.velocity = new Vector2(10, jumpHigh);
+			}else{
+				mybody.velocity = new Vector2(-10, jumpHigh);
+			}
+			
+		}
+		
+		// Throws if the collider has no SpriteRenderer; stone depends on the sorting layer name.
+		if(col.gameObject.GetComponent<SpriteRenderer>().sortingLayerName == "stone"){
+			stone = true;
+		}
+		
+		
+	}
+	/// <summary>
+	/// Runs each physics step during overlap, so hurt is re-armed and the random launch rerolled
+	/// continuously.
+	/// </summary>
+	void OnTriggerStay2D (Collider2D col){
+		if(col.tag == "box") {
+			
+			
+			hurt = true;
+			hurt2 = true;
+			
+			die = true;
+			
+		}
+		if(col.tag == "giu") {
+			
+			
+			hurt = true;
+			hurt2 = true;
+			
+			
+		}if(col.tag == "len") {
+			
+			
+			hurt = true;
+			hurt1 = true;
+			
+			die = true;
+			mybody.velocity = new Vector2(0, 3);
+			
+		}
+		if(col.tag == "cau") {
+			
+			
+			hurt = true;
+			hurt2 = true;
+			int so = Random.Range(1 , 9);
+			if(so == 1){
+				die = true;
+				if(transform.position.x > col.transform.position.x){
+					mybody.velocity = new Vector2(speed , jumpHigh);
+				}else{
+					mybody.velocity = new Vector2(-speed , jumpHigh);
+				}
+			}
+			else{
+				if(transform.position.x > col.transform.position.x){
+					mybody.velocity = new Vector2(speed/2 , 0);
+				}else{
+					mybody.velocity = new Vector2(-speed/2, 0);
+				}
+			}
+			
+		}
+	}
+	
+	/// <summary>
+	/// dinh is true only for airborne wall contact; other contacts reset it within the same step.
+	/// </summary>
+	void OnCollisionStay2D(Collision2D col){
+		if(col.gameObject.tag == "wall"){
+			if(ground == false){
+				dinh = true;
+			}else{
+				dinh = false;
+			}
+		}else{
+			dinh = false;
+		}
+	}
+	void OnCollisionExit2D(Collision2D col){
+		if(col.gameObject.tag == "wall"){
+			dinh = false;
+		}
+	}
+}
