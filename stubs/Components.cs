@@ -10,11 +10,16 @@ namespace UnityEngine
     {
         Dictionary<string, object> parameters = new Dictionary<string, object>();
         List<(string parameter, GameObject child)> shows = new List<(string, GameObject)>();
+        HashSet<string> triggers = new HashSet<string>();
         public string state { get; private set; }
 
         public void SetBool(string name, bool value) => parameters[name] = value;
         public void SetFloat(string name, float value) => parameters[name] = value;
-        public void SetTrigger(string name) => parameters[name] = true;
+        public void SetTrigger(string name)
+        {
+            parameters[name] = true;
+            triggers.Add(name);
+        }
         public void Play(string stateName) => state = stateName;
         public bool GetBool(string name) => parameters.TryGetValue(name, out object v) && v is bool b && b;
         public float GetFloat(string name) => parameters.TryGetValue(name, out object v) && v is float f ? f : 0;
@@ -25,12 +30,16 @@ namespace UnityEngine
         {
             foreach (var (parameter, child) in shows)
                 if (child != null) child.SetActive(GetBool(parameter));
+            // A trigger is used up by the frame that plays it.
+            foreach (string t in triggers) parameters[t] = false;
+            triggers.Clear();
         }
 
         internal override Component CloneEngine()
         {
             var a = (Animator)MemberwiseClone();
             a.parameters = new Dictionary<string, object>(parameters);
+            a.triggers = new HashSet<string>(triggers);
             a.shows = new List<(string, GameObject)>(shows);
             return a;
         }

@@ -79,7 +79,7 @@ namespace UnityEngine
 
     public static class Physics2D
     {
-        public static float gravity = -9.81f;
+        public static float gravity = -9.81f, friction = 0.4f;
         const float Touch = 0.01f;
         static readonly HashSet<(Collider2D, Collider2D)> triggers = new HashSet<(Collider2D, Collider2D)>();
         static readonly HashSet<(Collider2D, Collider2D)> contacts = new HashSet<(Collider2D, Collider2D)>();
@@ -132,7 +132,7 @@ namespace UnityEngine
                 body.transform.position += (Vector3)(body.velocity * dt);
                 foreach (Collider2D own in all.Where(c => !c.isTrigger && c.attachedRigidbody == body))
                     foreach (Collider2D wall in all.Where(c => !c.isTrigger && c.attachedRigidbody == null))
-                        PushOut(body, own, wall);
+                        PushOut(body, own, wall, dt);
             }
             var nowTriggers = new HashSet<(Collider2D, Collider2D)>();
             var nowContacts = new HashSet<(Collider2D, Collider2D)>();
@@ -150,7 +150,7 @@ namespace UnityEngine
                    (self, other) => new Collision2D { collider = other });
         }
 
-        static void PushOut(Rigidbody2D body, Collider2D own, Collider2D wall)
+        static void PushOut(Rigidbody2D body, Collider2D own, Collider2D wall, float dt)
         {
             if (!own.Overlaps(wall, 0)) return;
             Vector2 a = own.center, b = wall.center, ha = own.half, hb = wall.half;
@@ -160,6 +160,9 @@ namespace UnityEngine
                 float dir = a.y >= b.y ? 1 : -1;
                 body.transform.position += new Vector3(0, dir * py, 0);
                 if (body.velocity.y * dir < 0) body.velocity.y = 0;
+                // Resting on it, the body slides to a stop as friction slows it.
+                float slow = dir > 0 ? friction * -gravity * body.gravityScale * dt : 0;
+                body.velocity.x = Math.Sign(body.velocity.x) * Math.Max(Math.Abs(body.velocity.x) - slow, 0);
             }
             else
             {

@@ -12,6 +12,8 @@ namespace UnityEngine
     public static class PlayerLoop
     {
         internal static double now;
+        // What the scripts threw, as Unity's console would log it; the loop goes on.
+        public static readonly List<string> errors = new List<string>();
         static int frame;
         static readonly List<Coroutine> coroutines = new List<Coroutine>();
         static readonly List<(MonoBehaviour owner, MethodInfo method, double next, float rate)> invokes =
@@ -41,7 +43,7 @@ namespace UnityEngine
                 var (owner, method, next, rate) = invokes[i];
                 if (next > now + 1e-6 || !Alive(owner)) continue;
                 invokes[i] = (owner, method, rate > 0 ? next + rate : double.MaxValue, rate);
-                method.Invoke(owner, null);
+                Safe(owner, method.Name, () => method.Invoke(owner, null));
             }
             invokes.RemoveAll(x => x.owner.destroyed || x.next == double.MaxValue);
             foreach (GameObject go in GameObject.Live())
@@ -68,6 +70,7 @@ namespace UnityEngine
             coroutines.Clear();
             invokes.Clear();
             doomed.Clear();
+            errors.Clear();
             Time.timeScale = 1;
         }
 
@@ -79,7 +82,8 @@ namespace UnityEngine
         {
             MethodInfo m = mb.Message(name);
             if (m == null) return;
-            object r = m.Invoke(mb, null);
+            object r = null;
+            Safe(mb, name, () => r = m.Invoke(mb, null));
             if (r is IEnumerator e) mb.StartCoroutine(e);
         }
 
@@ -88,7 +92,17 @@ namespace UnityEngine
             foreach (MonoBehaviour mb in go.components.OfType<MonoBehaviour>().ToList())
             {
                 MethodInfo m = mb.Message(name);
-                if (m != null) m.Invoke(mb, m.GetParameters().Length == 0 ? null : new[] { arg });
+                if (m != null) Safe(mb, name, () => m.Invoke(mb, m.GetParameters().Length == 0 ? null : new[] { arg }));
+            }
+        }
+
+        static void Safe(MonoBehaviour mb, string what, Action call)
+        {
+            try { call(); }
+            catch (Exception e)
+            {
+                if (e is TargetInvocationException t) e = t.InnerException;
+                errors.Add(e.GetType().Name + " in " + mb.GetType().Name + "." + what + ": " + e.Message);
             }
         }
 
@@ -102,7 +116,10 @@ namespace UnityEngine
 
         static void Resume(Coroutine co)
         {
-            if (!co.owner.gameObject.activeInHierarchy || co.owner.destroyed || !co.routine.MoveNext())
+            bool more = false;
+            if (co.owner.gameObject.activeInHierarchy && !co.owner.destroyed)
+                Safe(co.owner, "coroutine", () => more = co.routine.MoveNext());
+            if (!more)
             {
                 coroutines.Remove(co);
                 return;
