@@ -159,7 +159,7 @@ public class Enemy : MonoBehaviour {
 					mybody.velocity = new Vector2 (-10, 12);
 				}
 		}
-		if (col.tag == "kik1") {
+		if (col.tag == "kik") {
 			hurt = true;
 			die = true;
 			   if (transform.position.x > col.transform.position.x) {

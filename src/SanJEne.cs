@@ -6,7 +6,7 @@ using UnityEngine;
 /// AI fighter that drives the HealthEne side and fights the object tagged "pla". The sign of
 /// localScale.x is its only facing state.
 /// </summary>
-public class SanjEne : MonoBehaviour
+public class SanJEne : MonoBehaviour
 {
     private Rigidbody2D mybody;
     private Animator myanim;

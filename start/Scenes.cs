@@ -91,9 +91,12 @@ public static class Scenes
         MenuButtons(exit);
         exit.SetActive(false);
         new GameObject("EndFight").AddComponent<EndFight>().thoat = exit;
-        new GameObject("Main Camera").AddComponent<CameraMove>();
-        // The marines wait, inactive, until the hero is in the fight (Program activates them).
+        // The camera and the marines wait, inactive, until the hero is in the fight.
         waiting.Clear();
+        var camera = new GameObject("Main Camera");
+        camera.AddComponent<CameraMove>();
+        camera.SetActive(false);
+        waiting.Add(camera);
         foreach (var (name, x) in new[] { ("HaiQuan", 4f), ("HqBan", 8f) })
         {
             var marine = (GameObject)Object.Instantiate(Prefabs.Fighter(Prefabs.Game.GetType(name)), new Vector3(x, 1, 0), Quaternion.identity);
@@ -102,7 +105,7 @@ public static class Scenes
         }
     }
 
-    // Called after each frame: the waiting marines join once a hero of the player's side is in.
+    // Called after each frame: what waits joins once a fighter of the player's side is in.
     public static void Update()
     {
         if (waiting.Count == 0 || GameObject.FindGameObjectWithTag("pla") == null) return;

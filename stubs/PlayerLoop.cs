@@ -102,7 +102,7 @@ namespace UnityEngine
             catch (Exception e)
             {
                 if (e is TargetInvocationException t) e = t.InnerException;
-                errors.Add(e.GetType().Name + " in " + mb.GetType().Name + "." + what + ": " + e.Message);
+                errors.Add(e.GetType().Name + " in " + mb.GetType().Name + "." + what + ": " + e.Message + " " + e.StackTrace?.Split("\n")[0].Trim());
             }
         }
 
