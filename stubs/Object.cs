@@ -105,7 +105,6 @@ namespace UnityEngine
         public bool activeSelf { get; internal set; } = true;
         public Transform transform { get; }
 
-        public GameObject() : this("New Game Object") { }
         public GameObject(string name)
         {
             this.name = name;
@@ -150,7 +149,7 @@ namespace UnityEngine
     {
         public GameObject gameObject { get; internal set; }
         public Transform transform => gameObject.transform;
-        public string tag { get => gameObject.tag; set => gameObject.tag = value; }
+        public string tag => gameObject.tag;
         public T GetComponent<T>() => gameObject.GetComponent<T>();
         internal virtual Component CloneEngine() => (Component)MemberwiseClone();
     }

@@ -61,7 +61,6 @@ namespace UnityEngine
     {
         public Collider2D collider { get; internal set; }
         public GameObject gameObject => collider.gameObject;
-        public Transform transform => collider.transform;
     }
 
     public struct RaycastHit2D
@@ -79,7 +78,7 @@ namespace UnityEngine
 
     public static class Physics2D
     {
-        public static float gravity = -9.81f, friction = 0.4f;
+        const float Gravity = -9.81f, Friction = 0.4f;
         const float Touch = 0.01f;
         static readonly HashSet<(Collider2D, Collider2D)> triggers = new HashSet<(Collider2D, Collider2D)>();
         static readonly HashSet<(Collider2D, Collider2D)> contacts = new HashSet<(Collider2D, Collider2D)>();
@@ -128,7 +127,7 @@ namespace UnityEngine
             foreach (Rigidbody2D body in GameObject.Live().Select(g => g.GetComponent<Rigidbody2D>()).Where(b => b != null))
             {
                 if (body.isKinematic) continue;
-                body.velocity.y += gravity * body.gravityScale * dt;
+                body.velocity.y += Gravity * body.gravityScale * dt;
                 body.transform.position += (Vector3)(body.velocity * dt);
                 foreach (Collider2D own in all.Where(c => !c.isTrigger && c.attachedRigidbody == body))
                     foreach (Collider2D wall in all.Where(c => !c.isTrigger && c.attachedRigidbody == null))
@@ -161,7 +160,7 @@ namespace UnityEngine
                 body.transform.position += new Vector3(0, dir * py, 0);
                 if (body.velocity.y * dir < 0) body.velocity.y = 0;
                 // Resting on it, the body slides to a stop as friction slows it.
-                float slow = dir > 0 ? friction * -gravity * body.gravityScale * dt : 0;
+                float slow = dir > 0 ? Friction * -Gravity * body.gravityScale * dt : 0;
                 body.velocity.x = Math.Sign(body.velocity.x) * Math.Max(Math.Abs(body.velocity.x) - slow, 0);
             }
             else

@@ -12,7 +12,7 @@ namespace UnityEngine
         public Vector3 localScale = Vector3.one;
         public Quaternion rotation = Quaternion.identity;
 
-        public Transform parent { get => parentT; set => SetParent(value); }
+        public Transform parent => parentT;
         public Transform root => parentT == null ? this : parentT.root;
 
         public void SetParent(Transform p)
