@@ -145,8 +145,10 @@ public static class Program
         var parts = new List<string> { "scene " + SceneManager.GetActiveScene().name };
         MonoBehaviour hero = Hero();
         if (hero != null) parts.Add("hero " + hero.GetType().Name + " " + (Vector2)hero.transform.position);
-        parts.Add("HealthPla " + HealthPla.Mau.ToString("0.0", CultureInfo.InvariantCulture));
-        parts.Add("HealthEne " + HealthEne.Mau.ToString("0.0", CultureInfo.InvariantCulture));
+        string Health(string bar, float mau) => bar + " " + mau.ToString("0.0", CultureInfo.InvariantCulture);
+        bool net = SceneManager.GetActiveScene().name == "Net";
+        parts.Add(net ? Health("HelPla", HelPla.Mau) : Health("HealthPla", HealthPla.Mau));
+        parts.Add(net ? Health("HelEne", HelEne.Mau) : Health("HealthEne", HealthEne.Mau));
         parts.Add("gold " + Kiemvang.va + " score " + Kiemvang.wan);
         MonoBehaviour panel = Panel();
         if (panel != null)
