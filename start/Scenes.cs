@@ -1,5 +1,6 @@
 // The scenes, built in code as the editor's scenes would hold them, and registered with the
 // SceneManager stand-in under their names.
+using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -8,7 +9,7 @@ using UnityEngine.UI;
 public static class Scenes
 {
     public static string NetHero = "Luffy";
-    static readonly System.Collections.Generic.List<GameObject> waiting = new System.Collections.Generic.List<GameObject>();
+    static readonly List<GameObject> waiting = new List<GameObject>();
 
     public static void Register()
     {
