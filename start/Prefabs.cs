@@ -40,14 +40,14 @@ public static class Prefabs
     public static bool IsFighter(Type t) =>
         t.IsSubclassOf(typeof(MonoBehaviour)) && t.GetField("speed") != null &&
         t.GetMethod("OnTriggerEnter2D", BindingFlags.NonPublic | BindingFlags.Instance) != null;
-    public static IEnumerable<Type> Fighters => Game.GetTypes().Where(IsFighter).OrderBy(t => t.Name, StringComparer.Ordinal);
+    public static readonly List<Type> Fighters = Game.GetTypes().Where(IsFighter).OrderBy(t => t.Name, StringComparer.Ordinal).ToList();
     public static bool EnemySide(Type t) => Regex.IsMatch(t.Name, "(En|E|Ene|PE)$") || OtherEnemies.Contains(t.Name);
 
     // The player-controlled heroes and their panels, in ControlN order; the AI allies.
-    public static List<Type> Panels =>
+    public static readonly List<Type> Panels =
         Enumerable.Range(0, 100).Select(n => Game.GetType("Control" + n)).Where(t => t != null).ToList();
-    public static List<Type> Heroes => Panels.Select(p => p.GetField("player").FieldType).ToList();
-    public static List<Type> Allies =>
+    public static readonly List<Type> Heroes = Panels.Select(p => p.GetField("player").FieldType).ToList();
+    public static readonly List<Type> Allies =
         Fighters.Where(t => !EnemySide(t) && Regex.IsMatch(t.Name, "(Pla|P|Pl|PP)$") && !Heroes.Contains(t)).ToList();
 
     public static GameObject Fighter(Type type)

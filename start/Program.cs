@@ -55,6 +55,10 @@ public static class Program
 
     static T Find<T>() where T : UnityEngine.Object => UnityEngine.Object.FindObjectOfType<T>();
 
+    // FindObjectOfType for a script class known only at run time.
+    public static MonoBehaviour Find(Type type) =>
+        (MonoBehaviour)typeof(UnityEngine.Object).GetMethod("FindObjectOfType").MakeGenericMethod(type).Invoke(null, null);
+
     // Carries out one command and runs its frames; returns the one-line answer of a refusal, else null.
     public static string Command(string line)
     {
@@ -126,8 +130,7 @@ public static class Program
     // The on-screen panel of the hero: a ControlN, or the DK panel of the host.
     static MonoBehaviour Panel() =>
         Prefabs.Panels.Concat(new[] { "DK1", "DK3" }.Select(Prefabs.Game.GetType))
-            .Select(t => (MonoBehaviour)typeof(UnityEngine.Object).GetMethod("FindObjectOfType").MakeGenericMethod(t).Invoke(null, null))
-            .FirstOrDefault(p => p != null);
+            .Select(Find).FirstOrDefault(p => p != null);
 
     // The player's hero: the picked one in a fight, the host in the Net scene.
     static MonoBehaviour Hero()
@@ -136,8 +139,7 @@ public static class Program
         int k = PlayerPrefs.GetInt("pla1");
         Type type = scene == "Net" ? Prefabs.Game.GetType(Prefabs.Net[Scenes.NetHero].host)
                   : scene == "Fight" && k >= 1 && k <= Prefabs.Heroes.Count ? Prefabs.Heroes[k - 1] : null;
-        return type == null ? null
-            : (MonoBehaviour)typeof(UnityEngine.Object).GetMethod("FindObjectOfType").MakeGenericMethod(type).Invoke(null, null);
+        return type == null ? null : Find(type);
     }
 
     public static string Status()

@@ -110,7 +110,7 @@ public static class Scenes
     public static void Update()
     {
         if (waiting.Count == 0 || GameObject.FindGameObjectWithTag("pla") == null) return;
-        foreach (GameObject marine in waiting.Where(m => m != null)) marine.SetActive(true);
+        foreach (GameObject go in waiting.Where(g => g != null)) go.SetActive(true);
         waiting.Clear();
     }
 

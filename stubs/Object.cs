@@ -99,7 +99,7 @@ namespace UnityEngine
     {
         internal static readonly List<GameObject> scene = new List<GameObject>();
         internal readonly List<Component> components = new List<Component>();
-        internal bool keep, prefab;
+        internal bool keep;
         public string tag = "Untagged";
         public int layer;
         public bool activeSelf { get; internal set; } = true;
@@ -135,7 +135,6 @@ namespace UnityEngine
         // Takes a built hierarchy out of the scene to serve as a prefab asset for Instantiate.
         public void MakePrefab()
         {
-            prefab = true;
             foreach (Transform child in transform.children) child.gameObject.MakePrefab();
             scene.Remove(this);
         }

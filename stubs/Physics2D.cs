@@ -124,13 +124,15 @@ namespace UnityEngine
         internal static void Step(float dt)
         {
             List<Collider2D> all = Colliders();
+            var bodyOf = all.ToDictionary(c => c, c => c.attachedRigidbody, ReferenceEqualityComparer.Instance);
+            List<Collider2D> walls = all.Where(c => !c.isTrigger && bodyOf[c] == null).ToList();
             foreach (Rigidbody2D body in GameObject.Live().Select(g => g.GetComponent<Rigidbody2D>()).Where(b => b != null))
             {
                 if (body.isKinematic) continue;
                 body.velocity.y += Gravity * body.gravityScale * dt;
                 body.transform.position += (Vector3)(body.velocity * dt);
-                foreach (Collider2D own in all.Where(c => !c.isTrigger && c.attachedRigidbody == body))
-                    foreach (Collider2D wall in all.Where(c => !c.isTrigger && c.attachedRigidbody == null))
+                foreach (Collider2D own in all.Where(c => !c.isTrigger && bodyOf[c] == body))
+                    foreach (Collider2D wall in walls)
                         PushOut(body, own, wall, dt);
             }
             var nowTriggers = new HashSet<(Collider2D, Collider2D)>();
@@ -139,7 +141,7 @@ namespace UnityEngine
                 for (int j = i + 1; j < all.Count; j++)
                 {
                     Collider2D a = all[i], b = all[j];
-                    Rigidbody2D ra = a.attachedRigidbody, rb = b.attachedRigidbody;
+                    Rigidbody2D ra = bodyOf[a], rb = bodyOf[b];
                     if (ra == null && rb == null || ra == rb) continue;
                     if (a.isTrigger || b.isTrigger) { if (a.Overlaps(b, 0)) nowTriggers.Add((a, b)); }
                     else if (a.Overlaps(b, Touch)) nowContacts.Add((a, b));

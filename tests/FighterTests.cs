@@ -57,7 +57,7 @@ public class FighterTests
         Game.Fresh();
         int k = Prefabs.Heroes.FindIndex(t => t.Name == name) + 1;
         Game.Do("pick " + k, "fight", "wait 5");
-        MonoBehaviour hero = Hero(name);
+        MonoBehaviour hero = Program.Find(Prefabs.Game.GetType(name));
         string Lit() => Program.Status().Split(" | ").First(p => p.StartsWith("buttons"));
         Assert.Equal("buttons b1 b2 b3", Lit());
 
@@ -75,7 +75,4 @@ public class FighterTests
         Game.Do("wait 2");
         Assert.Equal("buttons b1 b2 b3", Lit());
     }
-
-    static MonoBehaviour Hero(string name) =>
-        (MonoBehaviour)typeof(Object).GetMethod("FindObjectOfType").MakeGenericMethod(Prefabs.Game.GetType(name)).Invoke(null, null);
 }

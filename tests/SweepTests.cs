@@ -10,7 +10,7 @@ public class SweepTests
                                          "skill1", "wait 2", "skill2", "wait 2", "skill3", "wait 2" };
 
     // Runs a fighter for about ten seconds; true when it moved, attacked or used a skill.
-    static bool Acts(Func<MonoBehaviour> fighter, Action drive)
+    static bool Acts(Func<MonoBehaviour> fighter, bool pressed)
     {
         MonoBehaviour f = fighter();
         Vector3 from = f.transform.position;
@@ -22,7 +22,13 @@ public class SweepTests
             acted |= Math.Abs(f.transform.position.x - from.x) > 0.1f || a.GetBool("att") ||
                      a.GetBool("skil1") || a.GetBool("skil2") || a.GetBool("skil3");
         }
-        for (int i = 0; i < 100; i++) { drive?.Invoke(); Look(); Program.Run(0.1f); }
+        for (int i = 0; i < 100; i++)
+        {
+            // The panel's buttons, one every half second.
+            if (pressed && i % 5 == 0 && i / 5 < Presses.Length) Program.Command(Presses[i / 5]);
+            Look();
+            Program.Run(0.1f);
+        }
         return acted;
     }
 
@@ -31,24 +37,22 @@ public class SweepTests
     {
         var failed = new List<string>();
         var placed = new HashSet<string>();
-        void Check(string name, Func<MonoBehaviour> fighter, Action drive = null)
+        void Check(string name, Func<MonoBehaviour> fighter, bool pressed = false)
         {
             placed.Add(name);
             if (fighter() == null) { failed.Add(name + ": not placed"); return; }
-            bool acted = Acts(fighter, drive);
+            bool acted = Acts(fighter, pressed);
             if (!acted) failed.Add(name + ": never acts");
             failed.AddRange(PlayerLoop.errors.Distinct().Select(e => name + ": " + e));
         }
-        MonoBehaviour Of(Type t) =>
-            (MonoBehaviour)typeof(UnityEngine.Object).GetMethod("FindObjectOfType").MakeGenericMethod(t).Invoke(null, null);
+        MonoBehaviour Of(Type t) => Program.Find(t);
 
         List<Type> heroes = Prefabs.Heroes, allies = Prefabs.Allies;
         for (int k = 1; k <= heroes.Count; k++)
         {
             Game.Fresh();
             Game.Do("pick " + k, "fight", "wait 3");
-            int i = 0;
-            Check(heroes[k - 1].Name, () => Of(heroes[k - 1]), () => { if (i % 5 == 0 && i / 5 < Presses.Length) Program.Command(Presses[i / 5]); i++; });
+            Check(heroes[k - 1].Name, () => Of(heroes[k - 1]), true);
         }
         for (int n = 1; n <= allies.Count; n++)
         {
@@ -66,9 +70,8 @@ public class SweepTests
         {
             Game.Fresh();
             Game.Do("net " + hero);
-            int i = 0;
             var pair = Prefabs.Net[hero];
-            Check(pair.host, () => Of(Prefabs.Game.GetType(pair.host)), () => { if (i % 5 == 0 && i / 5 < Presses.Length) Program.Command(Presses[i / 5]); i++; });
+            Check(pair.host, () => Of(Prefabs.Game.GetType(pair.host)), true);
             placed.Add(pair.join);
         }
         // The rest, the minion Plaayer, joins the fight as the editor would place it.
