@@ -90,11 +90,13 @@ public static class Program
                 gold.LuuVang();
                 break;
             case "spawn":
-                Type enemy = w.Length > 1 ? Prefabs.Fighters.FirstOrDefault(t => t.Name == w[1] && Prefabs.EnemySide(t)) : null;
+                Type enemy = w.Length > 1 ? Prefabs.Fighters.FirstOrDefault(t => t.Name == w[1] && (Prefabs.EnemySide(t) || t.Name == "Plaayer")) : null;
                 if (enemy == null) return "no enemy-side fighter named " + (w.Length > 1 ? w[1] : "");
                 if (SceneManager.GetActiveScene().name != "Fight") return "no fight here";
                 GameObject hero = Hero()?.gameObject;
-                float x = hero != null ? hero.transform.position.x + 6 : 0;
+                // 6 from the hero, on the side with room inside the walls (ground from x -15 to 15).
+                float x = hero != null ? hero.transform.position.x : -6;
+                x += x + 6 < 14 ? 6 : -6;
                 UnityEngine.Object.Instantiate(Prefabs.Fighter(enemy), new Vector3(x, 1, 0), Quaternion.identity);
                 break;
             case "net":

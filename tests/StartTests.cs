@@ -15,7 +15,7 @@ public class StartTests
     }
 
     [Fact]
-    public void FightIsRefusedUntilAHeroIsPickedThenSpawnsHeroHelpersAndPanel()
+    public void FightIsRefusedUntilAHeroIsPickedThenSpawnsHeroHelpersAndPanelAndSpawnLandsInsideTheWalls()
     {
         Game.Fresh();
         Game.Do("fight");
@@ -27,6 +27,13 @@ public class StartTests
         Assert.Null(Game.Find<Control3>());
         Game.Do("wait 2");
         Assert.NotNull(Game.Find<Control3>());
+
+        // The hero against the right wall: the spawned fighter lands on its left, on the ground.
+        Game.Find<Sanjii>().transform.position = new Vector3(14.5f, 0.9f, 0);
+        Game.Do("spawn ArlongEn", "wait 1");
+        Vector3 at = Game.Find<ArlongEn>().transform.position;
+        Assert.InRange(at.x, -15f, 15f);
+        Assert.InRange(at.y, 0.8f, 1f);
     }
 
     [Fact]

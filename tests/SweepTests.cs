@@ -74,12 +74,11 @@ public class SweepTests
             Check(pair.host, () => Of(Prefabs.Game.GetType(pair.host)), true);
             placed.Add(pair.join);
         }
-        // The rest, the minion Plaayer, joins the fight as the editor would place it.
+        // The rest, the player's minion Plaayer, is spawned beside the hero against the marines.
         foreach (Type other in Prefabs.Fighters.Where(t => !placed.Contains(t.Name)).ToList())
         {
             Game.Fresh();
-            Game.Do("pick 1", "fight", "wait 1", "spawn ArlongEn");
-            Game.Place(other, -4, 1);
+            Game.Do("pick 1", "fight", "wait 1", "spawn " + other.Name);
             Check(other.Name, () => Of(other));
         }
         Assert.Equal(Prefabs.Fighters.Count(), placed.Count);
