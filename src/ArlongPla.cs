@@ -115,11 +115,11 @@ public class ArlongPla : MonoBehaviour
 
         // Facing is set half a second after the frame that saw the side, using x scale -3 for left
         // and 3 for right.
-        if (transform.position.x > plaa.transform.position.x)
+        if (plaa != null && transform.position.x > plaa.transform.position.x)
         {
             StartCoroutine(XOOay1());
         }
-        else 
+        else if (plaa != null) 
         {
             StartCoroutine(XOOay2());
         }
@@ -137,7 +137,7 @@ public class ArlongPla : MonoBehaviour
             sightAtt = Physics2D.Linecast(stat.transform.position, attt.transform.position, mas);
         }
 
-        if (sightAtt == true)
+        if (sightAtt == true && hurt == false && sk1 == false && sk2 == false && sk3 == false && chet == false)
         {
             Attackk();
         }
