@@ -409,6 +409,7 @@ public class Boa : MonoBehaviour
         // From here until sk3 clears at 3 s, speed and jumpHigh are 0, so every knockback the
         // trigger handlers build from them is a zero vector, and jumps do nothing.
         mybody.isKinematic = true;
+        mybody.velocity = Vector2.zero;
         speed = 0;
         jumpHigh = 0;
          // Each volley spawns skil3[i] at us[i] for i = 0..2, so both arrays need at least three
