@@ -102,12 +102,12 @@ public class BoaE : MonoBehaviour {
 			doubleJump =false;
 		}
 		// The sight line is only re-cast when no skill or hurt is active. Otherwise the last
-		// result stays, and the attack state carries on from it.
+		// result stays, and the attack state carries on from it unless the boss is hurt.
 		if(hurt==false && sk1==false && sk2==false && sk3==false){
 			Debug.DrawLine(stat.transform.position, attt.transform.position, Color.red);
 			sightAtt = Physics2D.Linecast(stat.transform.position, attt.transform.position, mas);
 		}
-		if(sightAtt==true){
+		if(sightAtt==true && hurt==false && chet==false){
 			Attackk();
 			
 		}
