@@ -96,10 +96,10 @@ public class CrocodiPl : MonoBehaviour {
         ground=Physics2D.OverlapCircle(ce.transform.position,0.1f,las);
         // The flip is delayed by 0.5 s and restarted each frame, so facing trails the rival's side
         // by half a second. Negative x scale faces left.
-        if (transform.position.x>plaa.transform.position.x)
+        if (plaa != null && transform.position.x>plaa.transform.position.x)
         {
             StartCoroutine(XOOay1());
-        }else
+        }else if (plaa != null)
         {
             StartCoroutine(XOOay2());
         }
@@ -114,7 +114,7 @@ public class CrocodiPl : MonoBehaviour {
         sightAtt=Physics2D.Linecast(stat.transform.position,attt.transform.position,mas);
         }
 
-        if (sightAtt)
+        if (sightAtt&&!hurt&&!die&&!chet)
         {
             Attackk();
         }else
