@@ -88,14 +88,14 @@ public class EnellP : MonoBehaviour
         // ground is computed after Movve, so Movve and Jumpp in this frame still see last frame's
         // value.
         ground = Physics2D.OverlapCircle(ce.transform.position, 0.1f, las);
-        if (transform.position.x > plaa.transform.position.x)
+        if (plaa != null && transform.position.x > plaa.transform.position.x)
         {
             // A coroutine starts every frame, and each sets the facing half a second later.
             // Turning toward the foe therefore lags by 0.5 s, with many coroutines pending at
             // once.
             StartCoroutine(XOOay1());
         }
-        else
+        else if (plaa != null)
         {
             StartCoroutine(XOOay2());
         }
@@ -113,7 +113,7 @@ public class EnellP : MonoBehaviour
             sightAtt = Physics2D.Linecast(stat.transform.position, attt.transform.position, mas);
         }
 
-        if (sightAtt == true)
+        if (sightAtt == true && chet == false && hurt == false)
         {
             Attackk();
         }
