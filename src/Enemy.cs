@@ -88,6 +88,9 @@ public class Enemy : MonoBehaviour {
 	/// Pushes toward the facing side, the opposite of the walk direction used in Update.
 	/// </summary>
 	public void Attackk () {
+		if (die == true || chet == true || hurt == true) {
+			return;
+		}
 		att = true;
 		if (transform.localScale.x > 0) {
 			mybody.velocity = new Vector2 (speed, mybody.velocity.y);
