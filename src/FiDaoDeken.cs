@@ -43,6 +43,7 @@ public class FiDaoDeken : MonoBehaviour
     
     IEnumerator BayNao(float delay){
         yield return new WaitForSeconds(delay);
+        if (oper == null) yield break;
         // Zero gravity keeps the homing flight straight.
         GetComponent<Rigidbody2D>().gravityScale = 0;
         Vector3 mousePos = oper.transform.position;
