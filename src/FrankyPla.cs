@@ -89,8 +89,8 @@ public class FrankyPla : MonoBehaviour {
 
 	void Update () {
 
-        // The opponent is looked up again every frame. If no object tagged "ene" exists, the null
-        // result throws at plaa.transform below.
+        // The opponent is looked up again every frame. If no object tagged "ene" exists, the facing
+        // check below is skipped.
         plaa = GameObject.FindGameObjectWithTag("ene");
 
         // Movement waits until demm passes 3, about three seconds after start. The counter stops
@@ -121,11 +121,11 @@ public class FrankyPla : MonoBehaviour {
 
         // A coroutine starts every frame and applies its facing 0.5 s later, so turning trails the
         // opponent by half a second and the size is forced to 3.
-        if(transform.position.x > plaa.transform.position.x)
+        if(plaa != null && transform.position.x > plaa.transform.position.x)
             {
                 StartCoroutine(XOOay1());
             }
-            else 
+            else if (plaa != null) 
             {
                 StartCoroutine(XOOay2());
             }
@@ -139,11 +139,11 @@ public class FrankyPla : MonoBehaviour {
         {
             Debug.DrawLine(stat.transform.position, attt.transform.position, Color.red);
             // Skipped while hurt or in a skill, so sightAtt keeps its last value and Attackk can
-            // keep running.
+            // keep running during a skill.
             sightAtt = Physics2D.Linecast(stat.transform.position, attt.transform.position, mas);
         }
           
-        if (sightAtt)
+        if (sightAtt && hurt == false && chet == false)
         {
             Attackk();
         }
