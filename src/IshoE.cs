@@ -138,8 +138,8 @@ public class IshoE : MonoBehaviour
             sightAtt = Physics2D.Linecast(stat.transform.position, attt.transform.position, mas);
         }
         // This runs after Movve, so the attack lunge overrides any walk chosen this frame. att
-        // simply follows sightAtt.
-        if (sightAtt)
+        // follows sightAtt while the fighter is not hurt, knocked down or dead.
+        if (sightAtt && !hurt && !chet && !die)
         {
             Attackk();
         }
