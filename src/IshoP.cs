@@ -73,8 +73,8 @@ public class IshoP : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-    	// The opponent is looked up again every frame, so an object tagged "ene" must exist on
-    	// every frame; its position is read below.
+    	// The opponent is looked up again every frame; while none exists, the facing check below is
+    	// skipped.
     	plaa = GameObject.FindGameObjectWithTag("ene");
     	if (demm < 3f)
     	{
@@ -97,11 +97,11 @@ public class IshoP : MonoBehaviour
         ground = Physics2D.OverlapCircle(ce.transform.position, 0.1f, las);
 		// This starts a new coroutine every frame, and each one sets the facing after 0.5 s.
 		// Turning therefore trails the opponent crossing sides by about half a second.
-		if (transform.position.x > plaa.transform.position.x)
+		if (plaa != null && transform.position.x > plaa.transform.position.x)
 		{
 			StartCoroutine(XOOay1());
 		}
-		else
+		else if (plaa != null)
 		{
 			StartCoroutine(XOOay2());
 		}
@@ -116,7 +116,7 @@ public class IshoP : MonoBehaviour
             Debug.DrawLine(stat.transform.position, attt.transform.position, Color.red);
             sightAtt = Physics2D.Linecast(stat.transform.position, attt.transform.position, mas);
         }
-        if (sightAtt)
+        if (sightAtt && hurt == false && die == false && chet == false)
         {
         	Attackk();
         }
@@ -386,6 +386,7 @@ public class IshoP : MonoBehaviour
         yield return new WaitForSeconds(0.3f);
         mybody.velocity = new Vector2(0,18);
         yield return new WaitForSeconds(0.4f);
+        mybody.velocity = Vector2.zero;
         mybody.isKinematic = true;  
         Instantiate(vong, new Vector3(transform.position.x, transform.position.y, vong.transform.position.z), Quaternion.identity);
         yield return new WaitForSeconds(0.5f);
