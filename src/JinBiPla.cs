@@ -56,8 +56,7 @@ public class JinBiPla : MonoBehaviour
     }
     void Update()
     {
-        // This lookup repeats every frame, so plaa follows whichever object carries "ene" now. One
-        // must always exist.
+        // This lookup repeats every frame, so plaa follows whichever object carries "ene" now.
         plaa = GameObject.FindGameObjectWithTag("ene");
 
         // demm stops growing once it reaches 3, so Movve stays off for about the first three
@@ -82,11 +81,11 @@ public class JinBiPla : MonoBehaviour
         ground = Physics2D.OverlapCircle(ce.transform.position, 0.1f, las);
         // A coroutine starts every frame, so the facing trails the opponent's side by about half a
         // second.
-        if (this.transform.position.x > plaa.transform.position.x)
+        if (plaa != null && this.transform.position.x > plaa.transform.position.x)
         {
             StartCoroutine(XOOay1());
         }
-        else
+        else if (plaa != null)
         {
             StartCoroutine(XOOay2());
         }
@@ -94,14 +93,17 @@ public class JinBiPla : MonoBehaviour
         {
             doubleJump = false;
         }
-        // Skipped while hurt or in a skill, so sightAtt keeps its last value and Attackk can keep
-        // running.
+        // Skipped while hurt or in a skill, and sightAtt is cleared then so Attackk does not run.
         if (!hurt && !sk1 && !sk2 && !sk3)
         {
             Debug.DrawLine(stat.transform.position, attt.transform.position, Color.red);
             sightAtt = Physics2D.Linecast(stat.transform.position, attt.transform.position, mas);
         }
-        if (sightAtt)
+        else
+        {
+            sightAtt = false;
+        }
+        if (sightAtt && !chet)
         {
             Attackk();
         }
