@@ -66,13 +66,13 @@ public class KizaruP : MonoBehaviour
 			Movve ();
 		}
 		ground = Physics2D.OverlapCircle(ce.transform.position, 0.1f, las);
-		if (transform.position.x > plaa.transform.position.x) 
+		if (plaa != null && transform.position.x > plaa.transform.position.x) 
 		{
 			// A new coroutine starts every frame, so the facing always follows the opponent's side
 			// with a 0.5 second lag, and many of these coroutines run at once.
 			StartCoroutine (XOOay1 ());
 		} 
-		else 
+		else if (plaa != null) 
 		{
 			StartCoroutine (XOOay2 ());
 		}
@@ -87,7 +87,7 @@ public class KizaruP : MonoBehaviour
 			Debug.DrawLine (stat.transform.position, attt.transform.position, Color.red);
 			sightAtt = Physics2D.Linecast(stat.transform.position, attt.transform.position, mas);
 		}
-		if (sightAtt)
+		if (sightAtt && hurt == false && demm > 3 && chet == false && die == false)
 		{
 			Attackk();
 		}
