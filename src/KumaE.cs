@@ -136,7 +136,7 @@ public class KumaE : MonoBehaviour
 
             sightAtt = Physics2D.Linecast(stat.transform.position, attt.transform.position, mas);
         }
-        if (sightAtt)
+        if (sightAtt && !hurt && !chet && !die)
         {
             Attackk();//băt đầu bắn phát đầu tiên
         }
@@ -192,9 +192,12 @@ public class KumaE : MonoBehaviour
         }
         else
         {
-            // Whenever sk3 is off, this puts jumpHigh back to 12 every frame. jumpHigh is also the
+            // Whenever sk3 and sk1 are off, this puts jumpHigh back to 12 every frame. jumpHigh is also the
             // upward knockback speed, so a launch during skill3 has no vertical push.
-            jumpHigh = 12;
+            if (!sk1)
+            {
+                jumpHigh = 12;
+            }
             demSkil3 = 0;
         }
 
@@ -640,7 +643,7 @@ public class KumaE : MonoBehaviour
         }
 
         //--bị đóng băng--
-        if (col.gameObject.GetComponent<SpriteRenderer>().sortingLayerName == "stone")
+        if (col.gameObject.GetComponent<SpriteRenderer>() != null && col.gameObject.GetComponent<SpriteRenderer>().sortingLayerName == "stone")
         {
             myanim.SetBool("stone", true);
         }
