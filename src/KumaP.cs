@@ -106,11 +106,11 @@ public class KumaP : MonoBehaviour
         ground = Physics2D.OverlapCircle(ce.transform.position, 0.1f, las);
         // A new coroutine starts every frame, so facing follows which side the target was on half
         // a second earlier.
-        if (transform.position.x > plaa.transform.position.x)
+        if (plaa != null && transform.position.x > plaa.transform.position.x)
         {
             StartCoroutine(XOOay1());
         }
-        else
+        else if (plaa != null)
         {
             StartCoroutine(XOOay2());
         }
@@ -124,7 +124,7 @@ public class KumaP : MonoBehaviour
             Debug.DrawLine(stat.transform.position, attt.transform.position, Color.red);
             sightAtt = Physics2D.Linecast(stat.transform.position, attt.transform.position, mas);
         }
-        if (sightAtt)
+        if (sightAtt && hurt == false && !chet && !die)
         {
             Attackk();
         }
