@@ -109,7 +109,7 @@ public class MagelEne : MonoBehaviour
             sightAtt = Physics2D.Linecast(stat.transform.position,attt.transform.position, mas);
         }
         
-        if(sightAtt)
+        if(sightAtt && !hurt && !die && !chet)
         {
             Attackk();
             
