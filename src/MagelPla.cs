@@ -69,8 +69,8 @@ public class MagelPla : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-        // Looked up again every frame. The facing check below reads its position, so an object
-        // tagged "ene" must exist.
+        // Looked up again every frame. The facing check below reads its position when an object
+        // tagged "ene" exists.
         plaa = GameObject.FindGameObjectWithTag("ene");
         if (demm<3)
         {
@@ -93,11 +93,11 @@ public class MagelPla : MonoBehaviour {
 		ground= Physics2D.OverlapCircle(ce.transform.position,0.1f,las);
         // A new delayed flip starts every frame, so facing follows the enemy about half a second
         // late. Crossing over leaves flips in both directions pending for a moment.
-        if (transform.position.x > plaa.transform.position.x)
+        if (plaa != null && transform.position.x > plaa.transform.position.x)
         {
             StartCoroutine(XOOay1());
         }
-        else
+        else if (plaa != null)
         {
             StartCoroutine(XOOay2());
         }
@@ -113,7 +113,7 @@ public class MagelPla : MonoBehaviour {
             sightAtt = Physics2D.Linecast(stat.transform.position, attt.transform.position, mas); 
 
         }
-        if (sightAtt)
+        if (sightAtt && chet == false && die == false && hurt == false)
         {
             Attackk();
         }
