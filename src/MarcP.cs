@@ -85,7 +85,7 @@ public class MarcP : MonoBehaviour
     void Update()
     {
         // Looked up again every frame, so a replaced object with tag "ene" is still tracked. If
-        // none exists, plaa is null and the facing check below throws.
+        // none exists, plaa is null and the facing check below is skipped.
         plaa = GameObject.FindGameObjectWithTag("ene");
 
         // demm only counts up to just past 3, so the rival stays idle for about three seconds
@@ -120,11 +120,11 @@ public class MarcP : MonoBehaviour
         // A new coroutine starts every frame, and each one flips the facing half a second later.
         // The rival therefore turns toward the target with a 0.5 s lag, and many flips can be
         // pending at once.
-        if (transform.position.x > plaa.transform.position.x)
+        if (plaa != null && transform.position.x > plaa.transform.position.x)
         {
             StartCoroutine(XOOay1());
         }
-        else
+        else if (plaa != null)
         {
             StartCoroutine(XOOay2());
         }
@@ -143,7 +143,7 @@ public class MarcP : MonoBehaviour
             sightAtt = Physics2D.Linecast(stat.transform.position, attt.transform.position,mas);
         }
 
-        if(sightAtt)
+        if(sightAtt && !chet && !die && !hurt)
         {
             Attackk();
            
