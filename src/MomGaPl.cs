@@ -56,7 +56,7 @@ public class MomGaPl : MonoBehaviour
     void Update()
     {
         // The opponent is looked up again every frame. If no object has the tag, plaa is null and
-        // reading its position below throws.
+        // the facing check below is skipped.
         plaa = GameObject.FindGameObjectWithTag("ene");
         // demm counts up to 3 seconds and then stops. Movement waits until it passes 3, which
         // gives a start delay.
@@ -81,11 +81,11 @@ public class MomGaPl : MonoBehaviour
         ground = Physics2D.OverlapCircle(ce.transform.position, 0.1f, las);
         // Facing is decided every frame but applied by a coroutine 0.5 seconds later. The turn
         // therefore lags, and one coroutine is started per frame.
-        if (transform.position.x > plaa.transform.position.x)
+        if (plaa != null && transform.position.x > plaa.transform.position.x)
         {
             StartCoroutine(XOOay1());
         }
-        else
+        else if (plaa != null)
         {
             StartCoroutine(XOOay2());
         }
@@ -101,7 +101,7 @@ public class MomGaPl : MonoBehaviour
             sightAtt = Physics2D.Linecast(stat.transform.position, attt.transform.position, mas);
         }
        
-        if (sightAtt)
+        if (sightAtt && hurt == false && sk1 == false && sk2 == false && sk3 == false && chet == false)
         {
             Attackk();
         }
