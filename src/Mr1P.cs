@@ -77,7 +77,7 @@ public class Mr1P : MonoBehaviour
     void Update()
     {
         // Searched again every frame, so a replaced "ene" object is picked up. If none exists,
-        // plaa is null and the facing check throws.
+        // plaa is null and the facing check is skipped.
         plaa = GameObject.FindGameObjectWithTag("ene");
         // Counts up to just past 3 seconds and then stops. Movve is held back until then.
         if (demm < 3)
@@ -109,11 +109,11 @@ public class Mr1P : MonoBehaviour
         
             // One coroutine is started per frame and each flips the scale 0.5 s later, so turning
             // lags the opponent by half a second.
-            if (transform.position.x > plaa.transform.position.x)
+            if (plaa != null && transform.position.x > plaa.transform.position.x)
         {
                 StartCoroutine(XOOay1());
             }
-            else
+            else if (plaa != null)
             {
                 StartCoroutine(XOOay2());
             }
@@ -133,7 +133,7 @@ public class Mr1P : MonoBehaviour
             sightAtt = Physics2D.Linecast(stat.transform.position, attt.transform.position,mas);
         }
 
-        if (sightAtt)
+        if (sightAtt && hurt == false && sk1 == false && sk2 == false && sk3 == false && chet == false)
         {
             Attackk();
         }
