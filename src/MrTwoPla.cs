@@ -65,8 +65,7 @@ public class MrTwoPla : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        // Looked up again every frame, so an object tagged "ene" must exist whenever Update runs,
-        // since its position is read below.
+        // Looked up again every frame; while none exists, the facing check below is skipped.
         plaa = GameObject.FindGameObjectWithTag("ene");
         // Movement stays off until about 3 seconds after start. The counter then stops rising.
         if(demm < 3)
@@ -91,11 +90,11 @@ public class MrTwoPla : MonoBehaviour
         // A new coroutine starts every frame, and each one flips the sprite half a second later,
         // so turning to face the target lags by 0.5 s. The sign of localScale.x is the facing that
         // Movve and Attackk read.
-        if(transform.position.x > plaa.transform.position.x)
+        if(plaa != null && transform.position.x > plaa.transform.position.x)
         {
             StartCoroutine(XOOay1());
         }
-        else
+        else if (plaa != null)
         {
             StartCoroutine(XOOay2());
         }
@@ -112,7 +111,7 @@ public class MrTwoPla : MonoBehaviour
             sightAtt = Physics2D.Linecast(stat.transform.position,attt.transform.position, mas);
         }
         
-        if(sightAtt)
+        if(sightAtt && !hurt && !chet)
         {
             Attackk();
             
