@@ -117,7 +117,7 @@ public class NamiiEne : MonoBehaviour
             // line is the attack reach.
             sightAtt = Physics2D.Linecast(stat.transform.position,attt.transform.position,mas);
         }
-        if (sightAtt==true)
+        if (sightAtt==true && chet==false && hurt==false)
         {
             // Called every frame while in reach, which re-applies the quarter-speed lunge each
             // frame.
