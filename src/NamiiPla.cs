@@ -55,7 +55,7 @@ public class NamiiPla : MonoBehaviour
     void Update()
     {
         // Looked up again every frame so a replaced or respawned "ene" object is picked up; if
-        // none exists, plaa is null and the facing check below throws.
+        // none exists, plaa is null and the facing check below is skipped.
         plaa = GameObject.FindGameObjectWithTag("ene");
         // demm is an opening delay: Movve is blocked until more than 3 seconds have passed since
         // Start, and it is capped near 3 so it never grows.
@@ -82,11 +82,11 @@ public class NamiiPla : MonoBehaviour
         ground = Physics2D.OverlapCircle(ce.transform.position, 0.1f, las);
         // A new coroutine is started every frame, so the facing flip always lags the position by
         // half a second and many flips can be pending at once. The last one to finish wins.
-        if(transform.position.x > plaa.transform.position.x)
+        if(plaa != null && transform.position.x > plaa.transform.position.x)
         {
             StartCoroutine(XOOay1());
         }
-        else
+        else if (plaa != null)
         {
             StartCoroutine(XOOay2());
         }
@@ -101,7 +101,7 @@ public class NamiiPla : MonoBehaviour
             Debug.DrawLine(stat.transform.position, attt.transform.position, Color.red);
             sightAtt = Physics2D.Linecast(stat.transform.position, attt.transform.position, mas);
         }
-        if (sightAtt == true)
+        if (sightAtt == true && chet == false && hurt == false)
         {
             Attackk();
         }
