@@ -28,7 +28,7 @@ public class Plaayer : MonoBehaviour {
 		ground = true;
 		mybody = GetComponent<Rigidbody2D> ();
 		myanim = GetComponent<Animator> ();
-		// Only looked up once; if that target is destroyed later, Update reads a destroyed object.
+		// Looked up here; Update looks again whenever the target is missing or destroyed.
 		plaa = GameObject.FindGameObjectWithTag ("ene");
 		// The interval is fixed per helper, somewhere from 0 to 1 second.
 		InvokeRepeating ("Attackk", 0.1f, Random.Range (0, 1.0f));
@@ -38,9 +38,12 @@ public class Plaayer : MonoBehaviour {
 		Destroy (gameObject, diee);
 		Aniim ();
 		// Faces the target with a 0.5 s lag through a new coroutine each frame.
-		if (plaa.transform.position.x > transform.position.x) {
+		if (plaa == null) {
+			plaa = GameObject.FindGameObjectWithTag ("ene");
+		}
+		if (plaa != null && plaa.transform.position.x > transform.position.x) {
 			StartCoroutine (XOay1());
-		} else {
+		} else if (plaa != null) {
 			StartCoroutine (XOay());
 		}
 		if (att == true) {
@@ -81,6 +84,9 @@ public class Plaayer : MonoBehaviour {
 		myanim.SetBool ("chet", chet);
 	}
 	public void Attackk () {
+		if (die == true || chet == true || hurt == true) {
+			return;
+		}
 		att = true;
 		if (transform.localScale.x > 0) {
 			mybody.velocity = new Vector2 (speed, mybody.velocity.y);
