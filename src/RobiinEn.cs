@@ -159,7 +159,7 @@ using System.Collections;
             }
 
             // While hurt or casting, sightAtt keeps its last value, so an attack already under way
-            // carries on.
+            // carries on unless the fighter is stunned or out of health.
             if (!hurt && !sk1 && !sk2 && !sk3)
             {
                 Debug.DrawLine(stat.transform.position, attt.transform.position, Color.red);
@@ -169,7 +169,7 @@ using System.Collections;
             }
 
 
-            if (sightAtt)
+            if (sightAtt && !chet && !die && !hurt)
             {
 
                 Attackk();
