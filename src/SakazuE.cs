@@ -92,7 +92,11 @@ public class SakazuE : MonoBehaviour
             Debug.DrawLine(stat.transform.position, attt.transform.position, Color.red);
             sightAtt = Physics2D.Linecast(stat.transform.position, attt.transform.position, mas);
         }
-        if (sightAtt == true)
+        else
+        {
+            sightAtt = false;
+        }
+        if (sightAtt == true && chet == false)
         {
             Attackk();
         }
