@@ -96,7 +96,7 @@ public class SakazuP : MonoBehaviour
     void Update()
     {
         // The target is looked up again every frame, so a replaced "ene" object is picked up; if
-        // none exists, plaa is null and the facing check below throws.
+        // none exists, plaa is null and the facing check below is skipped.
         plaa = GameObject.FindGameObjectWithTag("ene");
         if (demm < 3)
         {
@@ -140,14 +140,14 @@ public class SakazuP : MonoBehaviour
 
         // Each frame starts a new coroutine that sets the facing after 0.5 s, so the turn lags the
         // target by half a second and many coroutines run at once.
-        if (transform.position.x > plaa.transform.position.x) // xoay goc
+        if (plaa != null && transform.position.x > plaa.transform.position.x) // xoay goc
         {
            
             StartCoroutine(XOOay1());
         }
 
 
-        else 
+        else if (plaa != null) 
         {
             
             StartCoroutine(XOOay2());
@@ -172,7 +172,7 @@ public class SakazuP : MonoBehaviour
             sightAtt = Physics2D.Linecast(this.stat.transform.position, this.attt.transform.position, mas);
         }
 
-        if (sightAtt)
+        if (sightAtt && !hurt && !chet)
         {
             Attackk();
         }
