@@ -69,8 +69,8 @@ public class SanJPla : MonoBehaviour
     }
     private void Update()
     {
-        // The target is looked up again every frame, so an object tagged "ene" must exist on every
-        // frame or the position read below fails.
+        // The target is looked up again every frame; while none exists, the position read below is
+        // skipped.
         plaa = GameObject.FindGameObjectWithTag("ene");
         // demm stops growing once it reaches 3, so wandering starts about three seconds after
         // spawn.
@@ -99,11 +99,11 @@ public class SanJPla : MonoBehaviour
 
         // A new coroutine starts every frame, and each one applies its side after 0.5 s, so facing
         // trails the opponent by half a second.
-        if (transform.position.x > plaa.transform.position.x)
+        if (plaa != null && transform.position.x > plaa.transform.position.x)
         {
             StartCoroutine(XOOay1());
         }
-        else
+        else if (plaa != null)
         {
             StartCoroutine(XOOay2());
         }
@@ -113,13 +113,13 @@ public class SanJPla : MonoBehaviour
         }
 
         // sightAtt is refreshed only while free. While hurt or in a skill it keeps its last value,
-        // and Attackk keeps running if that value was true.
+        // and Attackk keeps running if that value was true and the fighter is not hurt.
         if (!hurt && !sk1 && !sk2 && !sk3)
         {
             Debug.DrawLine(stat.transform.position, attt.transform.position, Color.red);
             sightAtt = Physics2D.Linecast(stat.transform.position, attt.transform.position, mas);
         }
-        if (sightAtt)
+        if (sightAtt && !hurt && !chet)
         {
             Attackk();
         }
@@ -183,10 +183,13 @@ public class SanJPla : MonoBehaviour
             ht1 += Time.deltaTime;
             if (ht1 > hu1) 
             {
-                myanim.SetBool("stone", false);
-                die = false;
+                if (!hurt2)
+                {
+                    myanim.SetBool("stone", false);
+                    die = false;
+                    hurt = false;
+                }
                 ht1 = 0;
-                hurt = false;
                 hurt1 = false;
             }
         }
