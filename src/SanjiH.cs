@@ -82,10 +82,10 @@ public class SanjiH : MonoBehaviour {
 			chet = true;
 		}
 
-		// Only the owner sends state; every frame is buffered with OthersBuffered, so late joiners
-		// receive the whole backlog of calls.
+		// Only the owner sends state, to all instances including its own; calls are not buffered,
+		// so late joiners pick up the state from the next frame.
 		if ( GetComponent<NetworkView> ().isMine) {
-			GetComponent<NetworkView>().RPC ("Aniim", RPCMode.OthersBuffered , ground , att , sk1 , sk2 , sk3 , hurt , die, chet  , Mathf.Abs (mybody.velocity.x) , stone);
+			GetComponent<NetworkView>().RPC ("Aniim", RPCMode.All , ground , att , sk1 , sk2 , sk3 , hurt , die, chet  , Mathf.Abs (mybody.velocity.x) , stone);
 
 			
 		}
