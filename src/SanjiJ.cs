@@ -74,10 +74,10 @@ public class SanjiJ : MonoBehaviour {
 			chet = true;
 		}
 		
-		// Owner-only broadcast, buffered for others, so every frame's call is kept for late
-		// joiners.
+		// Owner-only broadcast, to all instances including its own; calls are not buffered, so
+		// late joiners pick up the state from the next frame.
 		if ( GetComponent<NetworkView> ().isMine) {
-			GetComponent<NetworkView>().RPC ("Aniim", RPCMode.OthersBuffered , ground , att , sk1 , sk2 , sk3 , hurt , die, chet  , Mathf.Abs (mybody.velocity.x), stone);
+			GetComponent<NetworkView>().RPC ("Aniim", RPCMode.All , ground , att , sk1 , sk2 , sk3 , hurt , die, chet  , Mathf.Abs (mybody.velocity.x), stone);
 		
 			
 		}
