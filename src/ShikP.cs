@@ -5,7 +5,7 @@ using UnityEngine;
 /// <summary>
 /// Opponent driven by random rolls each frame: it moves, jumps, faces and attacks a target tagged
 /// "ene", runs three timed skills, and reacts to hits by tag. Every frame calls
-/// FindGameObjectWithTag, so the target must exist or facing throws.
+/// FindGameObjectWithTag; while no target exists, facing is skipped.
 /// </summary>
 public class ShikP : MonoBehaviour
 {
@@ -128,12 +128,12 @@ public class ShikP : MonoBehaviour
         ground = Physics2D.OverlapCircle(ce.transform.position, 0.1f, las);
 
         //x
-        if (transform.position.x > plaa.transform.position.x)
+        if (plaa != null && transform.position.x > plaa.transform.position.x)
         {
             StartCoroutine(XOOay1());
             
         }
-        else 
+        else if (plaa != null) 
         {
             StartCoroutine(XOOay2());
         }
@@ -155,7 +155,7 @@ public class ShikP : MonoBehaviour
 
         // While the target is in the line, Attackk runs every frame and keeps pushing forward at a
         // quarter of speed.
-        if (sightAtt)
+        if (sightAtt && !hurt && !chet)
         {
             Attackk();
         }
