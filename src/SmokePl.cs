@@ -47,8 +47,8 @@ public class SmokePl : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        // Looked up again every frame, so an object tagged "ene" must exist at all times or the
-        // facing check below throws.
+        // Looked up again every frame; while no object is tagged "ene", the facing check below is
+        // skipped.
         plaa = GameObject.FindGameObjectWithTag("ene");
         if (demm<3)
         {
@@ -71,10 +71,10 @@ public class SmokePl : MonoBehaviour
             ground = Physics2D.OverlapCircle(ce.transform.position, 0.1f, las);
         // A new delayed coroutine starts every frame, so facing follows the target's side about
         // 0.5 s late. The flip is skipped during skill 2.
-        if (transform.position.x > plaa.transform.position.x)
+        if (plaa != null && transform.position.x > plaa.transform.position.x)
         {
             StartCoroutine(XOOay1());
-        } else
+        } else if (plaa != null)
         {
             StartCoroutine(XOOay2());
 
@@ -95,7 +95,7 @@ public class SmokePl : MonoBehaviour
 
         // Runs after Movve, so the slow forward push of an attack replaces whatever horizontal
         // velocity Movve set this frame.
-        if (sightAtt == true)
+        if (sightAtt == true && !hurt && !die && !chet)
         {
             Attackk();
         } else
