@@ -113,7 +113,7 @@ public class BugyPla : MonoBehaviour
             sightAtt = Physics2D.Linecast(stat.transform.position, attt.transform.position, mas);
         }
 
-        if(sightAtt)
+        if(sightAtt && hurt == false && chet == false)
         {
             Attackk();
         }

@@ -99,7 +99,7 @@ public class ChopEne : MonoBehaviour
 		}
 		// att is true only while the sight line hits something on mas. The animator reads it
 		// directly.
-		if (sightAtt) {
+		if (sightAtt && !hurt && !chet) {
 			Attackk ();
 		} else {
 			att = false;

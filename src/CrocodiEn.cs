@@ -115,7 +115,7 @@ public class CrocodiEn : MonoBehaviour {
         sightAtt=Physics2D.Linecast(stat.transform.position,attt.transform.position,mas);
         }
 
-        if (sightAtt)
+        if (sightAtt && !hurt && !chet)
         {
             Attackk();
         }else

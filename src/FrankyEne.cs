@@ -141,7 +141,7 @@ public class FrankyEne : MonoBehaviour {
             sightAtt = Physics2D.Linecast(stat.transform.position, attt.transform.position, mas);
         }
           
-        if (sightAtt)
+        if (sightAtt && hurt == false && chet == false)
         {
             Attackk();
         }

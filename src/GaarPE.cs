@@ -94,7 +94,7 @@ public class GaarPE : MonoBehaviour {
             Debug.DrawLine(stat.transform.position, attt.transform.position, Color.red);
             sightAtt = Physics2D.Linecast(stat.transform.position, attt.transform.position, mas);
         }
-        if (sightAtt) {
+        if (sightAtt && hurt == false && chet == false) {
             Attackk();
         } else {
             att = false;

@@ -98,7 +98,7 @@ public class GaarPP : MonoBehaviour {
             Debug.DrawLine(stat.transform.position, attt.transform.position, Color.red);
             sightAtt = Physics2D.Linecast(stat.transform.position, attt.transform.position, mas);
         }
-		if(sightAtt){
+		if(sightAtt && hurt == false && chet == false){
 			
 			Attackk();
 		}

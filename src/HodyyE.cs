@@ -146,7 +146,7 @@ public class HodyyE : MonoBehaviour {
 
 
 
-    if (sightAtt == true) {
+    if (sightAtt == true && !hurt && !chet) {
      Attackk();
       
     }
@@ -154,7 +154,7 @@ public class HodyyE : MonoBehaviour {
 
 
 
-    if (sightAtt == false) {
+    if (sightAtt == false || hurt || chet) {
       att = false;
       
     }

@@ -147,7 +147,7 @@ public class HodyyPl : MonoBehaviour {
 
 
 
-    if (sightAtt == true) {
+    if (sightAtt == true && !hurt && !chet) {
      Attackk();
       
     }
@@ -155,7 +155,7 @@ public class HodyyPl : MonoBehaviour {
 
 
 
-    if (sightAtt == false) {
+    if (sightAtt == false || hurt || chet) {
       att = false;
       
     }

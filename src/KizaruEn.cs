@@ -100,7 +100,7 @@ public class KizaruEn : MonoBehaviour
             sightAtt = Physics2D.Linecast(stat.transform.position, attt.transform.position, mas);
         }
 
-        if(sightAtt)
+        if(sightAtt && !hurt && !chet)
         {
             Attackk();
         }

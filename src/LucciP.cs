@@ -115,7 +115,7 @@ public class LucciP : MonoBehaviour
     			sightAtt = Physics2D.Linecast (stat.transform.position, attt.transform.position, mas);
     		}
     	}
-    	if(sightAtt)
+    	if(sightAtt && hurt == false && chet == false)
     	{
     		Attackk();
     	}

@@ -142,7 +142,7 @@ public class MihawkkE : MonoBehaviour
         }
         // While the player is in sight, Attackk runs every frame, so att stays on and the forward
         // lunge is reapplied continuously.
-        if (sightAtt == true)
+        if (sightAtt == true && hurt == false && chet == false)
         {
 
             Attackk();

@@ -128,7 +128,7 @@ public class MihawkkP : MonoBehaviour
 
 
         }
-        if (sightAtt == true)
+        if (sightAtt == true && hurt == false && chet == false)
         {
             Attackk();
         }

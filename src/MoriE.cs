@@ -105,7 +105,7 @@ public class MoriE : MonoBehaviour
 
         // Attackk runs after Movve, so its lunge overrides Movve's horizontal velocity for this
         // frame.
-        if (sightAtt == true)
+        if (sightAtt == true && hurt == false && chet == false)
         {
             Attackk();
         }

@@ -134,7 +134,7 @@ public class Mr1E : MonoBehaviour
             sightAtt = Physics2D.Linecast(stat.transform.position, attt.transform.position,mas);
         }
 
-        if (sightAtt)
+        if (sightAtt && hurt == false && chet == false)
         {
             Attackk();
         }

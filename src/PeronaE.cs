@@ -130,7 +130,7 @@ public class PeronaE : MonoBehaviour
             }
 
             // Attackk runs every frame while the line hits, repeating the quarter-speed lunge.
-            if (sightAtt)
+            if (sightAtt && !hurt && !chet)
             {
                 Attackk();
                 

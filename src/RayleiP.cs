@@ -117,7 +117,7 @@ public class RayleiP : MonoBehaviour
             sightAtt = Physics2D.Linecast(stat.transform.position, attt.transform.position, mas);
         }
 
-        if (sightAtt)
+        if (sightAtt && hurt == false && chet == false)
         {
             Attackk();
         }

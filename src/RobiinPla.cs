@@ -173,7 +173,7 @@ using System.Collections;
             }
 
 
-            if (sightAtt)
+            if (sightAtt && !hurt && !chet)
             {
 
                 Attackk();

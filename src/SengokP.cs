@@ -99,7 +99,7 @@ public class SengokP : MonoBehaviour
             Debug.DrawLine(stat.transform.position, attt.transform.position, Color.red);
             sightAtt = Physics2D.Linecast(stat.transform.position, attt.transform.position, mas);
         }
-        if (sightAtt)
+        if (sightAtt && !hurt && !chet)
         {
             Attackk();
 

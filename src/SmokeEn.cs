@@ -114,7 +114,7 @@ public class SmokeEn : MonoBehaviour
 
 
         }
-        if (sightAtt == true)
+        if (sightAtt == true && hurt == false && chet == false)
         {
             Attackk();
         }

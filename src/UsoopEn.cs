@@ -107,7 +107,7 @@ public class UsoopEn : MonoBehaviour {
 			sightAtt = Physics2D.Linecast (stat.transform.position, attt.transform.position, mas);
 		}
 
-		if (sightAtt == true) {
+		if (sightAtt == true && hurt == false && chet == false) {
 			if (chet == false) {
 				ATTACKK ();
 			}

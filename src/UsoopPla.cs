@@ -103,7 +103,7 @@ public class UsoopPla : MonoBehaviour
 			Debug.DrawLine(stat.transform.position, attt.transform.position, Color.red);
 			sightAtt = Physics2D.Linecast(stat.transform.position,attt.transform.position, mas);
 		}
-		if (sightAtt && !chet) {
+		if (sightAtt && !chet && !hurt) {
 			ATTACKK ();
 		} 
 		// att stays set for MaxAttTimer seconds, which is the gap between melee attacks.

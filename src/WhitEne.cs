@@ -102,7 +102,7 @@ public class WhitEne : MonoBehaviour
             sightAtt = Physics2D.Linecast(stat.transform.position, attt.transform.position, mas);
         }
 
-        if (sightAtt == true)
+        if (sightAtt == true && hurt == false && chet == false)
         {
             Attackk();
         }

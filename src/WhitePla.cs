@@ -150,7 +150,7 @@ public class WhitePla : MonoBehaviour
         }
         // Attackk runs every frame the foe is in sight, applying the quarter-speed push again each
         // time.
-        if(sightAtt)
+        if(sightAtt && hurt == false && chet == false)
         {
             Attackk();     
         }

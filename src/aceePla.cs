@@ -137,7 +137,7 @@ public class aceePla : MonoBehaviour
             Debug.DrawLine(stat.transform.position, attt.transform.position, Color.red);
             sightAtt = Physics2D.Linecast(stat.transform.position, attt.transform.position, mas);
         }
-        if (sightAtt == true)
+        if (sightAtt == true && hurt == false && chet == false)
         {
 
             Attackk();
