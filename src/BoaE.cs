@@ -433,6 +433,7 @@ public class BoaE : MonoBehaviour {
 		// about 1.3 s. skil3 and us need at least three entries each.
 		yield return new WaitForSeconds (0.6f);
 		mybody.isKinematic=true;
+		mybody.velocity=Vector2.zero;
 		speed=0;
 		jumpHigh=0;
 		GameObject BanClone =Instantiate(skil3[0],us[0].transform.position,Quaternion.identity) as GameObject;

@@ -419,6 +419,7 @@ public class BoaP: MonoBehaviour {
         }
         yield return new WaitForSeconds(0.6f);
         mybody.isKinematic = true;
+        mybody.velocity = Vector2.zero;
         speed = 0f;
         jumpHigh = 0f;
         GameObject BanClone = Instantiate(skil3[0], us[0].transform.position, Quaternion.identity) as GameObject;

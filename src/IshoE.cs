@@ -415,6 +415,7 @@ public class IshoE : MonoBehaviour
         yield return new WaitForSeconds(0.4f);
 
         mybody.isKinematic = true;
+        mybody.velocity = Vector2.zero;
         Instantiate(vong, new Vector3(transform.position.x, transform.position.y, vong.transform.position.z), Quaternion.identity);
         yield return new WaitForSeconds(0.5f);
         Instantiate(skil3, Tha.transform.position, Quaternion.identity);
