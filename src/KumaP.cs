@@ -156,7 +156,7 @@ public class KumaP : MonoBehaviour
             }
         }
         else { demSkil2 = 0f; }
-        // jumpHigh is 0 only while skill 3 runs and is reset to 12 on every other frame. A hit
+        // jumpHigh is 0 while skill 1 or 3 runs and is reset to 12 on every other frame. A hit
         // during skill 3 therefore launches with no vertical speed.
         if (sk3)
         {
@@ -168,7 +168,7 @@ public class KumaP : MonoBehaviour
                 sk3 = false;
             }
         }
-        else { jumpHigh = 12f; demSkil3 = 0f; }
+        else { if (!sk1) jumpHigh = 12f; demSkil3 = 0f; }
 
         // Drains Mau at 1 per second until ht1 passes hu1. With hu1 = 2, about 2 health is lost.
         if (hurt1)
