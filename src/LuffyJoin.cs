@@ -66,11 +66,11 @@ public class LuffyJoin : MonoBehaviour {
 			chet = true;
 		}
 
-		// Only the owner sends state. AllBuffered includes the sender, so the owner's own animator
-		// is also set through Aniim. The ground value sent is from the previous frame, since it is
-		// recomputed below.
+		// Only the owner sends state. All includes the sender, so the owner's own animator is also
+		// set through Aniim; calls are not buffered. The ground value sent is from the previous
+		// frame, since it is recomputed below.
 		if (GetComponent<NetworkView> ().isMine) {
-			GetComponent<NetworkView> ().RPC ("Aniim", RPCMode.AllBuffered, this.ground, this.att, this.sk1, this.sk2, this.sk3, this.hurt, this.die, this.chet, Mathf.Abs (mybody.velocity.x), this.stone);
+			GetComponent<NetworkView> ().RPC ("Aniim", RPCMode.All, this.ground, this.att, this.sk1, this.sk2, this.sk3, this.hurt, this.die, this.chet, Mathf.Abs (mybody.velocity.x), this.stone);
 		}
 
 		ground = Physics2D.OverlapCircle (ce.transform.position, 0.1f, las);
