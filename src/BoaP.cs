@@ -97,10 +97,10 @@ public class BoaP: MonoBehaviour {
         ground = Physics2D.OverlapCircle(ce.transform.position, 0.1f, las);
         // A new coroutine starts every frame and applies its flip 0.5 s later. Facing therefore
         // follows the opponent's side with a half-second lag, and many flips are pending at once.
-        if (transform.position.x > plaa.transform.position.x){
+        if (plaa != null && transform.position.x > plaa.transform.position.x){
             StartCoroutine(XOOay1());
         }
-        else {
+        else if (plaa != null) {
             StartCoroutine(XOOay2());
         }
         if (ground) {

@@ -43,7 +43,6 @@ public class BugyPla : MonoBehaviour
     void Start()
     {
         demm = 0;
-        // The object tagged "ene" must exist before the first Update.
         plaa = GameObject.FindGameObjectWithTag("ene");
         Mau = mauMax;
 
@@ -92,11 +91,11 @@ public class BugyPla : MonoBehaviour
 
         // Every frame starts a new delayed flip, so facing lags about 0.5 s. The sign of
         // localScale.x sets the direction used by Movve and Attackk.
-        if(transform.position.x > plaa.transform.position.x)
+        if(plaa != null && transform.position.x > plaa.transform.position.x)
         {
             StartCoroutine(XOOay1());
         }
-        else
+        else if (plaa != null)
         {
             StartCoroutine(XOOay2());
         }

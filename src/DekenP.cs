@@ -83,8 +83,7 @@ public class DekenP : MonoBehaviour {
 
     // Update is called once per frame
     void Update(){  
-        // The target is looked up every frame. An object tagged "ene" must exist, because its
-        // position is read below.
+        // The target is looked up every frame; while none exists, the facing check below is skipped.
         plaa = GameObject.FindGameObjectWithTag("ene");
        
         if(demm<3){
@@ -105,9 +104,9 @@ public class DekenP : MonoBehaviour {
         ground = Physics2D.OverlapCircle(ce.transform.position,0.1f,las);
         // Each frame starts a flip that lands 0.5 s later, so facing lags the target by half a
         // second.
-        if(transform.position.x > plaa.transform.position.x){
+        if(plaa != null && transform.position.x > plaa.transform.position.x){
             StartCoroutine(XOOay1());
-        }else{
+        }else if (plaa != null){
             StartCoroutine(XOOay2());
         }
       

@@ -80,11 +80,11 @@ public class DofPla : MonoBehaviour
 
         ground = Physics2D.OverlapCircle(ce.transform.position, 0.1f, las);
         // Facing turns apply 0.5 s after the coroutine starts, and one starts every frame.
-        if (transform.position.x > plaa.transform.position.x)
+        if (plaa != null && transform.position.x > plaa.transform.position.x)
         {
             StartCoroutine(XOOay1());
         }
-        else
+        else if (plaa != null)
         {
             StartCoroutine(XOOay2());
         }

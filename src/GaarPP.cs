@@ -60,7 +60,7 @@ public class GaarPP : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		// Looked up again every frame; if no "ene" object exists, plaa is null and the facing
-		// check below throws.
+		// check below is skipped.
 		plaa = GameObject.FindGameObjectWithTag("ene");
 		// Movement waits until demm passes 3 seconds; demm stops growing once it reaches 3.
 		if(demm<3f){
@@ -84,10 +84,10 @@ public class GaarPP : MonoBehaviour {
 
 		// A coroutine starts every frame and flips the sprite 0.5 s later, so facing lags the
 		// opponent.
-		if(transform.position.x>plaa.transform.position.x){
+		if(plaa != null && transform.position.x>plaa.transform.position.x){
 			StartCoroutine(XOOay1());
 		}
-		else {
+		else if (plaa != null) {
 			StartCoroutine(XOOay2());
 		}	
 		if(ground){

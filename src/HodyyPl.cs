@@ -76,8 +76,8 @@ public class HodyyPl : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-    // Re-found every frame, so a replaced "ene" object is tracked. One must always exist, or plaa
-    // is null below.
+    // Re-found every frame, so a replaced "ene" object is tracked. While none exists, plaa is
+    // null and the facing check below is skipped.
     plaa = GameObject.FindGameObjectWithTag("ene");
     // Warm-up delay: demm stops growing once it reaches 3 and lands just above it, so Movve starts
     // about 3 seconds in.
@@ -119,10 +119,10 @@ public class HodyyPl : MonoBehaviour {
     ground = Physics2D.OverlapCircle(ce.transform.position, 0.1f, las);
 
     // A new delayed flip starts every frame, so facing follows the target about 0.5 s late.
-    if(transform.position.x > plaa.transform.position.x) {
+    if(plaa != null && transform.position.x > plaa.transform.position.x) {
       StartCoroutine(XOOay1());
 
-    } else {
+    } else if (plaa != null) {
       StartCoroutine(XOOay2());
 
     }

@@ -141,11 +141,11 @@ public class KakkuP : MonoBehaviour
 
        // Each frame queues a turn toward the target that lands 0.5 s later, so facing trails the
        // target by half a second.
-       if(transform.position.x > plaa.transform.position.x)
+       if(plaa != null && transform.position.x > plaa.transform.position.x)
         {
             StartCoroutine(XOOay1());
         }
-       else
+       else if (plaa != null)
         {
             StartCoroutine(XOOay2());
         }

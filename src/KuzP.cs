@@ -85,8 +85,8 @@ public class KuzP : MonoBehaviour
     // Update is called once per frame
     private void Update()
     {
-        // Looked up every frame, so an object tagged "ene" must exist at all times, or the
-        // position compare below has no target.
+        // Looked up every frame; while no object is tagged "ene", the position compare below is
+        // skipped.
         plaa = GameObject.FindGameObjectWithTag("ene");
         // demm only grows while below 3, so it ends a frame's delta past 3 and stays there.
         if (demm < 3)
@@ -110,11 +110,11 @@ public class KuzP : MonoBehaviour
         ground = Physics2D.OverlapCircle(ce.transform.position, 0.1f, las);
         // A new coroutine starts every frame. Each one flips the scale half a second later, so
         // facing trails the opponent's side by 0.5 s.
-        if (transform.position.x > plaa.transform.position.x)
+        if (plaa != null && transform.position.x > plaa.transform.position.x)
         {
             StartCoroutine(XOOay1());
         }
-        else
+        else if (plaa != null)
         {
             StartCoroutine(XOOay2());
         }

@@ -70,8 +70,8 @@ public class LucciP : MonoBehaviour
     // Update is called once per frame
     void Update()
     {		
-		// The target is looked up again every frame, so a replaced "ene" object is picked up. One
-		// must always exist, or the position read below throws.
+		// The target is looked up again every frame, so a replaced "ene" object is picked up. While
+		// none exists, the position read below is skipped.
 		plaa = GameObject.FindGameObjectWithTag("ene");
     	// Movement waits 3 seconds after Start. demm stops just past 3, so the gate stays open.
     	if (demm <3)
@@ -95,11 +95,11 @@ public class LucciP : MonoBehaviour
    		ground = Physics2D.OverlapCircle(ce.transform.position ,0.1f,las);
     	// Each frame queues a flip that lands 0.5 s later, so turning to face the target lags
     	// behind crossing it.
-    	if(transform.position.x>plaa.transform.position.x)
+    	if(plaa != null && transform.position.x>plaa.transform.position.x)
     	{
     		StartCoroutine(XOOay1());
     	}
-    	else
+    	else if (plaa != null)
     	{
     		StartCoroutine(XOOay2());
     	}

@@ -60,8 +60,8 @@ public class LufyPla : MonoBehaviour {
 		myanim = GetComponent<Animator> ();
 	}
 	void Update () {
-		// Looked up again every frame so a replaced opponent is picked up. An object tagged "ene"
-		// must exist, or the position read below throws.
+		// Looked up again every frame so a replaced opponent is picked up. While no object is tagged
+		// "ene", the position read below is skipped.
 		plaa = GameObject.FindGameObjectWithTag ("ene");
 		// demm stops climbing once it reaches 3, so movement stays locked for about the first 3
 		// seconds after Start.
@@ -90,10 +90,10 @@ public class LufyPla : MonoBehaviour {
 
 		// A new coroutine starts every frame, so the facing applied is the side the opponent was
 		// on 0.5 seconds earlier.
-		if (transform.position.x > plaa.transform.position.x) {
+		if (plaa != null && transform.position.x > plaa.transform.position.x) {
 			StartCoroutine (XOOay1 ());	
 
-		} else {
+		} else if (plaa != null) {
 			StartCoroutine (XOOay2 ());	
 		}
 		if (ground) {

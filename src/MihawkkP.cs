@@ -72,8 +72,8 @@ public class MihawkkP : MonoBehaviour
     }
     void Update()
     {
-        // Looked up again every frame. An object tagged "ene" must exist, or the facing check
-        // below has no target.
+        // Looked up again every frame. While no object is tagged "ene", the facing check below is
+        // skipped.
         plaa = GameObject.FindGameObjectWithTag("ene");
         // Start-up delay. demm climbs until it is past 3 and then stops, and Movve only runs once
         // demm > 3, so the fighter stands still for about the first 3 seconds.
@@ -105,11 +105,11 @@ public class MihawkkP : MonoBehaviour
 
         // A new delayed turn starts every frame and lands 0.5 s later. Facing therefore lags the
         // foe's position by half a second, and many of these coroutines are in flight at once.
-        if (this.transform.position.x > plaa.transform.position.x)
+        if (plaa != null && this.transform.position.x > plaa.transform.position.x)
         {
             StartCoroutine(XOOay1());
         }
-        else
+        else if (plaa != null)
         {
             StartCoroutine(XOOay2());
         }

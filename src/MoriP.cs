@@ -95,11 +95,11 @@ public class MoriP : MonoBehaviour
         ground = Physics2D.OverlapCircle(ce.transform.position, .1f, las);
         // A delayed flip is started every frame, so facing follows the player about half a second
         // late; localScale.x's sign is what every attack and move uses as the facing direction.
-        if (transform.position.x > plaa.transform.position.x)
+        if (plaa != null && transform.position.x > plaa.transform.position.x)
         {
             StartCoroutine(XOOay1());
         }
-        else
+        else if (plaa != null)
         {
             StartCoroutine(XOOay2());
         }

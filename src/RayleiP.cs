@@ -67,8 +67,7 @@ public class RayleiP : MonoBehaviour
 
     void Update()
     {
-        // An object tagged "ene" must exist on every frame, because its transform is read further
-        // down.
+        // Its transform is read further down while an object tagged "ene" exists.
         plaa = GameObject.FindGameObjectWithTag("ene");
         // demm stops counting once it reaches 3. It acts as a one-time start delay: Movve is held
         // off until more than three seconds have passed.
@@ -93,13 +92,13 @@ public class RayleiP : MonoBehaviour
         ground = Physics2D.OverlapCircle(ce.transform.position, 0.1f, las);
         // A new coroutine starts every frame, and each one sets the facing half a second later.
         // Turning therefore lags the player's change of side by 0.5 s.
-        if (transform.position.x > plaa.transform.position.x)
+        if (plaa != null && transform.position.x > plaa.transform.position.x)
         {
 
             StartCoroutine(XOOay1());
 
         }
-        else
+        else if (plaa != null)
         {
             StartCoroutine(XOOay2());
 

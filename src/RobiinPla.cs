@@ -142,14 +142,14 @@ using System.Collections;
 
             // Each frame queues a coroutine that applies the facing after 0.5 s, so facing trails
             // the rival by half a second.
-            if (this.transform.position.x > plaa.transform.position.x)
+            if (plaa != null && this.transform.position.x > plaa.transform.position.x)
             {
                 StartCoroutine(XOOay1());
 
 
 
             }
-            else
+            else if (plaa != null)
             {
                 StartCoroutine(XOOay2());
             }

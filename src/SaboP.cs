@@ -63,8 +63,8 @@ public class SaboP : MonoBehaviour
         if (hurt == false && demm > 3 && chet == false && die==false && sk2 ==false&& sk3 == false) { Movve(); }
 
         ground = Physics2D.OverlapCircle(ce.transform.position, 0.1f, las);
-        if (transform.position.x > plaa.transform.position.x) { StartCoroutine(XOOay1()); }
-        else { StartCoroutine(XOOay2()); }
+        if (plaa != null && transform.position.x > plaa.transform.position.x) { StartCoroutine(XOOay1()); }
+        else if (plaa != null) { StartCoroutine(XOOay2()); }
         if (ground == true) { doubleJump = false; }
 
         // The sight line is only re-cast when not hurt, dashing or rooted. Otherwise sightAtt

@@ -79,12 +79,12 @@ public class SengokP : MonoBehaviour
         ground = Physics2D.OverlapCircle(ce.transform.position, 0.1f, las);
         // Each frame starts a flip that lands 0.5 s later. Movve and Attackk use the sign of
         // localScale.x as forward.
-        if (transform.position.x > plaa.transform.position.x)
+        if (plaa != null && transform.position.x > plaa.transform.position.x)
         {
             StartCoroutine(XOOay1());
 
         }
-        else
+        else if (plaa != null)
         {
             StartCoroutine(XOOay2());
 

@@ -105,11 +105,11 @@ public class ShankP : MonoBehaviour
 
         // A coroutine starts every frame and flips the scale 0.5 s later. Facing lags the target
         // by that much.
-        if (transform.position.x > plaa.transform.position.x)
+        if (plaa != null && transform.position.x > plaa.transform.position.x)
         {
             StartCoroutine(XOOay1());
         }
-        else
+        else if (plaa != null)
         {
             StartCoroutine(XOOay2());
         }

@@ -89,9 +89,9 @@ public class UsoopPla : MonoBehaviour
 		// A new coroutine starts every frame and each one sets the scale 0.5 seconds later, so
 		// turning to face the target lags by half a second. The sign of localScale.x is the facing
 		// used for walking and for mirroring projectiles.
-		if(transform.position.x>plaa.transform.position.x){
+		if(plaa != null && transform.position.x>plaa.transform.position.x){
 			StartCoroutine(XOOay1());
-		}else{
+		}else if (plaa != null){
 			StartCoroutine(XOOay2());
 		}
 

@@ -93,8 +93,7 @@ public class WhitePla : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-          // Looked up every frame. An object tagged ene must exist, or the facing check below
-          // fails.
+          // Looked up every frame. While no object is tagged ene, the facing check below is skipped.
           plaa = GameObject.FindGameObjectWithTag("ene");
         // demm stops growing once it reaches 3, so Movve starts only after about 3 seconds.
         if(demm < 3)
@@ -126,11 +125,11 @@ public class WhitePla : MonoBehaviour
         // Ground is sampled after Movve, so Movve's stop and jump checks see last frame's value.
         ground = (bool)Physics2D.OverlapCircle(ce.transform.position, .1f, las);
         // if the player is either left or right when enemy is move
-        if (transform.position.x > plaa.transform.position.x)
+        if (plaa != null && transform.position.x > plaa.transform.position.x)
         {
             StartCoroutine(XOOay1());
         }
-        else
+        else if (plaa != null)
         {
             StartCoroutine(XOOay2());
         }

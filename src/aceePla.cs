@@ -86,7 +86,7 @@ public class aceePla : MonoBehaviour
     void Update()
     {
         // The target is looked up again every frame, so the fighter follows whichever "ene" object
-        // exists. One must exist every frame, since its position is read below.
+        // exists. While none exists, the position read below is skipped.
         plaa = GameObject.FindGameObjectWithTag("ene");
         // Random movement waits until demm passes 3 seconds. The counter then stops.
         if(demm<3)
@@ -117,11 +117,11 @@ public class aceePla : MonoBehaviour
 
         // One coroutine starts per frame and sets facing after 0.5 s, so the turn lags the
         // crossing by half a second.
-        if (transform.position.x > plaa.transform.position.x)
+        if (plaa != null && transform.position.x > plaa.transform.position.x)
         {
             StartCoroutine(XOOay1());
         }
-        else
+        else if (plaa != null)
         {
             StartCoroutine(XOOay2());
         }
