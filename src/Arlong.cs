@@ -160,18 +160,22 @@ public class Arlong : MonoBehaviour
             demSkil3 = 0;
         }
 
-        // TruMau is called every frame until hu1 seconds pass. Either timer ending clears the
-        // shared hurt and die flags, even while the other still runs.
+        // TruMau is called every frame until hu1 seconds pass. The light timer leaves the shared
+        // hurt and die flags to a heavy stun that is still running; the heavy timer's end clears
+        // them even while the light one runs.
         if (hurt1 == true)
         {
             HealthPla.TruMau();
             ht1 += Time.deltaTime;
             if (ht1 > hu1)
             {
-                myanim.SetBool("stone", false);
-                die = false;
+                if (!hurt2)
+                {
+                    myanim.SetBool("stone", false);
+                    die = false;
+                    hurt = false;
+                }
                 ht1 = 0;
-                hurt = false;
                 hurt1 = false;
             }
         }

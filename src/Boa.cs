@@ -162,12 +162,16 @@ public class Boa : MonoBehaviour
             ht1 += Time.deltaTime;
             if(ht1 > hu1)
             {
-                myanim.SetBool("stone", false);
-                die = false;
+                // hurt is shared. hurt1 expiring clears hurt, die and the stone animation only if
+                // hurt2 is not still draining; hurt2 expiring clears them while hurt1 keeps
+                // draining.
+                if (!hurt2)
+                {
+                    myanim.SetBool("stone", false);
+                    die = false;
+                    hurt = false;
+                }
                 ht1 = 0;
-                // hurt is shared. Whichever of hurt1 or hurt2 expires first clears hurt, die and
-                // the stone animation while the other keeps draining.
-                hurt = false;
                 hurt1 = false;
             }
         }

@@ -159,21 +159,24 @@ public class BoaP: MonoBehaviour {
             demSkil3 = 0;
         }
         // Light hurt drains Mau at 1 per second for hu1 seconds; for example, hu1 = 0.5 takes
-        // about 0.5. When it ends it also clears the knock-down, the stone pose and hurt.
+        // about 0.5. When it ends it also clears the knock-down, the stone pose and hurt, unless
+        // heavy hurt is still running.
         if (hurt1) {
             Mau -= Time.deltaTime;
             HealthPla.TruMau();
             ht1 += Time.deltaTime;
             if (ht1 > hu1) {
-                myanim.SetBool("stone", false);
-                die = false;
+                if (!hurt2) {
+                    myanim.SetBool("stone", false);
+                    die = false;
+                    hurt = false;
+                }
                 ht1 = 0;
-                hurt = false;
                 hurt1 = false;
             }
         }
-        // Heavy hurt drains 2 per second for hu2 seconds. If both timers run, the first to finish
-        // clears hurt for both.
+        // Heavy hurt drains 2 per second for hu2 seconds. Its end clears hurt even while light
+        // hurt still runs; a light timer that ends first leaves hurt set.
         if (hurt2) {
             Mau -= 2 * Time.deltaTime;
             HealthPla.TruNhiuMau();

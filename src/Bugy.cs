@@ -119,8 +119,9 @@ public class Bugy : MonoBehaviour
             Giap.SetActive(false);
             demSkil3 = 0;
         }
-        // TruMau is called once per frame while hurt1 stays set. The first hurt timer to end
-        // clears hurt, die and the stone pose for both.
+        // TruMau is called once per frame while hurt1 stays set. The light timer leaves hurt, die
+        // and the stone pose to a heavy stun that is still running; the heavy timer's end clears
+        // them even while the light one runs.
         if (hurt1)
         {
 
@@ -128,10 +129,13 @@ public class Bugy : MonoBehaviour
             ht1 += Time.deltaTime;
             if (ht1 > hu1)
             {
-                myanim.SetBool("stone", false);
-                die = false;
+                if (!hurt2)
+                {
+                    myanim.SetBool("stone", false);
+                    die = false;
+                    hurt = false;
+                }
                 ht1 = 0;
-                hurt = false;
                 hurt1 = false;
             }
         }

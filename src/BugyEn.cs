@@ -184,8 +184,9 @@ public class BugyEn : MonoBehaviour
         }
 		
 		// Damage over time: hurt1 drains 1 Mau per second for hu1 seconds, and hurt2 drains 2 per
-		// second for hu2 seconds. With hu2 = 1.5, Mau drops by about 3. When either timer ends it
-		// clears hurt, die and the "stone" flag, even if the other timer is still running.
+		// second for hu2 seconds. With hu2 = 1.5, Mau drops by about 3. The light timer leaves
+		// hurt, die and the "stone" flag to a heavy stun that is still running; the heavy timer's
+		// end clears them even while the light one runs.
 		if(hurt1 == true)
         {
             Mau -= Time.deltaTime;
@@ -194,10 +195,13 @@ public class BugyEn : MonoBehaviour
             ht1 += Time.deltaTime;
             if(ht1 > hu1)
             {
-                myanim.SetBool("stone", false);
-                die = false;
+                if (!hurt2)
+                {
+                    myanim.SetBool("stone", false);
+                    die = false;
+                    hurt = false;
+                }
                 ht1 = 0;
-                hurt = false;
                 hurt1 = false;
             }
         }

@@ -180,8 +180,8 @@ public class BugyPla : MonoBehaviour
         }
 		
 		// hurt1 drains 1 Mau per second for hu1 seconds, and hurt2 drains 2 per second for hu2
-		// seconds. For example, hu1 = 2 costs about 2 Mau. When either timer ends it clears hurt,
-		// die and "stone".
+		// seconds. For example, hu1 = 2 costs about 2 Mau. The heavy timer's end clears hurt, die
+		// and "stone"; the light timer's end clears them only if no heavy stun is still running.
 		if(hurt1 == true)
         {
             Mau -= Time.deltaTime;
@@ -190,10 +190,13 @@ public class BugyPla : MonoBehaviour
             ht1 += Time.deltaTime;
             if(ht1 > hu1)
             {
-                myanim.SetBool("stone", false);
-                die = false;
+                if (!hurt2)
+                {
+                    myanim.SetBool("stone", false);
+                    die = false;
+                    hurt = false;
+                }
                 ht1 = 0;
-                hurt = false;
                 hurt1 = false;
             }
         }

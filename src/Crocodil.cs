@@ -111,18 +111,22 @@ public class Crocodil : MonoBehaviour {
             demSkil1 = 0;
         }
         // TruMau is called every frame while hurt1 lasts, so total damage depends on frame rate
-        // and on hu1. Ending either timer clears hurt, die and the stone pose, even if the other
-        // timer is still running.
+        // and on hu1. Ending the light timer leaves hurt, die and the stone pose to a heavy stun
+        // that is still running; ending the heavy timer clears them even while the light one
+        // runs.
         if (hurt1)
         {
             HealthPla.TruMau();
             ht1 += Time.deltaTime;
             if (ht1 > hu1)
             {
-                myanim.SetBool("stone", false);
-                die = false;
+                if (!hurt2)
+                {
+                    myanim.SetBool("stone", false);
+                    die = false;
+                    hurt = false;
+                }
                 ht1 = 0;
-                hurt = false;
                 hurt1 = false;
             }
         }

@@ -159,12 +159,13 @@ public class DekenP : MonoBehaviour {
             ht1 += Time.deltaTime;
             if(ht1> hu1){
                 // Clears the stone pose set in OnTriggerEnter2D.
-                myanim.SetBool("stone",false);
-                die = false;
+                if (!hurt2) {
+                    myanim.SetBool("stone",false);
+                    die = false;
+                    hurt = false;
+                }
                 ht1 =0;
-                hurt = false;
                 hurt1 = false;
-               
             }
         }
         if(hurt2){

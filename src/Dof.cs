@@ -124,18 +124,21 @@ public class Dof : MonoBehaviour
             jumpHigh = 12;
             demSkil3 = 0f;
         }
-        // TruMau is called once per frame. Either timer ending clears hurt, die and the stone
-        // pose.
+        // TruMau is called once per frame. The heavy timer's end clears hurt, die and the stone
+        // pose; the light timer's end clears them only if no heavy stun is still running.
         if (hurt1)
         {
             HealthPla.TruMau();
             ht1 += Time.deltaTime;
             if (ht1 > hu1)
             {
-                myanim.SetBool("stone", false);
-                die = false;
+                if (!hurt2)
+                {
+                    myanim.SetBool("stone", false);
+                    die = false;
+                    hurt = false;
+                }
                 ht1 = 0;
-                hurt = false;
                 hurt1 = false;
             }
         }

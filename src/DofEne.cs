@@ -154,12 +154,15 @@ public class DofEne : MonoBehaviour
             ht1 += Time.deltaTime;
             if (ht1 > hu1)
             {
-                // Ending either hurt clears stone, die and hurt, even if the other hurt is still
-                // draining.
-                myanim.SetBool("stone", false);
-                die = false;
+                // Ending hurt1 clears stone, die and hurt only if hurt2 is not still draining;
+                // ending hurt2 clears them even while hurt1 is still draining.
+                if (!hurt2)
+                {
+                    myanim.SetBool("stone", false);
+                    die = false;
+                    hurt = false;
+                }
                 ht1 = 0;
-                hurt = false;
                 hurt1 = false;
             }
         }

@@ -138,18 +138,22 @@ public class Enell : MonoBehaviour
         {
             demSkil3 = 0;
         }
-        // Damage is applied once per frame for the hu1 window. hurt and die are shared, so
-        // whichever of the two timers ends first clears them.
+        // Damage is applied once per frame for the hu1 window. hurt and die are shared, so the
+        // light timer's end clears them only if no heavy stun is still running; the heavy
+        // timer's end clears them even while the light one runs.
         if (hurt1)
         {
             HealthPla.TruMau();
             ht1 += Time.deltaTime;
             if (ht1 > hu1)
             {
-                myanim.SetBool("stone", false);
-                die = false;
+                if (!hurt2)
+                {
+                    myanim.SetBool("stone", false);
+                    die = false;
+                    hurt = false;
+                }
                 ht1 = 0;
-                hurt = false;
                 hurt1 = false;
             }
         }

@@ -157,18 +157,22 @@ public class EnellE : MonoBehaviour
         {
             demSkil3 = 0;
         }
-        // As in Enell, damage ticks once per frame for hu1 or hu2 seconds, and whichever timer
-        // expires first clears hurt and die.
+        // As in Enell, damage ticks once per frame for hu1 or hu2 seconds. The heavy timer's end
+        // clears hurt and die even while the light one runs; the light timer's end leaves them to
+        // a heavy stun that is still running.
         if (hurt1)
         {
             HealthEne.TruMau();
             ht1 += Time.deltaTime;
             if (ht1 > hu1)
             {
-                myanim.SetBool("stone", false);
-                die = false;
+                if (!hurt2)
+                {
+                    myanim.SetBool("stone", false);
+                    die = false;
+                    hurt = false;
+                }
                 ht1 = 0;
-                hurt = false;
                 hurt1 = false;
             }
         }

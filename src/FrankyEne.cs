@@ -205,12 +205,15 @@ public class FrankyEne : MonoBehaviour {
             ht1 += Time.deltaTime;
             if (ht1 > hu1)
             {
-                // Ending either stun clears hurt, die and "stone", even if the other stun is still
-                // running.
-                myanim.SetBool("stone" , false);
-                die = false;
+                // Ending the light stun clears hurt, die and "stone" only if the heavy stun is not
+                // still running; ending the heavy stun clears them even while the light one runs.
+                if (!hurt2)
+                {
+                    myanim.SetBool("stone" , false);
+                    die = false;
+                    hurt = false;
+                }
                 ht1 = 0;
-                hurt = false;
                 hurt1 = false;
             }
         }

@@ -207,12 +207,15 @@ public class FrankyPla : MonoBehaviour {
             ht1 += Time.deltaTime;
             if (ht1 > hu1)
             {
-                // Either stun ending clears hurt, die and "stone", even with the other stun still
-                // active.
-                myanim.SetBool("stone" , false);
-                die = false;
+                // The light stun ending clears hurt, die and "stone" only with no heavy stun still
+                // active; the heavy stun ending clears them even with the light stun still active.
+                if (!hurt2)
+                {
+                    myanim.SetBool("stone" , false);
+                    die = false;
+                    hurt = false;
+                }
                 ht1 = 0;
-                hurt = false;
                 hurt1 = false;
             }
         }

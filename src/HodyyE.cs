@@ -216,17 +216,19 @@ public class HodyyE : MonoBehaviour {
       HealthEne.TruMau();
       ht1 += Time.deltaTime;
       if(ht1 > hu1) {
-        myanim.SetBool("stone", false);
-        die = false;
+        if (!hurt2) {
+          myanim.SetBool("stone", false);
+          die = false;
+          hurt = false;
+        }
         ht1 = 0;
-        hurt = false;
         hurt1 = false;
       }
     }
 
 
-    // The heavy stun drains twice as fast. Whichever stun ends first clears hurt, even if the
-    // other is still running.
+    // The heavy stun drains twice as fast. Its end clears hurt even if the light stun is still
+    // running, but the light stun's end leaves hurt set while the heavy one runs.
     if(hurt2) {
       Mau -= 2* Time.deltaTime;
       HealthEne.TruNhiuMau();

@@ -217,16 +217,19 @@ public class HodyyPl : MonoBehaviour {
       HealthPla.TruMau();
       ht1 += Time.deltaTime;
       if(ht1 > hu1) {
-        myanim.SetBool("stone", false);
-        die = false;
+        if (!hurt2) {
+          myanim.SetBool("stone", false);
+          die = false;
+          hurt = false;
+        }
         ht1 = 0;
-        hurt = false;
         hurt1 = false;
       }
     }
 
 
-    // The heavy stun drains twice as fast. Whichever stun ends first clears hurt.
+    // The heavy stun drains twice as fast. Its end clears hurt even while the light stun runs;
+    // the light stun's end leaves hurt to a heavy stun that is still running.
     if(hurt2) {
       Mau -= 2* Time.deltaTime;
       HealthPla.TruNhiuMau();

@@ -186,11 +186,14 @@ public class IshoP : MonoBehaviour
             ht1 += Time.deltaTime;
             if (ht1 > hu1)
             {
-            	myanim.SetBool("stone", false);
-                die = false;
-                ht1 = 0f;
-                hurt = false;
-                hurt1 = false;
+            	if (!hurt2)
+            	{
+            		myanim.SetBool("stone", false);
+            		die = false;
+            		hurt = false;
+            	}
+            	ht1 = 0f;
+            	hurt1 = false;
             }
         }
         // Same as hurt1, but at 2 per second and with HealthPla.TruNhiuMau.

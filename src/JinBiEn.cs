@@ -162,12 +162,15 @@ public class JinBiEn : MonoBehaviour
             ht1 += Time.deltaTime;
             if (ht1 > hu1)
             {
-                // Ending either drain clears hurt, die and stone, even while the other drain is
-                // still running.
-                myanim.SetBool("stone", false);
-                die = false;
+                // Ending the light drain clears hurt, die and stone only if no heavy drain is still
+                // running; the heavy drain's end clears them even while the light one runs.
+                if (!hurt2)
+                {
+                    myanim.SetBool("stone", false);
+                    die = false;
+                    hurt = false;
+                }
                 ht1 = 0;
-                hurt = false;
                 hurt1 = false;
             }
         }

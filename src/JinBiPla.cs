@@ -164,12 +164,15 @@ public class JinBiPla : MonoBehaviour
             ht1 += Time.deltaTime;
             if (ht1 > hu1)
             {
-                // Ending either drain clears hurt, die and stone, even while the other drain still
-                // runs.
-                myanim.SetBool("stone", false);
-                die = false;
+                // Ending the light drain clears hurt, die and stone only if no heavy drain still
+                // runs; the heavy drain's end clears them even while the light one runs.
+                if (!hurt2)
+                {
+                    myanim.SetBool("stone", false);
+                    die = false;
+                    hurt = false;
+                }
                 ht1 = 0;
-                hurt = false;
                 hurt1 = false;
             }
         }

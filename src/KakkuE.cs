@@ -222,10 +222,13 @@ public class KakkuE : MonoBehaviour
             if(ht1 > hu1)
             {
                 // After hu1 seconds the stun, the launch state and the stone pose end together.
-                myanim.SetBool("stone", false);
-                die = false;
+                if (!hurt2)
+                {
+                    myanim.SetBool("stone", false);
+                    die = false;
+                    hurt = false;
+                }
                 ht1 = 0;
-                hurt = false;
                 hurt1 = false;
             }
         }

@@ -240,20 +240,22 @@ public class KakkuP : MonoBehaviour
         {
           
             // Drains 1 health per second until hu1 seconds pass, and hurt2 below drains 2 per
-            // second. Whichever timer ends first clears hurt and die, even if the other still
-            // runs.
+            // second. The light timer's end clears hurt and die only if no heavy stun still runs;
+            // the heavy timer's end clears them even while the light one runs.
             Mau -= Time.deltaTime;
             HealthPla.TruMau();
             ht1 += Time.deltaTime;
 
             if (ht1 > hu1)
             {
-                myanim.SetBool("stone", false);
-
-                die = false;
+                if (!hurt2)
+                {
+                    myanim.SetBool("stone", false);
+                    die = false;
+                    hurt = false;
+                }
                 ht1 = 0;
-                hurt = false;
-                hurt1 = false; 
+                hurt1 = false;
             }
         }
 
@@ -663,7 +665,7 @@ public class KakkuP : MonoBehaviour
             }
         }
 
-        // Cleared again when either hurt timer ends.
+        // Cleared again when the heavy hurt timer ends, or the light one with no heavy stun left.
         if (col.gameObject.GetComponent<SpriteRenderer>().sortingLayerName == "stone")
         {
             myanim.SetBool("stone", true);

@@ -178,12 +178,14 @@ public class KizaruEn : MonoBehaviour
            ht1 += Time.deltaTime;
             if(ht1> hu1)
             {
-                myanim.SetBool("stone", false);
-                die = false;
+                if (!hurt2)
+                {
+                    myanim.SetBool("stone", false);
+                    die = false;
+                    hurt = false;
+                }
                 ht1 = 0;
-                hurt = false;
                 hurt1 = false;
-
             }
         }
         // A heavy hit drains Mau at 2 per second for hu2 seconds.

@@ -212,12 +212,16 @@ public class KumaE : MonoBehaviour
             if (ht1 > hu1)//nếu thời gian t1 lớn hơn thời gian hồi phục này thì . . ..
             {
                 // The freeze set in OnTriggerEnter2D is only lifted when a hurt timer finishes.
-                myanim.SetBool("stone", false);
-                die = false;
+                // hurt1 and hurt2 can run together. The light timer's end clears hurt and die only
+                // if no heavy stun still runs; the heavy timer's end clears them even though the
+                // light one keeps draining.
+                if (!hurt2)
+                {
+                    myanim.SetBool("stone", false);
+                    die = false;
+                    hurt = false;//nén bị đánh thì ko đánh lại dc nữa
+                }
                 ht1 = 0;
-                // hurt1 and hurt2 can run together. Whichever timer ends first clears hurt and
-                // die, even though the other keeps draining.
-                hurt = false;//nén bị đánh thì ko đánh lại dc nữa
                 hurt1 = false;
             }
         }

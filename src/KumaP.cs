@@ -176,14 +176,18 @@ public class KumaP : MonoBehaviour
             Mau -= Time.deltaTime;
             HealthPla.TruMau();
             ht1 += Time.deltaTime;
-            // Ending either hurt timer clears the shared hurt flag, die and the "stone" pose, even
-            // if the other timer is still running.
+            // Ending the light timer clears the shared hurt flag, die and the "stone" pose only if
+            // no heavy stun is still running; ending the heavy timer clears them even while the
+            // light one runs.
             if (ht1 > hu1)
             {
-                myanim.SetBool("stone", false);
-                die = false;
+                if (!hurt2)
+                {
+                    myanim.SetBool("stone", false);
+                    die = false;
+                    hurt = false;
+                }
                 ht1 = 0f;
-                hurt = false;
                 hurt1 = false;
             }
         }

@@ -129,7 +129,8 @@ public class Kumaa : MonoBehaviour
             demSkil3 = 0;
         }
         // TruMau is called once per frame while hurt1 stays set, so the total taken depends on
-        // frame rate as well as hu1. Recovery clears hurt, die and the stone pose.
+        // frame rate as well as hu1. Recovery clears hurt, die and the stone pose unless hurt2 is
+        // still running.
         if (hurt1)
         {
             
@@ -137,15 +138,18 @@ public class Kumaa : MonoBehaviour
             ht1 += Time.deltaTime;
             if (ht1 > hu1)
             {
-                myanim.SetBool("stone", false);
-                die = false;
+                if (!hurt2)
+                {
+                    myanim.SetBool("stone", false);
+                    die = false;
+                    hurt = false;
+                }
                 ht1 = 0;
-                hurt = false;
                 hurt1 = false;
             }
         }
-        // hurt1 and hurt2 time out independently. Whichever ends first clears hurt and die even if
-        // the other is still counting.
+        // hurt1 and hurt2 time out independently. hurt1's end leaves hurt and die to a hurt2 that
+        // is still counting; hurt2's end clears them even if hurt1 is still counting.
         if (hurt2)
         {
             HealthPla.TruNhiuMau();

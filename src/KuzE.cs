@@ -195,15 +195,18 @@ public class KuzE : MonoBehaviour
             ht1 += Time.deltaTime;
             if (ht1 > hu1)
             {
-                myanim.SetBool("stone", false);
-                die = false;
+                if (!hurt2)
+                {
+                    myanim.SetBool("stone", false);
+                    die = false;
+                    hurt = false;
+                }
                 ht1 = 0;
-                hurt = false;
                 hurt1 = false;
             }
         }
-        // Drains 2 per second; with both hurt flags set, whichever finishes first clears hurt and
-        // die for both.
+        // Drains 2 per second; with both hurt flags set, hurt2's end clears hurt and die for both,
+        // while hurt1's end leaves them set until hurt2 ends.
         if (hurt2 == true)
         {
             Mau -= 2 * Time.deltaTime;

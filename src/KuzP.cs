@@ -193,7 +193,8 @@ public class KuzP : MonoBehaviour
             demSkil3 = 0;
         }
         // Drains 1 Mau per second until ht1 passes hu1; with hu1 = 0.5 that is about 0.5 Mau.
-        // Whichever hurt timer ends first clears hurt, even if the other is still draining.
+        // The light timer's end clears hurt only if no heavy stun is still draining; the heavy
+        // timer's end clears it even while the light one drains.
         if (hurt1)
         {
             Mau -= 1f * Time.deltaTime;
@@ -201,10 +202,13 @@ public class KuzP : MonoBehaviour
             ht1 += Time.deltaTime;
             if (ht1 > hu1)
             {
-                myanim.SetBool("stone", false);
-                die = false;
+                if (!hurt2)
+                {
+                    myanim.SetBool("stone", false);
+                    die = false;
+                    hurt = false;
+                }
                 ht1 = 0;
-                hurt = false;
                 hurt1 = false;
             }
         }

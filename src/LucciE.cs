@@ -181,10 +181,13 @@ public class LucciE : MonoBehaviour
     		if(ht1>hu1)
     		{
     			// Leaving hurt also clears die and the stone pose, which frees movement again.
-    			myanim.SetBool("stone",false);
-    			die=false;
+    			if (!hurt2)
+    			{
+    				myanim.SetBool("stone",false);
+    				die=false;
+    				hurt=false;
+    			}
     			ht1=0;
-    			hurt=false;
     			hurt1=false;
     		}
     	}

@@ -147,8 +147,8 @@ public class LufyHost : MonoBehaviour
             ht1 += Time.deltaTime;
             if (ht1 > hu1)
             {
-                stone = false;
-                die = false; ht1 = 0; hurt = false; hurt1 = false;
+                if (!hurt2) { stone = false; die = false; hurt = false; }
+                ht1 = 0; hurt1 = false;
             }
         }
         if (hurt2 == true)

@@ -176,17 +176,19 @@ public class MagelPla : MonoBehaviour {
 			demSkil3 = 0;
 		}
 		// hurt1 drains Mau by 1 per second and hurt2 by 2, and HealthPla is called every frame as
-		// well. Whichever hurt timer finishes first clears hurt and die, even if the other is
-		// still running.
+		// well. The light timer's end clears hurt and die only if no heavy stun is still running;
+		// the heavy timer's end clears them even while the light one runs.
 		if (hurt1 == true) {
 			Mau -=Time.deltaTime ;
 			HealthPla.TruMau ();
 			ht1 +=Time.deltaTime;
-			if (ht1 > hu1) {		
-				myanim.SetBool ("stone", false);
-				die = false;
+			if (ht1 > hu1) {
+				if (!hurt2) {
+					myanim.SetBool ("stone", false);
+					die = false;
+					hurt = false;
+				}
 				ht1 = 0;
-				hurt = false;
 				hurt1 = false;
 			}
 		}

@@ -136,15 +136,18 @@ public class Magelan : MonoBehaviour {
 			demSkil3 = 0;
 		}
 		// Only HealthPla is drained here; this object's own Mau is set in Start and never lowered.
-		// Whichever hurt timer ends first clears hurt and die.
+		// The heavy hurt timer's end clears hurt and die; the light one's end clears them only if
+		// no heavy stun is still running.
 		if (hurt1 == true) {
 			HealthPla.TruMau ();
 			ht1 +=Time.deltaTime;
-			if (ht1 > hu1) {		
-				myanim.SetBool ("stone", false);
-				die = false;
+			if (ht1 > hu1) {
+				if (!hurt2) {
+					myanim.SetBool ("stone", false);
+					die = false;
+					hurt = false;
+				}
 				ht1 = 0;
-				hurt = false;
 				hurt1 = false;
 			}
 		}

@@ -143,10 +143,12 @@ public class Marc : MonoBehaviour {
 			// When the hurt timer runs out, the stone pose, knockdown and hurt flags are all
 			// cleared together, so one hit type can end a knockdown started by another.
 			if (ht1 > hu1) {
-				myanim.SetBool ("stone", false);
-				die = false;
+				if (!hurt2) {
+					myanim.SetBool ("stone", false);
+					die = false;
+					hurt = false;
+				}
 				ht1 = 0f;
-				hurt = false;
 				hurt1 = false;
 			}
 		}

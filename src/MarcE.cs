@@ -158,10 +158,12 @@ public class MarcE : MonoBehaviour {
 			HealthEne.TruMau ();
 			ht1 += Time.deltaTime;
 			if (ht1 > hu1) {
-				myanim.SetBool ("stone", false);
-				die = false;
+				if (!hurt2) {
+					myanim.SetBool ("stone", false);
+					die = false;
+					hurt = false;
+				}
 				ht1 = 0f;
-				hurt = false;
 				hurt1 = false;
 			}
 		}

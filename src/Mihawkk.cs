@@ -178,22 +178,24 @@ public class Mihawkk : MonoBehaviour
 
         // TruMau runs once per frame for as long as hurt1 is set, so the damage dealt scales with
         // hu1 and with the frame rate. Recovery clears the stone pose, the knockdown and hurt
-        // together.
+        // together, unless hurt2 is still running.
         if (hurt1 == true)
         { HealthPla.TruMau();
             ht1 += Time.deltaTime;
             if (ht1 > hu1)
             {
-                myanim.SetBool("stone", false);
-
-                die = false;
+                if (!hurt2)
+                {
+                    myanim.SetBool("stone", false);
+                    die = false;
+                    hurt = false;
+                }
                 ht1 = 0;
-                hurt = false;
                 hurt1 = false;
             }
         }
         // Same as hurt1 but with TruNhiuMau over hu2 seconds. Both can run in the same frame, and
-        // whichever finishes first clears hurt for both.
+        // hurt2's end clears hurt for both, while hurt1's end leaves it to a running hurt2.
         if (hurt2 == true)
         {
             HealthPla.TruNhiuMau();

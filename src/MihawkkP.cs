@@ -183,8 +183,9 @@ public class MihawkkP : MonoBehaviour
             demSkil3 = 0;
         }
         // Light hurt drains Mau by 1 per second for hu1 seconds and calls HealthPla.TruMau every
-        // frame. hurt1 and hurt2 can run together. Ending either timer clears hurt, die and the
-        // stone pose, even if the other timer is still running.
+        // frame. hurt1 and hurt2 can run together. Ending the light timer clears hurt, die and the
+        // stone pose only if no heavy stun is still running; ending the heavy one clears them even
+        // while the light timer runs.
         if (hurt1 == true)
         {
             Mau -= Time.deltaTime;
@@ -192,10 +193,13 @@ public class MihawkkP : MonoBehaviour
             ht1 = ht1 + Time.deltaTime;
             if (ht1 > hu1)
             {
-                myanim.SetBool("stone", false);
-                die = false;
+                if (!hurt2)
+                {
+                    myanim.SetBool("stone", false);
+                    die = false;
+                    hurt = false;
+                }
                 ht1 = 0;
-                hurt = false;
                 hurt1 = false;
             }
         }

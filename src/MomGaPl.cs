@@ -144,14 +144,18 @@ public class MomGaPl : MonoBehaviour
         {
             HealthPla.TruMau();
             ht1 += Time.deltaTime;
-            // Ending either hurt timer also clears hurt, die and the stone animation, even if the
-            // other hurt type is still running.
+            // Ending the heavy hurt timer also clears hurt, die and the stone animation, even if
+            // the light one is still running. The light timer leaves them to a heavy stun that is
+            // still running.
             if (ht1 > hu1)
             {
-                myanim.SetBool("stone", false);
-                die = false;
+                if (!hurt2)
+                {
+                    myanim.SetBool("stone", false);
+                    die = false;
+                    hurt = false;
+                }
                 ht1 = 0;
-                hurt = false;
                 hurt1 = false;
             }
         }

@@ -116,18 +116,22 @@ public class Momgan : MonoBehaviour
         }
         else { demSkil3 = 0; }
 
-        // HealthPla.TruMau is called once per frame while hurt1 is set. Ending either hurt timer
-        // clears hurt, die and the stone animation.
+        // HealthPla.TruMau is called once per frame while hurt1 is set. Ending the heavy hurt timer
+        // clears hurt, die and the stone animation; the light one clears them only if no heavy stun
+        // is still running.
         if (hurt1)
         {
             HealthPla.TruMau();
             ht1 += Time.deltaTime;
             if (ht1 > hu1)
             {
-                myanim.SetBool("stone", false);
-                die = false;
+                if (!hurt2)
+                {
+                    myanim.SetBool("stone", false);
+                    die = false;
+                    hurt = false;
+                }
                 ht1 = 0;
-                hurt = false;
                 hurt1 = false;
             }
         }

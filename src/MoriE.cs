@@ -164,7 +164,8 @@ public class MoriE : MonoBehaviour
             demSkil3 = 0;
         }
         // hurt1 drains Mau at 1 per second and hurt2 at 2 per second. Each ends after hu1 or hu2
-        // seconds. If both are active, whichever finishes first clears hurt and die for both.
+        // seconds. If both are active, hurt2 finishing clears hurt and die for both, while hurt1
+        // finishing leaves them to the still-running hurt2.
         if (hurt1)
         {
             Mau -= Time.deltaTime;
@@ -173,10 +174,13 @@ public class MoriE : MonoBehaviour
             ht1 += Time.deltaTime;
             if (ht1 > hu1)
             {
-                myanim.SetBool("stone", false);
-                die = false;
+                if (!hurt2)
+                {
+                    myanim.SetBool("stone", false);
+                    die = false;
+                    hurt = false;
+                }
                 ht1 = 0;
-                hurt = false;
                 hurt1 = false;
             }
         }

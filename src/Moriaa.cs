@@ -142,10 +142,13 @@ public class Moriaa : MonoBehaviour
             if (ht1 > hu1)
             {
                 // Ending the hurt phase also clears the stone pose and die that the hit set.
-                myanim.SetBool("stone", false);
-                die = false;
+                if (!hurt2)
+                {
+                    myanim.SetBool("stone", false);
+                    die = false;
+                    hurt = false;
+                }
                 ht1 = 0;
-                hurt = false;
                 hurt1 = false;
             }
         }

@@ -302,18 +302,15 @@ public class Mr1a : MonoBehaviour
             if (ht1 > hu1)
 
             {
-
                 // Ending the hurt state also clears die and the stone pose set on trigger entry.
-                myanim.SetBool("stone",false);
-
-                die = false;
-
+                if (!hurt2)
+                {
+                    myanim.SetBool("stone",false);
+                    die = false;
+                    hurt = false;
+                }
                 ht1 = 0;
-
-                hurt = false;
-
                 hurt1 = false;
-
             }
 
         }

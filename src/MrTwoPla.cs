@@ -173,16 +173,19 @@ public class MrTwoPla : MonoBehaviour
 
             if(ht1 > hu1)
             {
-                myanim.SetBool("stone", false);
-                die = false;
+                if (!hurt2)
+                {
+                    myanim.SetBool("stone", false);
+                    die = false;
+                    hurt = false;
+                }
                 ht1 = 0;
-                hurt = false;
                 hurt1 = false;
             }
         }
 
-        // A heavy hit drains twice as fast. Whichever timer ends first clears hurt, die and stone
-        // for both.
+        // A heavy hit drains twice as fast. Its timer ending clears hurt, die and stone even while
+        // the light one runs; the light timer leaves them to a heavy stun that is still running.
         if(hurt2)
         {
             Mau -= 2*Time.deltaTime;

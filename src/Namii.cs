@@ -126,14 +126,17 @@ public class Namii : MonoBehaviour
             // frame rate and hu1. For example, hu1 = 0.5 at 60 fps gives about 30 calls.
             HealthPla.TruMau();
             ht1 += Time.deltaTime;
-            // hurt1 and hurt2 time out independently, yet either one finishing clears the shared
-            // hurt and die flags.
+            // hurt1 and hurt2 time out independently; hurt2 finishing clears the shared hurt and
+            // die flags, but hurt1 finishing leaves them to a hurt2 that is still running.
             if (ht1>hu1)
             {
-                myanim.SetBool("stone", false);
-                die = false;
+                if (!hurt2)
+                {
+                    myanim.SetBool("stone", false);
+                    die = false;
+                    hurt = false;
+                }
                 ht1 = 0;
-                hurt = false;
                 hurt1 = false;
             }
         }

@@ -126,22 +126,26 @@ public class NamiiPla : MonoBehaviour
         }
         // HealthPla.TruMau is called every frame for the whole stun, so total damage grows with
         // frame count and hu1, not with a single hit. The stun ends once ht1 passes hu1 and then
-        // clears hurt, die and the "stone" pose.
+        // clears hurt, die and the "stone" pose, unless a hurt2 stun is still running.
         if(hurt1 == true)
         {
             HealthPla.TruMau();
             ht1 += Time.deltaTime;
             if (ht1 > hu1)
             {
-                myanim.SetBool("stone", false);
-                die = false;
+                if (!hurt2)
+                {
+                    myanim.SetBool("stone", false);
+                    die = false;
+                    hurt = false;
+                }
                 ht1 = 0;
-                hurt = false;
                 hurt1 = false;
             }
         }
-        // Same stun cycle as hurt1 but with the heavier HealthPla.TruNhiuMau drain, ending once
-        // ht2 passes hu2. Both can run at once, and each clears the shared hurt flag when it ends.
+        // Same stun cycle as hurt1 but with the heavier HealthPla.TruNhiuMau drain, ending once ht2
+        // passes hu2. Both can run at once; hurt2 clears the shared hurt flag when it ends, while
+        // hurt1 leaves it to a hurt2 that is still running.
         if (hurt2 == true)
         {
             HealthPla.TruNhiuMau();

@@ -187,13 +187,15 @@ public class RayleiE : MonoBehaviour {
             {
                 // The "stone" flag set on trigger entry is only cleared when a hurt timer runs
                 // out.
-                myanim.SetBool("stone", false);
-
-                die = false;
+                // hurt is shared by hurt1 and hurt2. If hurt2 still runs when this timer expires,
+                // the stun is left to hurt2; hurt2 expiring ends the stun for both.
+                if (!hurt2)
+                {
+                    myanim.SetBool("stone", false);
+                    die = false;
+                    hurt = false;
+                }
                 ht1 = 0;
-                // hurt is shared by hurt1 and hurt2, so whichever timer expires first ends the
-                // stun for both.
-                hurt = false;
                 hurt1 = false;
             }
         }

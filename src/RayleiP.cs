@@ -180,9 +180,9 @@ public class RayleiP : MonoBehaviour
         {
             demSkil3 = 0;
         }
-        // Light stun: local Mau drains 1 per second and HealthPla.TruMau runs every frame until
-        // hu1 seconds pass. For example, hu1 = 0.5 costs 0.5 Mau. Ending the stun also clears die
-        // and the "stone" animator flag.
+        // Light stun: local Mau drains 1 per second and HealthPla.TruMau runs every frame until hu1
+        // seconds pass. For example, hu1 = 0.5 costs 0.5 Mau. Ending the stun also clears die and
+        // the "stone" animator flag, unless a heavy stun is still running.
         if (hurt1)
         {
             Mau -= Time.deltaTime;
@@ -190,15 +190,19 @@ public class RayleiP : MonoBehaviour
             ht1 += Time.deltaTime;
             if (ht1 > hu1)
             {
-                myanim.SetBool("stone", false);
-                die = false;
+                if (!hurt2)
+                {
+                    myanim.SetBool("stone", false);
+                    die = false;
+                    hurt = false;
+                }
                 ht1 = 0;
-                hurt = false;
                 hurt1 = false;
             }
         }
-        // Heavy stun drains twice as fast, so hu2 = 1 costs 2 Mau. hurt1 and hurt2 each clear the
-        // shared hurt flag, so whichever ends first lifts the stun while the other keeps draining.
+        // Heavy stun drains twice as fast, so hu2 = 1 costs 2 Mau. hurt2 ending clears the shared
+        // hurt flag and lifts the stun even while hurt1 keeps draining, but hurt1 ending leaves it
+        // to a hurt2 that is still running.
         if (hurt2)
         {
             Mau -= (2 * Time.deltaTime);

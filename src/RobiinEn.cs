@@ -209,14 +209,18 @@ using System.Collections;
                 HealthEne.TruMau();
                 ht1 = ht1 + Time.deltaTime;
 
-                // Ending either hurt timer clears hurt, die and the stone pose, even while the
-                // other timer keeps draining.
+                // Ending the light timer clears hurt, die and the stone pose only if no heavy timer
+                // is still draining; the heavy timer's end clears them even while the light one
+                // runs.
                 if (ht1 > hu1)
                 {
-                    myanim.SetBool("stone", false);
-                    die = false;
+                    if (!hurt2)
+                    {
+                        myanim.SetBool("stone", false);
+                        die = false;
+                        hurt = false;
+                    }
                     ht1 = 0;
-                    hurt = false;
                     hurt1 = false;
                 }
 

@@ -215,10 +215,13 @@ using System.Collections;
 
                 if (ht1 > hu1)
                 {
-                    myanim.SetBool("stone", false);
-                    die = false;
+                    if (!hurt2)
+                    {
+                        myanim.SetBool("stone", false);
+                        die = false;
+                        hurt = false;
+                    }
                     ht1 = 0;
-                    hurt = false;
                     hurt1 = false;
                 }
 
@@ -233,8 +236,9 @@ using System.Collections;
 
                 if (ht2 > hu2)
                 {
-                    // Whichever timer ends first releases hurt, die and stone, even if the other
-                    // is still counting.
+                    // The heavy timer's end releases hurt, die and stone, even if the light one is
+                    // still counting; the light timer leaves them to a heavy stun that is still
+                    // running.
                     myanim.SetBool("stone", false);
                     die = false;
                     ht2 = 0;

@@ -137,9 +137,10 @@ public class SaboE : MonoBehaviour
             ht1 += Time.deltaTime;
             if (ht1 > hu1)
             {
-                // Recovering from either hurt state also ends the knockdown and the stone pose.
-                myanim.SetBool("stone", false);
-                die = false; ht1 = 0; hurt = false; hurt1 = false;
+                // Recovering from light hurt also ends the knockdown and the stone pose, unless
+                // heavy hurt is still running; recovering from heavy hurt always does.
+                if (!hurt2) { myanim.SetBool("stone", false); die = false; hurt = false; }
+                ht1 = 0; hurt1 = false;
             }
 
         }

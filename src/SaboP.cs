@@ -127,8 +127,8 @@ public class SaboP : MonoBehaviour
             ht1 += Time.deltaTime;
             if (ht1 > hu1)
             {
-                myanim.SetBool("stone", false);
-                die = false; ht1 = 0; hurt = false;hurt1 = false;
+                if (!hurt2) { myanim.SetBool("stone", false); die = false; hurt = false; }
+                ht1 = 0; hurt1 = false;
             }
 
         }

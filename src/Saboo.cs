@@ -165,8 +165,8 @@ public class Saboo : MonoBehaviour {
             demSkil3 = 0;
         }
         // HealthPla.TruMau runs once per frame for as long as hurt1 lasts, so the number of calls
-        // follows the frame rate. Ending either hurt state clears hurt and the "stone" animator
-        // flag.
+        // follows the frame rate. Ending the heavy hurt state clears hurt and the "stone" animator
+        // flag; ending the light one does so only if no heavy hurt is still running.
         if(hurt1)
         {
            
@@ -174,10 +174,13 @@ public class Saboo : MonoBehaviour {
             ht1 += Time.deltaTime;
             if(ht1>hu1)
             {
-                myanim.SetBool("stone", false);
-                die = false;
+                if (!hurt2)
+                {
+                    myanim.SetBool("stone", false);
+                    die = false;
+                    hurt = false;
+                }
                 ht1 = 0;
-                hurt = false;
                 hurt1 = false;
             }
         }

@@ -264,10 +264,13 @@ public class SakazuP : MonoBehaviour
             if (ht1 > hu1)
             {
                 // Ending the stun also clears die and the "stone" look set on a hit.
-                myanim.SetBool("stone", false);
-                die = false;
+                if (!hurt2)
+                {
+                    myanim.SetBool("stone", false);
+                    die = false;
+                    hurt = false;
+                }
                 ht1 = 0;
-                hurt = false;
                 hurt1 = false;
             }
         }

@@ -155,10 +155,12 @@ public class SanjiH : MonoBehaviour {
 			if (ht1 > hu1) {
 				// Recovery clears stone and die as well, so a stun ends together with the hurt
 				// timer.
-				stone = false;
-				die =false;
+				if (!hurt2) {
+					stone = false;
+					die =false;
+					hurt = false;
+				}
 				ht1 = 0;
-				hurt = false;
 				hurt1 = false;
 			}
 		}

@@ -129,14 +129,17 @@ public class Sanjii : MonoBehaviour
 			// rate.
 			HealthPla.TruMau();
 			ht1 += Time.deltaTime;
-			// Ending either hurt timer clears hurt, die and the stone animation, even while the
-			// other timer is still running.
+			// Ending the light timer clears hurt, die and the stone animation only if no heavy stun
+			// is still running. Ending the heavy timer clears them even while the light one runs.
 			if (ht1 > hu1)
 			{
-				myanim.SetBool("stone", false);
-				die = false;
+				if (!hurt2)
+				{
+					myanim.SetBool("stone", false);
+					die = false;
+					hurt = false;
+				}
 				ht1 = 0;
-				hurt = false;
 				hurt1 = false;
 			}
 		}

@@ -211,16 +211,19 @@ public class Sengok : MonoBehaviour
 
             if(ht1>hu1)
             {
-                myanim.SetBool("stone", false);
-
-                die = false;
+                if (!hurt2)
+                {
+                    myanim.SetBool("stone", false);
+                    die = false;
+                    hurt = false;
+                }
                 ht1 = 0;
-                hurt = false;
                 hurt1 = false;
             }
         }
 
-        // Either timer ending clears hurt and die, even if the other is still active.
+        // The heavy timer ending clears hurt and die, even if the light one is still active. The
+        // light timer leaves them to a heavy stun that is still running.
         if (hurt2)
         {
             HealthPla.TruNhiuMau();
@@ -463,7 +466,7 @@ public class Sengok : MonoBehaviour
             }
         }
 
-        // Cleared when either hurt timer ends.
+        // Cleared when the heavy hurt timer ends, or when the light one ends with no heavy stun.
         if (col.gameObject.GetComponent<SpriteRenderer>().sortingLayerName == "stone")
         {
             myanim.SetBool("stone", true);

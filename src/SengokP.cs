@@ -174,7 +174,7 @@ public class SengokP : MonoBehaviour
             demSkil3 = 0;
         }
         // Light hurt costs 1 Mau per second for hu1 seconds and calls HealthPla.TruMau every
-        // frame. Ending it clears hurt, die and stone.
+        // frame. Ending it clears hurt, die and stone unless a heavy stun is still running.
         if (hurt1)
         {
             Mau = Mau - Time.deltaTime;
@@ -182,10 +182,13 @@ public class SengokP : MonoBehaviour
             ht1 = ht1 + Time.deltaTime;
             if (ht1 > hu1)
             {
-                myanim.SetBool("stone", false);
-                die = false;
+                if (!hurt2)
+                {
+                    myanim.SetBool("stone", false);
+                    die = false;
+                    hurt = false;
+                }
                 ht1 = 0;
-                hurt = false;
                 hurt1 = false;
             }
         }

@@ -212,10 +212,13 @@ public class ShankE : MonoBehaviour
             ht1 += Time.deltaTime;
             if (ht1 > hu1)
             {
-                myanim.SetBool("stone", false);
-                die = false;
+                if (!hurt2)
+                {
+                    myanim.SetBool("stone", false);
+                    die = false;
+                    hurt = false;
+                }
                 ht1 = 0;
-                hurt = false;
                 hurt1 = false;
             }
         }
@@ -228,8 +231,8 @@ public class ShankE : MonoBehaviour
             ht2 += Time.deltaTime;
             if (ht2 > hu2)
             {
-                // Ending either timer clears hurt, the knockdown and the stone pose, even if the
-                // other timer is still running.
+                // Ending this timer clears hurt, the knockdown and the stone pose, even if the
+                // light timer is still running. The light one leaves them to a running heavy stun.
                 myanim.SetBool("stone", false);
                 die =false;
                 ht2 = 0;

@@ -204,10 +204,13 @@ public class ShankP : MonoBehaviour
             ht1 += Time.deltaTime;
             if (ht1 > hu1)
             {
-                myanim.SetBool("stone", false);
-                die = false;
+                if (!hurt2)
+                {
+                    myanim.SetBool("stone", false);
+                    die = false;
+                    hurt = false;
+                }
                 ht1 = 0;
-                hurt = false;
                 hurt1 = false;
             }
         }
@@ -220,8 +223,8 @@ public class ShankP : MonoBehaviour
             ht2 += Time.deltaTime;
             if (ht2 > hu2)
             {
-                // Either timer ending clears hurt, the knockdown and the stone pose for both
-                // kinds.
+                // This timer ending clears hurt, the knockdown and the stone pose for both
+                // kinds. The light timer leaves them alone while a heavy stun is still running.
                 myanim.SetBool("stone", false);
                 die =false;
                 ht2 = 0;

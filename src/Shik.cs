@@ -176,12 +176,14 @@ public class Shik : MonoBehaviour
             // lasts exactly as long as the stun that came with it.
             if (ht1 > hu1)
             {
-                myanim.SetBool("stone", false);
-                die = false;
+                if (!hurt2)
+                {
+                    myanim.SetBool("stone", false);
+                    die = false;
+                    hurt = false;
+                }
                 ht1 = 0;
-                hurt = false;
                 hurt1 = false;
-                
             }
         }
         // Same per-frame drain as hurt1 but through TruNhiuMau, lasting hu2 seconds.

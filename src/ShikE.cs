@@ -182,10 +182,13 @@ public class ShikE : MonoBehaviour
             if (ht1>hu1)
             {
                 // Ending a hurt state also clears the petrified pose and the pending death roll.
-                myanim.SetBool("stone", false);
-                die = false;
+                if (!hurt2)
+                {
+                    myanim.SetBool("stone", false);
+                    die = false;
+                    hurt = false;
+                }
                 ht1 = 0;
-                hurt = false;
                 hurt1 = false;
             }
         }

@@ -239,10 +239,13 @@ public class ShikP : MonoBehaviour
             if (ht1 > hu1)
             {
                 // Ending the stagger also clears the fall and the stone animation flag.
-                myanim.SetBool("stone", false);
-                die = false;
+                if (!hurt2)
+                {
+                    myanim.SetBool("stone", false);
+                    die = false;
+                    hurt = false;
+                }
                 ht1 = 0;
-                hurt = false;
                 hurt1 = false;
             }
 

@@ -170,7 +170,8 @@ public class SmokeEn : MonoBehaviour
             demSkil3 = 0;
         }
         // Light hurt drains 1 per second for hu1 s, and heavy hurt drains 2 per second for hu2 s.
-        // Ending either one clears hurt, die and the stone pose.
+        // Ending heavy hurt clears hurt, die and the stone pose. Ending light hurt clears them only
+        // if no heavy hurt is still running.
         if (hurt1 == true)
         {
             Mau -= Time.deltaTime;
@@ -178,10 +179,13 @@ public class SmokeEn : MonoBehaviour
             ht1 = ht1 + Time.deltaTime;
             if (ht1 > hu1)
             {
-                myanim.SetBool("stone", false);
-                die = false;
+                if (!hurt2)
+                {
+                    myanim.SetBool("stone", false);
+                    die = false;
+                    hurt = false;
+                }
                 ht1 = 0;
-                hurt = false;
                 hurt1 = false;
             }
         }

@@ -147,7 +147,8 @@ public class SmokePl : MonoBehaviour
             demSkil3 = 0;
         }
         // hurt1 lowers Mau by 1 per second and hurt2 by 2 per second, and both can run together.
-        // Whichever runs out first clears hurt and die for both.
+        // The end of hurt2 clears hurt and die for both. The end of hurt1 clears them only if
+        // hurt2 is not still running.
         if (hurt1)
         {
             Mau -= Time.deltaTime;
@@ -155,10 +156,13 @@ public class SmokePl : MonoBehaviour
             ht1 += Time.deltaTime;
             if (ht1 > hu1)
             {
-                myanim.SetBool("stone", false);
-                die = false;
+                if (!hurt2)
+                {
+                    myanim.SetBool("stone", false);
+                    die = false;
+                    hurt = false;
+                }
                 ht1 = 0;
-                hurt = false;
                 hurt1 = false;
             }
         } if (hurt2)

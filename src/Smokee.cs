@@ -122,18 +122,21 @@ public class Smokee : MonoBehaviour
             jumpHigh = 12;
             demSkil3 = 0;
         }
-        // Both hurt timers can run together. Whichever runs out first clears hurt and die for
-        // both.
+        // Both hurt timers can run together. The end of hurt2 clears hurt and die for both, but
+        // the end of hurt1 clears them only if hurt2 is not still running.
         if (hurt1)
         {
             HealthPla.TruMau();
             ht1 += Time.deltaTime;
             if (ht1 > hu1)
             {
-                myanim.SetBool("stone", false);
-                die = false;
+                if (!hurt2)
+                {
+                    myanim.SetBool("stone", false);
+                    die = false;
+                    hurt = false;
+                }
                 ht1 = 0;
-                hurt = false;
                 hurt1 = false;
             }
         } if (hurt2)

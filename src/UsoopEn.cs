@@ -127,15 +127,16 @@ public class UsoopEn : MonoBehaviour {
 		if (hurt1 == true) {
 			HealthEne.TruMau ();
 			ht1 += Time.deltaTime;
-			// Ending either stun clears hurt, die and the stone pose, even if the other stun timer
-			// is still running.
+			// Ending the heavy stun clears hurt, die and the stone pose, even if the light stun
+			// timer is still running. This light stun leaves them to a heavy stun still running.
 			if (ht1 > hu1) {
-				myanim.SetBool ("stone", false);
-				die = false;
+				if (!hurt2) {
+					myanim.SetBool ("stone", false);
+					die = false;
+					hurt = false;
+				}
 				ht1 = 0;
-				hurt = false;
 				hurt1 = false;
-
 			}
 
 		}

@@ -115,16 +115,18 @@ public class UsoopPla : MonoBehaviour
 			}
 		}
 		// Health routines are called every frame until hu1 or hu2 seconds pass. Then hurt, die and
-		// the stone pose are cleared together.
+		// the stone pose are cleared together, but the end of hu1 leaves them set while hurt2 runs.
 		if(hurt1){
 			HealthPla.TruMau();
 			
 			ht1+=Time.deltaTime;
 			if(ht1>hu1){
-				myanim.SetBool("stone",false);
-				die=false;
+				if (!hurt2) {
+					myanim.SetBool("stone",false);
+					die=false;
+					hurt=false;
+				}
 				ht1 =0;
-				hurt=false;
 				hurt1=false;
 			}
 		}

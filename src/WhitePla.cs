@@ -221,10 +221,13 @@ public class WhitePla : MonoBehaviour
             if(ht1 > hu1)
             {
                 // case nan thuog
-                myanim.SetBool("stone",false);
-                die = false;
+                if (!hurt2)
+                {
+                    myanim.SetBool("stone",false);
+                    die = false;
+                    hurt = false;
+                }
                 ht1 = 0;
-                hurt = false;
                 hurt1 = false;
             }
         }

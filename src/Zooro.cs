@@ -122,18 +122,22 @@ public class Zooro : MonoBehaviour {
 		{
 			demSkil3 = 0;
 		}
-		// TruMau is called every frame until hu1 seconds pass. Either timer ending clears the
-		// shared hurt and die flags, even while the other still runs.
+		// TruMau is called every frame until hu1 seconds pass. The heavy timer ending clears the
+		// shared hurt and die flags, even while the light one still runs. The light timer leaves
+		// them to a heavy stun that still runs.
 		if (hurt1)
 		{
 			HealthPla.TruMau ();
 			ht1 += Time.deltaTime;
 			if (ht1 > hu1) 
 			{
-				myanim.SetBool ("stone", false);
-				die = false;
+				if (!hurt2)
+				{
+					myanim.SetBool ("stone", false);
+					die = false;
+					hurt = false;
+				}
 				ht1 = 0;
-				hurt = false;
 				hurt1 = false;
 			}
 		}

@@ -161,12 +161,14 @@ public class ZoroH : MonoBehaviour
             ht1 += Time.deltaTime;
             if (ht1 > hu1)
             {
-                stone = false;
-                die = false;
+                if (!hurt2)
+                {
+                    stone = false;
+                    die = false;
+                    hurt = false;
+                }
                 ht1 = 0;
-                hurt = false;
                 hurt1 = false;
-
             }
         }
 

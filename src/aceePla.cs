@@ -204,7 +204,7 @@ public class aceePla : MonoBehaviour
 
 
         // This runs every frame until ht1 passes hu1, counting from the first hit. Recovery clears
-        // hurt, die and "stone".
+        // hurt, die and "stone" unless a heavy stun is still running.
         if (hurt1 == true)
         {
             HealthPla.TruMau();
@@ -212,10 +212,13 @@ public class aceePla : MonoBehaviour
             ht1 += Time.deltaTime;
             if (ht1 > hu1)
             {
-                myanim.SetBool("stone", false);
-                die = false;
+                if (!hurt2)
+                {
+                    myanim.SetBool("stone", false);
+                    die = false;
+                    hurt = false;
+                }
                 ht1 = 0;
-                hurt = false;
                 hurt1 = false;
             }
         }
