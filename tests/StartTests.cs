@@ -28,6 +28,14 @@ public class StartTests
         Game.Do("wait 2");
         Assert.NotNull(Game.Find<Control3>());
 
+        // With the marines gone, the helpers and a spawned Plaayer wait for a target.
+        Game.Do("spawn Plaayer");
+        foreach (MonoBehaviour marine in new MonoBehaviour[] { Game.Find<HaiQuan>(), Game.Find<HqBan>() })
+            Game.Thing("danh", marine.transform.position.x, marine.transform.position.y);
+        Game.Do("wait 1");
+        Assert.Null(Game.Find<HqBan>());
+        Assert.Empty(PlayerLoop.errors);
+
         // The hero against the right wall: the spawned fighter lands on its left, on the ground.
         Game.Find<Sanjii>().transform.position = new Vector3(14.5f, 0.9f, 0);
         Game.Do("spawn ArlongEn", "wait 1");
@@ -112,6 +120,11 @@ public class StartTests
         Assert.True(host.GetComponent<Animator>().GetFloat("speed") > 0);
         Assert.NotNull(Game.Find<DK1>());
         Assert.Null(Game.Find<DK1_1>());
+
+        // The host's own animator follows its attack too.
+        Game.Fresh();
+        Game.Do("net Sanji", "wait 0.5", "attack");
+        Assert.True(Game.Find<SanjiH>().GetComponent<Animator>().GetBool("att"));
     }
 
     [Fact]
