@@ -384,9 +384,10 @@ public class Acee : MonoBehaviour
 
         }
         //da bac
-        if (col.gameObject.GetComponent<SpriteRenderer>().sortingLayerName == "stone")
+        SpriteRenderer colRenderer = col.gameObject.GetComponent<SpriteRenderer>();
+        if (colRenderer != null && colRenderer.sortingLayerName == "stone")
         {
-           // The check above throws if the entering object has no SpriteRenderer.
+           // The check above skips objects that have no SpriteRenderer.
            myanim.SetBool("stone", true);
         }
 
