@@ -482,8 +482,9 @@ public class BugyPla : MonoBehaviour
             }
         }
 
-        // Every collider that enters needs a SpriteRenderer, or this throws.
-        if(col.gameObject.GetComponent<SpriteRenderer>().sortingLayerName == "stone")
+        // Colliders that enter without a SpriteRenderer skip this check.
+        SpriteRenderer colSprite = col.gameObject.GetComponent<SpriteRenderer>();
+        if(colSprite != null && colSprite.sortingLayerName == "stone")
         {
             myanim.SetBool("stone", true);
         }
