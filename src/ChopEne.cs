@@ -378,7 +378,8 @@ public class ChopEne : MonoBehaviour
 				mybody.velocity =new Vector2(-10, jumpHigh);
 			}
 		}
-		if(col.gameObject.GetComponent<SpriteRenderer>().sortingLayerName == "stone" ){
+		SpriteRenderer colSprite = col.gameObject.GetComponent<SpriteRenderer>();
+		if(colSprite != null && colSprite.sortingLayerName == "stone" ){
 			myanim.SetBool("stone",true);
 		}
 	}
