@@ -530,9 +530,10 @@ public class FrankyEne : MonoBehaviour {
             }
         }
 
-        // Every collider that enters must carry a SpriteRenderer, or reading sortingLayerName
-        // throws. This runs after the tag checks, so their effects are already applied.
-        if (col.gameObject.GetComponent<SpriteRenderer>().sortingLayerName == "stone")
+        // Colliders without a SpriteRenderer are skipped here. This runs after the tag checks, so
+        // their effects are already applied.
+        SpriteRenderer sr = col.gameObject.GetComponent<SpriteRenderer>();
+        if (sr != null && sr.sortingLayerName == "stone")
         {
             myanim.SetBool("stone", true);
         }
