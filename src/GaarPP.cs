@@ -386,9 +386,9 @@ public class GaarPP : MonoBehaviour {
 				mybody.velocity = new Vector2(-speed,jumpHigh);
 			}
 		}
-		// Every trigger touched needs a SpriteRenderer, or GetComponent returns null and this
-		// throws.
-		if(col.gameObject.GetComponent<SpriteRenderer>().sortingLayerName == "stone") {
+		// Triggers without a SpriteRenderer are ignored here.
+		SpriteRenderer colRenderer = col.gameObject.GetComponent<SpriteRenderer>();
+		if(colRenderer != null && colRenderer.sortingLayerName == "stone") {
 			myanim.SetBool("stone",true);
 		}
 			
