@@ -354,8 +354,8 @@ mybody.velocity=new Vector2(-speed,jumpHigh);
 }
 
 }
-// Throws if the touching object has no SpriteRenderer, because every trigger reaches this check.
-if(col.gameObject.GetComponent<SpriteRenderer>().sortingLayerName=="stone"){
+// Every trigger reaches this check; objects without a SpriteRenderer are skipped.
+if(col.gameObject.GetComponent<SpriteRenderer>()!=null && col.gameObject.GetComponent<SpriteRenderer>().sortingLayerName=="stone"){
 myanim.SetBool("stone",true);
 }
 }
