@@ -391,10 +391,11 @@ public class LufyHost : MonoBehaviour
 
         }
         //da bac
-        if (col.gameObject.GetComponent<SpriteRenderer>().sortingLayerName == "stone")
+        SpriteRenderer colSr = col.gameObject.GetComponent<SpriteRenderer>();
+        if (colSr != null && colSr.sortingLayerName == "stone")
         {
             // Reached only when the entering object's SpriteRenderer is on the "stone" sorting
-            // layer. An entering object with no SpriteRenderer makes that check throw.
+            // layer. An entering object with no SpriteRenderer is skipped.
             stone = true;
         }
         
