@@ -555,7 +555,8 @@ public class Mihawkk : MonoBehaviour
 
         // Any trigger whose sprite sits on the "stone" sorting layer switches on the stone pose.
         // Only the hurt recovery in Update switches it off again.
-        if (col.gameObject.GetComponent<SpriteRenderer>().sortingLayerName == "stone")
+        SpriteRenderer sr = col.gameObject.GetComponent<SpriteRenderer>();
+        if (sr != null && sr.sortingLayerName == "stone")
         {
 
             myanim.SetBool("stone", true);
