@@ -537,7 +537,8 @@ public class MoriP : MonoBehaviour
 
         // Any trigger on the "stone" sorting layer petrifies the boss; the pose is cleared only
         // when a hurt timer in Update runs out.
-        if (col.gameObject.GetComponent<SpriteRenderer>().sortingLayerName == "stone")
+        SpriteRenderer colSprite = col.gameObject.GetComponent<SpriteRenderer>();
+        if (colSprite != null && colSprite.sortingLayerName == "stone")
         {
             myanim.SetBool("stone", true);
         }
