@@ -466,9 +466,9 @@ public class SanJEne : MonoBehaviour
             }
         }
 
-        // Colliders that touch this fighter must carry a SpriteRenderer, otherwise this read
-        // throws after the effects above.
-        if (col.gameObject.GetComponent<SpriteRenderer>().sortingLayerName == "stone")
+        // Colliders that touch this fighter without a SpriteRenderer are skipped by this read.
+        SpriteRenderer colSprite = col.gameObject.GetComponent<SpriteRenderer>();
+        if (colSprite != null && colSprite.sortingLayerName == "stone")
         {
             myanim.SetBool("stone", true);
         }
