@@ -504,7 +504,8 @@ private void Movve()
 
             }
         }
-        if (col.gameObject.GetComponent<SpriteRenderer>().sortingLayerName == "stone")
+        SpriteRenderer colSprite = col.gameObject.GetComponent<SpriteRenderer>();
+        if (colSprite != null && colSprite.sortingLayerName == "stone")
         {
             myanim.SetBool("stone", true);
         }
