@@ -537,9 +537,8 @@ public class AceeEn : MonoBehaviour
                 mybody.velocity = new Vector2(-10, jumpHigh);
             }
         }
-        // Every trigger entered needs a SpriteRenderer. Without one, GetComponent returns null and
-        // reading sortingLayerName throws.
-        if (col.gameObject.GetComponent<SpriteRenderer>().sortingLayerName == "stone")
+        // Triggers without a SpriteRenderer are skipped here.
+        if (col.gameObject.GetComponent<SpriteRenderer>() != null && col.gameObject.GetComponent<SpriteRenderer>().sortingLayerName == "stone")
         {
             myanim.SetBool("stone", true);
         }

@@ -441,9 +441,8 @@ public class Arlong : MonoBehaviour
             }
         }
 
-        // Every trigger entered must carry a SpriteRenderer, because its sorting layer is read
-        // each time.
-        if (col.gameObject.GetComponent<SpriteRenderer>().sortingLayerName == "stone")
+        // Triggers without a SpriteRenderer are skipped here.
+        if (col.gameObject.GetComponent<SpriteRenderer>() != null && col.gameObject.GetComponent<SpriteRenderer>().sortingLayerName == "stone")
         {
             myanim.SetBool("stone", true);
         }

@@ -561,9 +561,9 @@ public class ArlongEn : MonoBehaviour
         }
 
 
-        // Every trigger entered needs a SpriteRenderer, because its sorting layer is read each
-        // time. The stone pose stays until a hurt window ends.
-        if (col.gameObject.GetComponent<SpriteRenderer>().sortingLayerName == "stone")
+        // Triggers without a SpriteRenderer are skipped here. The stone pose stays until a hurt
+        // window ends.
+        if (col.gameObject.GetComponent<SpriteRenderer>() != null && col.gameObject.GetComponent<SpriteRenderer>().sortingLayerName == "stone")
             {
                 myanim.SetBool("stone", true);
             }

@@ -629,9 +629,9 @@ public class Boa : MonoBehaviour
                 mybody.velocity = new Vector2(-speed, jumpHigh);
             }
         }
-        // This runs for every trigger whatever its tag, and the other object must carry a
-        // SpriteRenderer for this lookup.
-        if (col.gameObject.GetComponent<SpriteRenderer>().sortingLayerName == "stone")
+        // This runs for every trigger whatever its tag; triggers without a SpriteRenderer are
+        // skipped here.
+        if (col.gameObject.GetComponent<SpriteRenderer>() != null && col.gameObject.GetComponent<SpriteRenderer>().sortingLayerName == "stone")
         {
             myanim.SetBool("stone", true);
         }

@@ -663,9 +663,8 @@ public class BoaE : MonoBehaviour {
 			
 		}
 
-			// Every trigger that touches this object is read for a SpriteRenderer, so each such
-			// collider needs one.
-			if(col.gameObject.GetComponent<SpriteRenderer>().sortingLayerName=="stone")
+			// Triggers without a SpriteRenderer are skipped here.
+			if(col.gameObject.GetComponent<SpriteRenderer>() != null && col.gameObject.GetComponent<SpriteRenderer>().sortingLayerName=="stone")
 			{
 				myanim.SetBool("stone",true);
 			}

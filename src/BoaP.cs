@@ -602,7 +602,7 @@ public class BoaP: MonoBehaviour {
         }
         // Touching anything whose sprite is on the "stone" sorting layer switches on the stone
         // pose. It is cleared when a hurt timer ends.
-        if (col.gameObject.GetComponent<SpriteRenderer>().sortingLayerName == "stone") {
+        if (col.gameObject.GetComponent<SpriteRenderer>() != null && col.gameObject.GetComponent<SpriteRenderer>().sortingLayerName == "stone") {
             myanim.SetBool("stone", true);
         }
     }

@@ -346,8 +346,8 @@ public class Bugy : MonoBehaviour
                 mybody.velocity = new Vector2(-10, jumpHigh);
             }
         }
-        // Reads the other collider's SpriteRenderer, so every trigger that enters needs one.
-        if (col.gameObject.GetComponent<SpriteRenderer>().sortingLayerName == "stone")
+        // Triggers without a SpriteRenderer are skipped here.
+        if (col.gameObject.GetComponent<SpriteRenderer>() != null && col.gameObject.GetComponent<SpriteRenderer>().sortingLayerName == "stone")
         {
             myanim.SetBool("stone", true);
 

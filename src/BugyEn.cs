@@ -491,9 +491,9 @@ public class BugyEn : MonoBehaviour
             }
         }
 
-        // Every collider that enters needs a SpriteRenderer, or this line throws. The "stone" flag
-        // set here is cleared only when a hurt timer ends.
-        if(col.gameObject.GetComponent<SpriteRenderer>().sortingLayerName == "stone")
+        // Colliders without a SpriteRenderer are skipped here. The "stone" flag set here is cleared
+        // only when a hurt timer ends.
+        if(col.gameObject.GetComponent<SpriteRenderer>() != null && col.gameObject.GetComponent<SpriteRenderer>().sortingLayerName == "stone")
         {
             myanim.SetBool("stone", true);
         }

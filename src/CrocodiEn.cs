@@ -499,7 +499,7 @@ public class CrocodiEn : MonoBehaviour {
         }
           // Any collider on the "stone" sorting layer shows the stone animation until the hurt
           // timer clears it.
-          if (col.gameObject.GetComponent<SpriteRenderer>().sortingLayerName=="stone")
+          if (col.gameObject.GetComponent<SpriteRenderer>() != null && col.gameObject.GetComponent<SpriteRenderer>().sortingLayerName=="stone")
         {
            myanim.SetBool("stone",true);
         }

@@ -492,7 +492,7 @@ public class CrocodiPl : MonoBehaviour {
         }
           // The stone animation is shown for colliders on the "stone" sorting layer and cleared
           // when hurt ends.
-          if (col.gameObject.GetComponent<SpriteRenderer>().sortingLayerName=="stone")
+          if (col.gameObject.GetComponent<SpriteRenderer>() != null && col.gameObject.GetComponent<SpriteRenderer>().sortingLayerName=="stone")
         {
            myanim.SetBool("stone",true);
         }

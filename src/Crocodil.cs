@@ -416,7 +416,7 @@ public class Crocodil : MonoBehaviour {
             }
         }
         // The stone pose is cleared again when a hurt timer ends.
-        if (col.gameObject.GetComponent<SpriteRenderer>().sortingLayerName == "stone")
+        if (col.gameObject.GetComponent<SpriteRenderer>() != null && col.gameObject.GetComponent<SpriteRenderer>().sortingLayerName == "stone")
         {
             myanim.SetBool("stone", true);
         }

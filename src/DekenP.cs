@@ -395,8 +395,8 @@ public void Skill3(){
             }
         }
        
-        // Every collider entering must have a SpriteRenderer, or this line throws.
-        if(col.gameObject.GetComponent<SpriteRenderer>().sortingLayerName == "stone"){
+        // Colliders without a SpriteRenderer are skipped here.
+        if(col.gameObject.GetComponent<SpriteRenderer>() != null && col.gameObject.GetComponent<SpriteRenderer>().sortingLayerName == "stone"){
              myanim.SetBool("stone",true);
           }
       

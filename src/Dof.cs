@@ -377,7 +377,7 @@ public class Dof : MonoBehaviour
                 mybody.velocity = new Vector2(-10, jumpHigh);
             }
         }
-        if (col.gameObject.GetComponent<SpriteRenderer>().sortingLayerName == "stone")
+        if (col.gameObject.GetComponent<SpriteRenderer>() != null && col.gameObject.GetComponent<SpriteRenderer>().sortingLayerName == "stone")
         {
             myanim.SetBool("stone", true);
         }

@@ -478,9 +478,9 @@ public class DofEne : MonoBehaviour
                 mybody.velocity = new Vector2(-10, jumpHigh);
             }
         }
-        // This runs for every trigger, so each trigger collider that touches this fighter needs a
-        // SpriteRenderer. The stone flag is cleared when a hurt timer ends.
-        if (col.gameObject.GetComponent<SpriteRenderer>().sortingLayerName == "stone")
+        // This runs for every trigger; trigger colliders without a SpriteRenderer are skipped. The
+        // stone flag is cleared when a hurt timer ends.
+        if (col.gameObject.GetComponent<SpriteRenderer>() != null && col.gameObject.GetComponent<SpriteRenderer>().sortingLayerName == "stone")
         {
              myanim.SetBool("stone", true);
         }

@@ -456,9 +456,8 @@ public class DofPla : MonoBehaviour
                 mybody.velocity = new Vector2(-10, jumpHigh);
             }
         }
-        // This runs for every trigger, so each trigger collider touching this fighter needs a
-        // SpriteRenderer.
-        if (col.gameObject.GetComponent<SpriteRenderer>().sortingLayerName == "stone")
+        // This runs for every trigger; trigger colliders without a SpriteRenderer are skipped.
+        if (col.gameObject.GetComponent<SpriteRenderer>() != null && col.gameObject.GetComponent<SpriteRenderer>().sortingLayerName == "stone")
         {
              myanim.SetBool("stone", true);
         }

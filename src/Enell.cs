@@ -385,9 +385,9 @@ public class Enell : MonoBehaviour
                 mybody.velocity = new Vector2(-10, jumpHigh);
             }
         }
-        // Every trigger this fighter touches must carry a SpriteRenderer, since this line reads it
-        // without a check. stone is cleared when a hurt timer ends.
-        if (col.gameObject.GetComponent<SpriteRenderer>().sortingLayerName == "stone")
+        // Triggers without a SpriteRenderer are skipped here. stone is cleared when a hurt timer
+        // ends.
+        if (col.gameObject.GetComponent<SpriteRenderer>() != null && col.gameObject.GetComponent<SpriteRenderer>().sortingLayerName == "stone")
         {
             myanim.SetBool("stone", true);
         }

@@ -432,9 +432,9 @@ public class EnellE : MonoBehaviour
                 mybody.velocity = new Vector2(-10, jumpHigh);
             }
         }
-        // Every trigger touched must carry a SpriteRenderer. The stone layer turns on the stone
+        // Triggers without a SpriteRenderer are skipped here. The stone layer turns on the stone
         // animation, which is cleared when a hurt timer ends.
-        if (col.gameObject.GetComponent<SpriteRenderer>().sortingLayerName == "stone")
+        if (col.gameObject.GetComponent<SpriteRenderer>() != null && col.gameObject.GetComponent<SpriteRenderer>().sortingLayerName == "stone")
         {
             myanim.SetBool("stone", true);
         }

@@ -171,8 +171,8 @@ public class Enemy : MonoBehaviour {
 					mybody.velocity = new Vector2 (-10, 12);
 				}
 		}
-		// Requires every trigger that touches this to carry a SpriteRenderer.
-		if (col.gameObject.GetComponent<SpriteRenderer>().sortingLayerName == "stone") {
+		// Triggers without a SpriteRenderer are skipped here.
+		if (col.gameObject.GetComponent<SpriteRenderer>() != null && col.gameObject.GetComponent<SpriteRenderer>().sortingLayerName == "stone") {
 		   myanim.SetBool ("stone", true);
 		}
 	}

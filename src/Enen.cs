@@ -163,7 +163,7 @@ public class Enen : MonoBehaviour {
 					mybody.velocity = new Vector2 (-10, 12);
 				}
 		}
-		if (col.gameObject.GetComponent<SpriteRenderer>().sortingLayerName == "stone") {
+		if (col.gameObject.GetComponent<SpriteRenderer>() != null && col.gameObject.GetComponent<SpriteRenderer>().sortingLayerName == "stone") {
 		   myanim.SetBool ("stone", true);
 		}
 	}

@@ -528,9 +528,8 @@ public class FrankyPla : MonoBehaviour {
             }
         }
 
-        // Each entering collider needs a SpriteRenderer, or sortingLayerName throws. This runs
-        // after the tag effects.
-        if (col.gameObject.GetComponent<SpriteRenderer>().sortingLayerName == "stone")
+        // Colliders without a SpriteRenderer are skipped here. This runs after the tag effects.
+        if (col.gameObject.GetComponent<SpriteRenderer>() != null && col.gameObject.GetComponent<SpriteRenderer>().sortingLayerName == "stone")
         {
             myanim.SetBool("stone", true);
         }

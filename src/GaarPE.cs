@@ -380,9 +380,8 @@ public class GaarPE : MonoBehaviour {
 				mybody.velocity = new Vector2(-speed,jumpHigh);
 			}
 		}
-		// Every trigger touched needs a SpriteRenderer, or GetComponent returns null and this
-		// throws.
-		if(col.gameObject.GetComponent<SpriteRenderer>().sortingLayerName == "stone") {
+		// Triggers without a SpriteRenderer are skipped here.
+		if(col.gameObject.GetComponent<SpriteRenderer>() != null && col.gameObject.GetComponent<SpriteRenderer>().sortingLayerName == "stone") {
 			myanim.SetBool("stone",true);
 		}
 	}

@@ -226,9 +226,8 @@ public class HaiQuan : MonoBehaviour
                 mybody.velocity = new Vector2(-10, 12);
             }
         }
-        // Every trigger that enters must carry a SpriteRenderer, since its sorting layer is read
-        // here.
-        if (col.gameObject.GetComponent<SpriteRenderer>().sortingLayerName == "stone")
+        // Triggers without a SpriteRenderer are skipped here.
+        if (col.gameObject.GetComponent<SpriteRenderer>() != null && col.gameObject.GetComponent<SpriteRenderer>().sortingLayerName == "stone")
         {
             myanim.SetBool("stone", true);
         }

@@ -550,9 +550,8 @@ public class HodyyE : MonoBehaviour {
 
 
 
-    // Every trigger that reaches this line must carry a SpriteRenderer, because the result is read
-    // without a check.
-    if (col.gameObject.GetComponent<SpriteRenderer>().sortingLayerName == "stone") {
+    // Triggers without a SpriteRenderer are skipped here.
+    if (col.gameObject.GetComponent<SpriteRenderer>() != null && col.gameObject.GetComponent<SpriteRenderer>().sortingLayerName == "stone") {
       myanim.SetBool("stone", true);
     }
 

@@ -549,8 +549,8 @@ public class HodyyPl : MonoBehaviour {
 
 
 
-    // Every trigger reaching this line must carry a SpriteRenderer.
-    if (col.gameObject.GetComponent<SpriteRenderer>().sortingLayerName == "stone") {
+    // Triggers without a SpriteRenderer are skipped here.
+    if (col.gameObject.GetComponent<SpriteRenderer>() != null && col.gameObject.GetComponent<SpriteRenderer>().sortingLayerName == "stone") {
       myanim.SetBool("stone", true);
     }
 

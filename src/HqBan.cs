@@ -261,9 +261,8 @@ public class HqBan : MonoBehaviour
                 mybody.velocity = new Vector2(-10, 12);
             }
         }
-        // The entering collider must carry a SpriteRenderer, since its sorting layer is read
-        // unconditionally.
-        if (col.gameObject.GetComponent<SpriteRenderer>().sortingLayerName == "stone")
+        // Colliders without a SpriteRenderer are skipped here.
+        if (col.gameObject.GetComponent<SpriteRenderer>() != null && col.gameObject.GetComponent<SpriteRenderer>().sortingLayerName == "stone")
         {
             myanim.SetBool("stone", true);
         }

@@ -467,7 +467,7 @@ public class Isho : MonoBehaviour
         }
         // Any trigger whose sprite is on the "stone" sorting layer sets the stone animation, and
         // recovery from hurt clears it.
-        if (col.gameObject.GetComponent<SpriteRenderer>().sortingLayerName == "stone")
+        if (col.gameObject.GetComponent<SpriteRenderer>() != null && col.gameObject.GetComponent<SpriteRenderer>().sortingLayerName == "stone")
         {
             myanim.SetBool("stone", true);
         }

@@ -498,9 +498,8 @@ public class IshoP : MonoBehaviour
                 mybody.velocity = new Vector2(-speed, jumpHigh);
             }
         }
-        // Every trigger touched must carry a SpriteRenderer, because its layer name is read with
-        // no null check.
-        if (col.gameObject.GetComponent<SpriteRenderer>().sortingLayerName == "stone")
+        // Triggers without a SpriteRenderer are skipped here.
+        if (col.gameObject.GetComponent<SpriteRenderer>() != null && col.gameObject.GetComponent<SpriteRenderer>().sortingLayerName == "stone")
         {
             myanim.SetBool("stone", true);
         }

@@ -336,9 +336,8 @@ public class JinBie : MonoBehaviour {
 					mybody.velocity = new Vector2 (-10, jumpHigh);
 			}
 		}
-		// Every trigger entered needs a SpriteRenderer, because GetComponent returns null
-		// otherwise.
-		if (col.gameObject.GetComponent<SpriteRenderer>().sortingLayerName == "stone")
+		// Triggers without a SpriteRenderer are skipped here.
+		if (col.gameObject.GetComponent<SpriteRenderer>() != null && col.gameObject.GetComponent<SpriteRenderer>().sortingLayerName == "stone")
 		{
 			myanim.SetBool ("stone", true);
 		}

@@ -545,9 +545,8 @@ public class Kakku : MonoBehaviour
             }
         }
 
-        // Every trigger entered must carry a SpriteRenderer, because this line reads it whatever
-        // the tag is.
-        if(col.gameObject.GetComponent<SpriteRenderer>().sortingLayerName == "stone")
+        // This runs whatever the tag is; triggers without a SpriteRenderer are skipped here.
+        if(col.gameObject.GetComponent<SpriteRenderer>() != null && col.gameObject.GetComponent<SpriteRenderer>().sortingLayerName == "stone")
         {
             myanim.SetBool("stone", true);
         }

@@ -604,8 +604,8 @@ public class KakkuE : MonoBehaviour
         }
 
 
-        // Every trigger entered must carry a SpriteRenderer.
-        if(col.gameObject.GetComponent<SpriteRenderer>().sortingLayerName == "stone")
+        // Triggers without a SpriteRenderer are skipped here.
+        if(col.gameObject.GetComponent<SpriteRenderer>() != null && col.gameObject.GetComponent<SpriteRenderer>().sortingLayerName == "stone")
         {
             myanim.SetBool("stone", true);
         }

@@ -666,7 +666,7 @@ public class KakkuP : MonoBehaviour
         }
 
         // Cleared again when the heavy hurt timer ends, or the light one with no heavy stun left.
-        if (col.gameObject.GetComponent<SpriteRenderer>().sortingLayerName == "stone")
+        if (col.gameObject.GetComponent<SpriteRenderer>() != null && col.gameObject.GetComponent<SpriteRenderer>().sortingLayerName == "stone")
         {
             myanim.SetBool("stone", true);
         }

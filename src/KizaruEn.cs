@@ -527,9 +527,9 @@ public class KizaruEn : MonoBehaviour
             }
         }
        
-        // Runs for every trigger, not only the tagged ones, so every collider that enters must
-        // have a SpriteRenderer.
-        if (col.gameObject.GetComponent<SpriteRenderer>().sortingLayerName == "stone")
+        // Runs for every trigger, not only the tagged ones; colliders without a SpriteRenderer are
+        // skipped here.
+        if (col.gameObject.GetComponent<SpriteRenderer>() != null && col.gameObject.GetComponent<SpriteRenderer>().sortingLayerName == "stone")
         {
            
             myanim.SetBool("stone", true);

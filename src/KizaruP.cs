@@ -457,9 +457,8 @@ public class KizaruP : MonoBehaviour
 				mybody.velocity = new Vector2 (-speed, jumpHigh);
 			} 
 		}
-		// Every trigger collider touched must have a SpriteRenderer, or GetComponent returns null
-		// and this line throws.
-		if (col.gameObject.GetComponent<SpriteRenderer> ().sortingLayerName == "stone") 
+		// Trigger colliders without a SpriteRenderer are skipped here.
+		if (col.gameObject.GetComponent<SpriteRenderer> () != null && col.gameObject.GetComponent<SpriteRenderer> ().sortingLayerName == "stone") 
 		{
 			myanim.SetBool ("stone", true);
 		}

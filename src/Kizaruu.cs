@@ -514,9 +514,9 @@ public class Kizaruu : MonoBehaviour
                         mybody.velocity=new Vector2(-speed,jumpHigh);
                     }
             }
-            // Runs for every trigger, so every trigger the player enters needs a SpriteRenderer.
+            // Runs for every trigger; triggers without a SpriteRenderer are skipped here.
             // The stone look is cleared when the hurt timer ends.
-            if(col.gameObject.GetComponent<SpriteRenderer>().sortingLayerName=="stone")
+            if(col.gameObject.GetComponent<SpriteRenderer>() != null && col.gameObject.GetComponent<SpriteRenderer>().sortingLayerName=="stone")
             {
                 myanim.SetBool("stone",true);
             }

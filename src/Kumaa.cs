@@ -502,9 +502,9 @@ public class Kumaa : MonoBehaviour
                 mybody.velocity = new Vector2(-10, jumpHigh);
             }
         }
-        // Reads the other collider's SpriteRenderer, so every trigger that enters needs one. The
+        // Reads the other collider's SpriteRenderer; triggers without one are skipped here. The
         // stone pose stays until a hurt timer ends.
-        if (col.gameObject.GetComponent<SpriteRenderer>().sortingLayerName == "stone")
+        if (col.gameObject.GetComponent<SpriteRenderer>() != null && col.gameObject.GetComponent<SpriteRenderer>().sortingLayerName == "stone")
         {
             myanim.SetBool("stone", true);
 

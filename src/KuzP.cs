@@ -547,9 +547,9 @@ public class KuzP : MonoBehaviour
 
             }
         }
-        // Assumes every trigger that touches this fighter has a SpriteRenderer. The "stone" flag
+        // Triggers without a SpriteRenderer are skipped here. The "stone" flag
         // is cleared when a hurt timer ends.
-        if (col.gameObject.GetComponent<SpriteRenderer>().sortingLayerName == "stone")
+        if (col.gameObject.GetComponent<SpriteRenderer>() != null && col.gameObject.GetComponent<SpriteRenderer>().sortingLayerName == "stone")
         {
             myanim.SetBool("stone", true);
         }

@@ -396,7 +396,7 @@ public class Lucci : MonoBehaviour
                 mybody.velocity = new Vector2(-speed, jumpHigh);
             }
         }
-        if (col.gameObject.GetComponent<SpriteRenderer>().sortingLayerName == "stone")
+        if (col.gameObject.GetComponent<SpriteRenderer>() != null && col.gameObject.GetComponent<SpriteRenderer>().sortingLayerName == "stone")
         {
             myanim.SetBool("stone", true);
         }

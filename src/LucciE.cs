@@ -438,8 +438,8 @@ public class LucciE : MonoBehaviour
 				mybody.velocity = new Vector2(-speed, jumpHigh);
 			}
 		}
-		// Every collider entering must carry a SpriteRenderer, or this read throws.
-		if(col.gameObject.GetComponent<SpriteRenderer>().sortingLayerName =="stone")
+		// Colliders without a SpriteRenderer are skipped here.
+		if(col.gameObject.GetComponent<SpriteRenderer>() != null && col.gameObject.GetComponent<SpriteRenderer>().sortingLayerName =="stone")
 		{
 			myanim.SetBool("stone",true);
 		}

@@ -433,8 +433,8 @@ public class LucciP : MonoBehaviour
 				mybody.velocity = new Vector2(-speed, jumpHigh);
 			}
 		}
-		// Any collider entering needs a SpriteRenderer, or this read throws.
-		if(col.gameObject.GetComponent<SpriteRenderer>().sortingLayerName =="stone")
+		// Colliders without a SpriteRenderer are skipped here.
+		if(col.gameObject.GetComponent<SpriteRenderer>() != null && col.gameObject.GetComponent<SpriteRenderer>().sortingLayerName =="stone")
 		{
 			myanim.SetBool("stone",true);
 		}

@@ -355,9 +355,9 @@ public class LuffyJoin : MonoBehaviour {
 
 			}
 		}
-		// Every trigger must carry a SpriteRenderer, or this line throws. The stone flag reaches
+		// Triggers without a SpriteRenderer are skipped here. The stone flag reaches
 		// the animator through the next Aniim RPC.
-		if (col.gameObject.GetComponent<SpriteRenderer> ().sortingLayerName == "stone") {
+		if (col.gameObject.GetComponent<SpriteRenderer> () != null && col.gameObject.GetComponent<SpriteRenderer> ().sortingLayerName == "stone") {
 			stone = true;
 
 		}

@@ -373,9 +373,8 @@ public class LufyPla : MonoBehaviour {
 
 			}
 		}
-		// Every trigger reaching here must carry a SpriteRenderer, or GetComponent returns null
-		// and this line throws.
-		if (col.gameObject.GetComponent<SpriteRenderer> ().sortingLayerName == "stone") {
+		// Triggers without a SpriteRenderer are skipped here.
+		if (col.gameObject.GetComponent<SpriteRenderer> () != null && col.gameObject.GetComponent<SpriteRenderer> ().sortingLayerName == "stone") {
 			myanim.SetBool ("stone", true);
 
 		}

@@ -459,8 +459,8 @@ public class MagelEne : MonoBehaviour
                 mybody.velocity = new Vector2(-10, jumpHigh);
             }
         }
-        // Every trigger collider touched must carry a SpriteRenderer, or this lookup throws.
-        if(col.gameObject.GetComponent<SpriteRenderer>().sortingLayerName == "stone")
+        // Trigger colliders without a SpriteRenderer are skipped here.
+        if(col.gameObject.GetComponent<SpriteRenderer>() != null && col.gameObject.GetComponent<SpriteRenderer>().sortingLayerName == "stone")
         {
             myanim.SetBool("stone",true);
         }

@@ -390,9 +390,9 @@ public class MagelPla : MonoBehaviour {
 				mybody.velocity = new Vector2 (-10, jumpHigh);
 			}
 		}
-		// Every collider entering must carry a SpriteRenderer, because its sorting layer is read
-		// whatever the tag. The stone flag is cleared when a hurt timer ends.
-		if (col.gameObject.GetComponent<SpriteRenderer> ().sortingLayerName == "stone") {
+		// Its sorting layer is checked whatever the tag; colliders without a SpriteRenderer are
+		// skipped here. The stone flag is cleared when a hurt timer ends.
+		if (col.gameObject.GetComponent<SpriteRenderer> () != null && col.gameObject.GetComponent<SpriteRenderer> ().sortingLayerName == "stone") {
 			myanim.SetBool ("stone", true);
 		}
 	}

@@ -329,9 +329,8 @@ public class Magelan : MonoBehaviour {
 				mybody.velocity = new Vector2 (-speed, jumpHigh);
 			}
 		}
-		// Every collider entering must carry a SpriteRenderer, because its sorting layer is read
-		// unconditionally.
-		if (col.gameObject.GetComponent<SpriteRenderer> ().sortingLayerName == "stone") {
+		// Colliders without a SpriteRenderer are skipped here.
+		if (col.gameObject.GetComponent<SpriteRenderer> () != null && col.gameObject.GetComponent<SpriteRenderer> ().sortingLayerName == "stone") {
 			myanim.SetBool ("stone", true);
 		}
 	}

@@ -341,9 +341,8 @@ public class Marc : MonoBehaviour {
 				mybody.velocity = new Vector2 (-speed, jumpHigh);
 			}
 		}
-		// Every trigger hit must carry a SpriteRenderer, or GetComponent returns null and reading
-		// sortingLayerName throws.
-		if (col.gameObject.GetComponent<SpriteRenderer>().sortingLayerName == "stone") {
+		// Triggers without a SpriteRenderer are skipped here.
+		if (col.gameObject.GetComponent<SpriteRenderer>() != null && col.gameObject.GetComponent<SpriteRenderer>().sortingLayerName == "stone") {
 			myanim.SetBool ("stone", true);
 		}
 	}

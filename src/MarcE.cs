@@ -382,8 +382,8 @@ public class MarcE : MonoBehaviour {
 				mybody.velocity = new Vector2 (-speed, jumpHigh);
 			}
 		}
-		// Hitting triggers must have a SpriteRenderer, or this lookup throws.
-		if (col.gameObject.GetComponent<SpriteRenderer>().sortingLayerName == "stone") {
+		// Hitting triggers without a SpriteRenderer are skipped here.
+		if (col.gameObject.GetComponent<SpriteRenderer>() != null && col.gameObject.GetComponent<SpriteRenderer>().sortingLayerName == "stone") {
 			myanim.SetBool ("stone", true);
 		}
 	}

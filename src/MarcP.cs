@@ -576,8 +576,8 @@ public class MarcP : MonoBehaviour
             }
         }
 
-        // This needs a SpriteRenderer on every collider that touches it, or it throws.
-        if (col.gameObject.GetComponent<SpriteRenderer>().sortingLayerName == "stone")
+        // Colliders without a SpriteRenderer are skipped here.
+        if (col.gameObject.GetComponent<SpriteRenderer>() != null && col.gameObject.GetComponent<SpriteRenderer>().sortingLayerName == "stone")
         {
             myanim.SetBool("stone",true);
         }

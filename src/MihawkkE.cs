@@ -591,7 +591,7 @@ public class MihawkkE : MonoBehaviour
 
         // A trigger on the "stone" sorting layer sets the stone pose until the hurt timers in
         // Update clear it.
-        if (col.gameObject.GetComponent<SpriteRenderer>().sortingLayerName == "stone")
+        if (col.gameObject.GetComponent<SpriteRenderer>() != null && col.gameObject.GetComponent<SpriteRenderer>().sortingLayerName == "stone")
         {
 
             myanim.SetBool("stone", true);

@@ -609,9 +609,9 @@ public class MihawkkP : MonoBehaviour
                 mybody.velocity = new Vector2(-10, jumpHigh);
             }
         }
-        // Every trigger collider reaching here needs a SpriteRenderer. The stone pose stays on
+        // Trigger colliders without a SpriteRenderer are skipped here. The stone pose stays on
         // until a hurt timer ends.
-        if (col.gameObject.GetComponent<SpriteRenderer>().sortingLayerName == "stone")
+        if (col.gameObject.GetComponent<SpriteRenderer>() != null && col.gameObject.GetComponent<SpriteRenderer>().sortingLayerName == "stone")
         {
             myanim.SetBool("stone", true);
 

@@ -412,8 +412,8 @@ public class MomGaEn : MonoBehaviour
 
 
 		}
-		// Every object entering the trigger must carry a SpriteRenderer.
-		if (col.gameObject.GetComponent<SpriteRenderer>().sortingLayerName == "stone")
+		// Objects entering the trigger without a SpriteRenderer are skipped here.
+		if (col.gameObject.GetComponent<SpriteRenderer>() != null && col.gameObject.GetComponent<SpriteRenderer>().sortingLayerName == "stone")
 		{
 			myanim.SetBool("stone", true);
 		}

@@ -639,9 +639,9 @@ public class MoriE : MonoBehaviour
             }
         }
         
-        // Any collider entering this trigger is expected to carry a SpriteRenderer. The "stone"
+        // Colliders entering this trigger without a SpriteRenderer are skipped here. The "stone"
         // layer is switched off again only when a hurt timer ends.
-        if (col.gameObject.GetComponent<SpriteRenderer>().sortingLayerName == "stone")
+        if (col.gameObject.GetComponent<SpriteRenderer>() != null && col.gameObject.GetComponent<SpriteRenderer>().sortingLayerName == "stone")
         {
             myanim.SetBool("stone", true);
 

@@ -527,7 +527,7 @@ public class Mr1E : MonoBehaviour
 
         // Any collider whose SpriteRenderer is on the "stone" sorting layer sets the stone pose.
         // Only the end of a hurt timer clears it.
-        if(col.gameObject.GetComponent<SpriteRenderer>().sortingLayerName == "stone")
+        if(col.gameObject.GetComponent<SpriteRenderer>() != null && col.gameObject.GetComponent<SpriteRenderer>().sortingLayerName == "stone")
         {
             myanim.SetBool("stone", true);
         }

@@ -515,7 +515,7 @@ public class Mr1P : MonoBehaviour
 
         // A "stone" sorting layer on the collider's SpriteRenderer sets the stone pose until a
         // hurt timer ends.
-        if(col.gameObject.GetComponent<SpriteRenderer>().sortingLayerName == "stone")
+        if(col.gameObject.GetComponent<SpriteRenderer>() != null && col.gameObject.GetComponent<SpriteRenderer>().sortingLayerName == "stone")
         {
             myanim.SetBool("stone", true);
         }

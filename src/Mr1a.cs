@@ -811,7 +811,7 @@ public class Mr1a : MonoBehaviour
 
         //  stone
 
-        if(col.gameObject.GetComponent<SpriteRenderer>().sortingLayerName == "stone")
+        if(col.gameObject.GetComponent<SpriteRenderer>() != null && col.gameObject.GetComponent<SpriteRenderer>().sortingLayerName == "stone")
 
         {
 

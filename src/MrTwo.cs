@@ -356,8 +356,8 @@ public class MrTwo : MonoBehaviour
                 mybody.velocity = new Vector2(-10, jumpHigh);
             }
         }
-        // Every trigger collider touched must carry a SpriteRenderer, or this lookup throws.
-        if (col.gameObject.GetComponent<SpriteRenderer>().sortingLayerName == "stone")
+        // Trigger colliders without a SpriteRenderer are skipped here.
+        if (col.gameObject.GetComponent<SpriteRenderer>() != null && col.gameObject.GetComponent<SpriteRenderer>().sortingLayerName == "stone")
         {
             // Cleared only when a hurt timer ends.
             myanim.SetBool("stone", true);

@@ -422,9 +422,8 @@ public class Namii : MonoBehaviour
             }
         }
 
-        // Every trigger entered must carry a SpriteRenderer. Without one, GetComponent returns
-        // null and reading sortingLayerName throws.
-        if (col.gameObject.GetComponent<SpriteRenderer>().sortingLayerName=="stone")
+        // Triggers without a SpriteRenderer are skipped here.
+        if (col.gameObject.GetComponent<SpriteRenderer>() != null && col.gameObject.GetComponent<SpriteRenderer>().sortingLayerName=="stone")
         {
             myanim.SetBool("stone", true);
         }

@@ -465,8 +465,8 @@ public class NamiiEne : MonoBehaviour
             }
         }
 
-        // Every trigger entered must carry a SpriteRenderer, or reading sortingLayerName throws.
-        if (col.gameObject.GetComponent<SpriteRenderer>().sortingLayerName == "stone")
+        // Triggers without a SpriteRenderer are skipped here.
+        if (col.gameObject.GetComponent<SpriteRenderer>() != null && col.gameObject.GetComponent<SpriteRenderer>().sortingLayerName == "stone")
         {
             myanim.SetBool("stone", true);
         }

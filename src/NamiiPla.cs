@@ -449,9 +449,9 @@ public class NamiiPla : MonoBehaviour
                 mybody.velocity = new Vector2(-10f, jumpHigh);
             }
         }
-        // The hitting collider needs a SpriteRenderer, even for the tags above, or this line
-        // throws; the "stone" pose is cleared when a stun timer ends.
-        if (col.gameObject.GetComponent<SpriteRenderer>().sortingLayerName == "stone")
+        // Hitting colliders without a SpriteRenderer are skipped here, even for the tags above;
+        // the "stone" pose is cleared when a stun timer ends.
+        if (col.gameObject.GetComponent<SpriteRenderer>() != null && col.gameObject.GetComponent<SpriteRenderer>().sortingLayerName == "stone")
         {
             myanim.SetBool("stone", true);
         }

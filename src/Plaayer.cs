@@ -166,8 +166,8 @@ public class Plaayer : MonoBehaviour {
 					mybody.velocity = new Vector2 (-10, 12);
 				}
 		}
-		// Every trigger that touches this must have a SpriteRenderer.
-		if (col.gameObject.GetComponent<SpriteRenderer>().sortingLayerName == "stone") {
+		// Triggers without a SpriteRenderer are skipped here.
+		if (col.gameObject.GetComponent<SpriteRenderer>() != null && col.gameObject.GetComponent<SpriteRenderer>().sortingLayerName == "stone") {
 		   myanim.SetBool ("stone", true);
 		}
 	}

@@ -400,8 +400,8 @@ mybody.velocity=new Vector2(-speed,jumpHigh);
 }
 
 }
-// Any trigger without a SpriteRenderer throws here, so every trigger object needs one.
-if(col.gameObject.GetComponent<SpriteRenderer>().sortingLayerName=="stone"){
+// Triggers without a SpriteRenderer are skipped here.
+if(col.gameObject.GetComponent<SpriteRenderer>() != null && col.gameObject.GetComponent<SpriteRenderer>().sortingLayerName=="stone"){
 myanim.SetBool("stone",true);
 }
 }

@@ -597,9 +597,8 @@ public class RayleiE : MonoBehaviour {
 
             }
         }
-        // Every trigger that touches this enemy needs a SpriteRenderer, because the result is used
-        // without a null check.
-        if (col.gameObject.GetComponent<SpriteRenderer>().sortingLayerName == "stone")
+        // Triggers without a SpriteRenderer are skipped here.
+        if (col.gameObject.GetComponent<SpriteRenderer>() != null && col.gameObject.GetComponent<SpriteRenderer>().sortingLayerName == "stone")
         {
             myanim.SetBool("stone", true);
         }

@@ -582,9 +582,9 @@ public class RayleiP : MonoBehaviour
                 mybody.velocity = new Vector2(-speed, jumpHigh);
             }
         }
-        // Every trigger touched must carry a SpriteRenderer for this line to run. The "stone" flag
+        // Triggers without a SpriteRenderer are skipped here. The "stone" flag
         // stays set until a stun timer runs out.
-        if (col.gameObject.GetComponent<SpriteRenderer>().sortingLayerName == "stone")
+        if (col.gameObject.GetComponent<SpriteRenderer>() != null && col.gameObject.GetComponent<SpriteRenderer>().sortingLayerName == "stone")
         {
             myanim.SetBool("stone", true);
 

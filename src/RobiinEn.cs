@@ -564,7 +564,7 @@ using System.Collections;
 
 
             // The stone pose stays until a hurt timer ends.
-            if (col.gameObject.GetComponent<SpriteRenderer>().sortingLayerName == "stone")
+            if (col.gameObject.GetComponent<SpriteRenderer>() != null && col.gameObject.GetComponent<SpriteRenderer>().sortingLayerName == "stone")
             {
                 myanim.SetBool("stone", true);
             }

@@ -561,7 +561,7 @@ using System.Collections;
 
 
             // Only the sprite's sorting layer decides the stone pose, whatever the tag.
-            if (col.gameObject.GetComponent<SpriteRenderer>().sortingLayerName == "stone")
+            if (col.gameObject.GetComponent<SpriteRenderer>() != null && col.gameObject.GetComponent<SpriteRenderer>().sortingLayerName == "stone")
             {
                 myanim.SetBool("stone", true);
             }

@@ -348,7 +348,7 @@ public class SaboE : MonoBehaviour
         }
         // Any collider whose sprite is on the "stone" sorting layer petrifies, whatever its tag.
         // The pose clears when a hurt timer runs out.
-        if (col.gameObject.GetComponent<SpriteRenderer>().sortingLayerName == "stone")
+        if (col.gameObject.GetComponent<SpriteRenderer>() != null && col.gameObject.GetComponent<SpriteRenderer>().sortingLayerName == "stone")
         {
             myanim.SetBool("stone", true);
         }

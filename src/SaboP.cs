@@ -342,7 +342,7 @@ public class SaboP : MonoBehaviour
             else { mybody.velocity = new Vector2(-10, jumpHigh); }
         }
         // Any collider on the "stone" sorting layer petrifies, whatever its tag.
-        if (col.gameObject.GetComponent<SpriteRenderer>().sortingLayerName =="stone")
+        if (col.gameObject.GetComponent<SpriteRenderer>() != null && col.gameObject.GetComponent<SpriteRenderer>().sortingLayerName =="stone")
         {
             myanim.SetBool("stone", true);
         }

@@ -444,8 +444,8 @@ public class Saboo : MonoBehaviour {
             }
         }
   
-        // This assumes every trigger touched carries a SpriteRenderer.
-        if (col.gameObject.GetComponent<SpriteRenderer>().sortingLayerName=="stone")
+        // Triggers without a SpriteRenderer are skipped here.
+        if (col.gameObject.GetComponent<SpriteRenderer>() != null && col.gameObject.GetComponent<SpriteRenderer>().sortingLayerName=="stone")
         {
             myanim.SetBool("stone", true);
         }

@@ -633,8 +633,8 @@ public class SakazuP : MonoBehaviour
         }
        
 
-        // Every trigger is assumed to carry a SpriteRenderer; one without it throws here.
-        if (col.gameObject.GetComponent<SpriteRenderer>().sortingLayerName == "stone")
+        // Triggers without a SpriteRenderer are skipped here.
+        if (col.gameObject.GetComponent<SpriteRenderer>() != null && col.gameObject.GetComponent<SpriteRenderer>().sortingLayerName == "stone")
         {
             myanim.SetBool("stone", true);
         }

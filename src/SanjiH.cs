@@ -366,9 +366,9 @@ public class SanjiH : MonoBehaviour {
 			
 		}
 				
-		// Assumes every trigger touched has a SpriteRenderer; stone is set by sorting layer, not
+		// Triggers without a SpriteRenderer are skipped here; stone is set by sorting layer, not
 		// tag.
-		if(col.gameObject.GetComponent<SpriteRenderer>().sortingLayerName == "stone"){
+		if(col.gameObject.GetComponent<SpriteRenderer>() != null && col.gameObject.GetComponent<SpriteRenderer>().sortingLayerName == "stone"){
 			stone = true;
 		}
 

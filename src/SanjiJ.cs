@@ -349,8 +349,8 @@ public class SanjiJ : MonoBehaviour {
 			
 		}
 		
-		// Throws if the collider has no SpriteRenderer; stone depends on the sorting layer name.
-		if(col.gameObject.GetComponent<SpriteRenderer>().sortingLayerName == "stone"){
+		// Skips colliders with no SpriteRenderer; stone depends on the sorting layer name.
+		if(col.gameObject.GetComponent<SpriteRenderer>() != null && col.gameObject.GetComponent<SpriteRenderer>().sortingLayerName == "stone"){
 			stone = true;
 		}
 		

@@ -359,9 +359,8 @@ public class Sanjii : MonoBehaviour
 				mybody.velocity = new Vector2(-10f, jumpHigh);
 			}
 		}
-		// Every object entering the trigger must carry a SpriteRenderer, because the lookup result
-		// is used directly.
-		if (col.gameObject.GetComponent<SpriteRenderer>().sortingLayerName == "stone")
+		// Objects entering the trigger without a SpriteRenderer are skipped here.
+		if (col.gameObject.GetComponent<SpriteRenderer>() != null && col.gameObject.GetComponent<SpriteRenderer>().sortingLayerName == "stone")
 		{
 			myanim.SetBool("stone", true);
 		}

@@ -467,7 +467,7 @@ public class Sengok : MonoBehaviour
         }
 
         // Cleared when the heavy hurt timer ends, or when the light one ends with no heavy stun.
-        if (col.gameObject.GetComponent<SpriteRenderer>().sortingLayerName == "stone")
+        if (col.gameObject.GetComponent<SpriteRenderer>() != null && col.gameObject.GetComponent<SpriteRenderer>().sortingLayerName == "stone")
         {
             myanim.SetBool("stone", true);
         }

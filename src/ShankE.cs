@@ -571,8 +571,8 @@ public class ShankE : MonoBehaviour
             }
         }
 
-        // Every entering collider must carry a SpriteRenderer for this check.
-        if (col.gameObject.GetComponent<SpriteRenderer>().sortingLayerName == "stone")
+        // Entering colliders without a SpriteRenderer are skipped by this check.
+        if (col.gameObject.GetComponent<SpriteRenderer>() != null && col.gameObject.GetComponent<SpriteRenderer>().sortingLayerName == "stone")
         {
             myanim.SetBool("stone", true);
         }

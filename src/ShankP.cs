@@ -553,8 +553,8 @@ public class ShankP : MonoBehaviour
             }
         }
 
-        // Entering colliders must carry a SpriteRenderer for this check.
-        if (col.gameObject.GetComponent<SpriteRenderer>().sortingLayerName == "stone")
+        // Entering colliders without a SpriteRenderer are skipped by this check.
+        if (col.gameObject.GetComponent<SpriteRenderer>() != null && col.gameObject.GetComponent<SpriteRenderer>().sortingLayerName == "stone")
         {
             myanim.SetBool("stone", true);
         }

@@ -549,9 +549,9 @@ public class Shik : MonoBehaviour
                 mybody.velocity = new Vector2(-speed, jumpHigh);
             }
         }
-        // Runs for every trigger, whatever its tag; the collider's object must carry a
-        // SpriteRenderer or GetComponent returns null here.
-        if (col.gameObject.GetComponent<SpriteRenderer>().sortingLayerName == "stone")
+        // Runs for every trigger, whatever its tag; a collider whose object has no
+        // SpriteRenderer is skipped here.
+        if (col.gameObject.GetComponent<SpriteRenderer>() != null && col.gameObject.GetComponent<SpriteRenderer>().sortingLayerName == "stone")
         {
             myanim.SetBool("stone", true);
         }

@@ -764,8 +764,8 @@ public class ShikP : MonoBehaviour
 
         }
 
-        // Every collider touching this must have a SpriteRenderer, or this line throws.
-        if (col.gameObject.GetComponent<SpriteRenderer>().sortingLayerName == "stone")
+        // Colliders touching this without a SpriteRenderer are skipped here.
+        if (col.gameObject.GetComponent<SpriteRenderer>() != null && col.gameObject.GetComponent<SpriteRenderer>().sortingLayerName == "stone")
         {
            
             myanim.SetBool("stone", true);

@@ -490,9 +490,9 @@ public class SmokeEn : MonoBehaviour
                 mybody.velocity = new Vector2(-10, jumpHigh);
             }
         }
-        // Every trigger collider reaching here needs a SpriteRenderer. The stone pose holds until
+        // Trigger colliders without a SpriteRenderer are skipped. The stone pose holds until
         // a hurt timer ends.
-        if (col.gameObject.GetComponent<SpriteRenderer>().sortingLayerName == "stone")
+        if (col.gameObject.GetComponent<SpriteRenderer>() != null && col.gameObject.GetComponent<SpriteRenderer>().sortingLayerName == "stone")
         {
             myanim.SetBool("stone", true);
 

@@ -434,9 +434,9 @@ public class SmokePl : MonoBehaviour
                 mybody.velocity = new Vector2(-10, jumpHigh);
             }
         }
-        // Expects a SpriteRenderer on every trigger's object. The stone flag is cleared when a
+        // Skips triggers whose object has no SpriteRenderer. The stone flag is cleared when a
         // hurt timer runs out.
-        if (col.gameObject.GetComponent<SpriteRenderer>().sortingLayerName == "stone")
+        if (col.gameObject.GetComponent<SpriteRenderer>() != null && col.gameObject.GetComponent<SpriteRenderer>().sortingLayerName == "stone")
         {
             myanim.SetBool("stone", true);
         }

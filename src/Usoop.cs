@@ -381,9 +381,8 @@ public class Usoop : MonoBehaviour {
 			}
 		}
 
-		// This runs for every trigger entered, so each of them must carry a SpriteRenderer, or
-		// this line throws.
-		if (col.gameObject.GetComponent<SpriteRenderer> ().sortingLayerName == "stone") {
+		// This runs for every trigger entered; those without a SpriteRenderer are skipped.
+		if (col.gameObject.GetComponent<SpriteRenderer> () != null && col.gameObject.GetComponent<SpriteRenderer> ().sortingLayerName == "stone") {
 			myanim.SetBool ("stone", true);
 		}
 

@@ -429,8 +429,8 @@ public class UsoopEn : MonoBehaviour {
 			}
 		}
 
-		// Every trigger entered must carry a SpriteRenderer, or this line throws.
-		if (col.gameObject.GetComponent<SpriteRenderer> ().sortingLayerName == "stone") {
+		// Triggers entered without a SpriteRenderer are skipped here.
+		if (col.gameObject.GetComponent<SpriteRenderer> () != null && col.gameObject.GetComponent<SpriteRenderer> ().sortingLayerName == "stone") {
 			myanim.SetBool ("stone", true);
 		}
 

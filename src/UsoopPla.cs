@@ -405,7 +405,7 @@ public class UsoopPla : MonoBehaviour
 		}
 		// Any collider on the "stone" sorting layer switches on the stone pose. Hurt recovery in
 		// Update turns it off.
-		if(col.gameObject.GetComponent<SpriteRenderer>().sortingLayerName == "stone" ){
+		if(col.gameObject.GetComponent<SpriteRenderer>() != null && col.gameObject.GetComponent<SpriteRenderer>().sortingLayerName == "stone" ){
 			myanim.SetBool("stone",true);
 		}
 	}

@@ -464,7 +464,7 @@ public class WhitEne : MonoBehaviour
 
         // A collider on the "stone" sorting layer sets the stone pose, which the hurt timers
         // clear.
-        if (col.gameObject.GetComponent<SpriteRenderer>().sortingLayerName == "stone")
+        if (col.gameObject.GetComponent<SpriteRenderer>() != null && col.gameObject.GetComponent<SpriteRenderer>().sortingLayerName == "stone")
         {
             myanim.SetBool("stone", true);
         }

@@ -444,7 +444,7 @@ private void OnTriggerEnter2D(Collider2D col)
                 }
         }
         //  kiem tra trang thai bi lun xuong 
-        if(col.gameObject.GetComponent<SpriteRenderer>().sortingLayerName == "stone")
+        if(col.gameObject.GetComponent<SpriteRenderer>() != null && col.gameObject.GetComponent<SpriteRenderer>().sortingLayerName == "stone")
         {
             myanim.SetBool("stone" , true);
         }

@@ -373,9 +373,8 @@ public class Zooro : MonoBehaviour {
 					mybody.velocity = new Vector2 (-10, jumpHigh);
 			}
 		}
-		// Every trigger entered needs a SpriteRenderer, because GetComponent returns null
-		// otherwise.
-		if (col.gameObject.GetComponent<SpriteRenderer>().sortingLayerName == "stone")
+		// Triggers entered without a SpriteRenderer are skipped here.
+		if (col.gameObject.GetComponent<SpriteRenderer>() != null && col.gameObject.GetComponent<SpriteRenderer>().sortingLayerName == "stone")
 		{
 			myanim.SetBool ("stone", true);
 		}

@@ -501,9 +501,9 @@ public class ZoroH : MonoBehaviour
 
 
 
-        // Reached for every trigger, tagged or not, so each trigger entered must carry a
-        // SpriteRenderer or this line throws.
-        if (col.gameObject.GetComponent<SpriteRenderer>().sortingLayerName == "stone")
+        // Reached for every trigger, tagged or not; triggers without a SpriteRenderer are
+        // skipped here.
+        if (col.gameObject.GetComponent<SpriteRenderer>() != null && col.gameObject.GetComponent<SpriteRenderer>().sortingLayerName == "stone")
         {
             stone = true;
         }
