@@ -136,7 +136,7 @@ public class ArlongEn : MonoBehaviour
             sightAtt = Physics2D.Linecast(stat.transform.position, attt.transform.position, mas);
         }
 
-        if (sightAtt == true && hurt == false && chet == false)
+        if (sightAtt == true && hurt == false && chet == false && sk1 == false && sk2 == false && sk3 == false)
         {
             Attackk();
         }

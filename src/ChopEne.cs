@@ -99,7 +99,7 @@ public class ChopEne : MonoBehaviour
 		}
 		// att is true only while the sight line hits something on mas. The animator reads it
 		// directly.
-		if (sightAtt && !hurt && !chet) {
+		if (sightAtt && !hurt && !chet && !sk1 && !sk2 && !sk3) {
 			Attackk ();
 		} else {
 			att = false;

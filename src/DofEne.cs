@@ -107,7 +107,7 @@ public class DofEne : MonoBehaviour
             Debug.DrawLine(stat.transform.position, attt.transform.position, Color.red);
             sightAtt = Physics2D.Linecast(stat.transform.position, attt.transform.position, mas);
         }
-        if (sightAtt && !hurt && !chet)
+        if (sightAtt && !hurt && !chet && !sk1 && !sk3)
         {
             Attackk();
         }

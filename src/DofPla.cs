@@ -99,7 +99,7 @@ public class DofPla : MonoBehaviour
             Debug.DrawLine(stat.transform.position, attt.transform.position, Color.red);
             sightAtt = Physics2D.Linecast(stat.transform.position, attt.transform.position, mas);
         }
-        if (sightAtt && !hurt && !chet)
+        if (sightAtt && !hurt && !chet && !sk1 && !sk3)
         {
             Attackk();
         }

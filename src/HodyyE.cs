@@ -146,7 +146,7 @@ public class HodyyE : MonoBehaviour {
 
 
 
-    if (sightAtt == true && !hurt && !chet) {
+    if (sightAtt == true && !hurt && !chet && !sk3) {
      Attackk();
       
     }
@@ -154,7 +154,7 @@ public class HodyyE : MonoBehaviour {
 
 
 
-    if (sightAtt == false || hurt || chet) {
+    if (sightAtt == false || hurt || chet || sk3) {
       att = false;
       
     }

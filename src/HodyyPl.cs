@@ -147,7 +147,7 @@ public class HodyyPl : MonoBehaviour {
 
 
 
-    if (sightAtt == true && !hurt && !chet) {
+    if (sightAtt == true && !hurt && !chet && !sk3) {
      Attackk();
       
     }
@@ -155,7 +155,7 @@ public class HodyyPl : MonoBehaviour {
 
 
 
-    if (sightAtt == false || hurt || chet) {
+    if (sightAtt == false || hurt || chet || sk3) {
       att = false;
       
     }

@@ -139,7 +139,7 @@ public class IshoE : MonoBehaviour
         }
         // This runs after Movve, so the attack lunge overrides any walk chosen this frame. att
         // follows sightAtt while the fighter is not hurt, knocked down or dead.
-        if (sightAtt && !hurt && !chet && !die)
+        if (sightAtt && !hurt && !chet && !die && !sk1 && !sk2 && !sk3)
         {
             Attackk();
         }

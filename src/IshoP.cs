@@ -116,7 +116,7 @@ public class IshoP : MonoBehaviour
             Debug.DrawLine(stat.transform.position, attt.transform.position, Color.red);
             sightAtt = Physics2D.Linecast(stat.transform.position, attt.transform.position, mas);
         }
-        if (sightAtt && hurt == false && die == false && chet == false)
+        if (sightAtt && hurt == false && die == false && chet == false && sk1 == false && sk2 == false && sk3 == false)
         {
         	Attackk();
         }

@@ -133,7 +133,7 @@ public class KakkuE : MonoBehaviour
         }
 
         //neu phat hien player thi danh no
-        if(sightAtt && hurt == false && chet == false)
+        if(sightAtt && hurt == false && chet == false && sk1 == false && sk2 == false)
         {
             // Attackk runs every frame the line hits the player, keeping att on; losing sight
             // drops att at once.

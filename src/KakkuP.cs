@@ -164,7 +164,7 @@ public class KakkuP : MonoBehaviour
             sightAtt = Physics2D.Linecast(stat.transform.position, attt.transform.position, mas);
         }
 
-        if(sightAtt && !hurt && !chet)
+        if(sightAtt && !hurt && !chet && !sk1 && !sk2)
         {
             Attackk();
         }

@@ -136,7 +136,7 @@ public class KumaE : MonoBehaviour
 
             sightAtt = Physics2D.Linecast(stat.transform.position, attt.transform.position, mas);
         }
-        if (sightAtt && !hurt && !chet && !die)
+        if (sightAtt && !hurt && !chet && !die && !sk1 && !sk2 && !sk3)
         {
             Attackk();//băt đầu bắn phát đầu tiên
         }

@@ -124,7 +124,7 @@ public class KumaP : MonoBehaviour
             Debug.DrawLine(stat.transform.position, attt.transform.position, Color.red);
             sightAtt = Physics2D.Linecast(stat.transform.position, attt.transform.position, mas);
         }
-        if (sightAtt && hurt == false && !chet && !die)
+        if (sightAtt && hurt == false && !chet && !die && !sk1 && !sk2 && !sk3)
         {
             Attackk();
         }

@@ -124,7 +124,7 @@ public class KuzE : MonoBehaviour
             Debug.DrawLine(stat.transform.position, attt.transform.position, Color.red);
             sightAtt = Physics2D.Linecast(stat.transform.position, attt.transform.position, mas);
         }
-        if (sightAtt == true && chet == false && hurt == false)
+        if (sightAtt == true && chet == false && hurt == false && sk1 == false && sk2 == false && sk3 == false)
         {
             Attackk();
         }

@@ -132,7 +132,7 @@ public class KuzP : MonoBehaviour
         }
         // att follows sightAtt each frame, so Attackk re-applies its lunge every frame the target
         // stays in the line.
-        if (sightAtt && !hurt && !chet)
+        if (sightAtt && !hurt && !chet && !sk1 && !sk2 && !sk3)
         {
             Attackk();
         }

@@ -115,7 +115,7 @@ public class LucciP : MonoBehaviour
     			sightAtt = Physics2D.Linecast (stat.transform.position, attt.transform.position, mas);
     		}
     	}
-    	if(sightAtt && hurt == false && chet == false)
+    	if(sightAtt && hurt == false && chet == false && sk1 == false && sk2 == false)
     	{
     		Attackk();
     	}

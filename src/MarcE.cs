@@ -109,7 +109,7 @@ public class MarcE : MonoBehaviour {
 			// progress can continue through them.
 			sightAtt = Physics2D.Linecast (stat.transform.position, attt.transform.position, mas);
 		}
-		if (sightAtt && hurt == false && chet == false) {
+		if (sightAtt && hurt == false && chet == false && sk1 == false && sk2 == false) {
 			Attackk ();
 		} else {
 			att = false;

@@ -143,7 +143,7 @@ public class MarcP : MonoBehaviour
             sightAtt = Physics2D.Linecast(stat.transform.position, attt.transform.position,mas);
         }
 
-        if(sightAtt && !chet && !die && !hurt)
+        if(sightAtt && !chet && !die && !hurt && !sk1 && !sk2)
         {
             Attackk();
            

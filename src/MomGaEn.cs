@@ -85,7 +85,7 @@ public class MomGaEn : MonoBehaviour
 			Debug.DrawLine(stat.transform.position, attt.transform.position, Color.red);
         sightAtt = Physics2D.Linecast(stat.transform.position, attt.transform.position, mas);
 		}
-        if(sightAtt && !hurt && !chet){
+        if(sightAtt && !hurt && !chet && !sk1 && !sk2 && !sk3){
 			Attackk();
 		}else{
 		    att=false;	

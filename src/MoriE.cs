@@ -105,7 +105,7 @@ public class MoriE : MonoBehaviour
 
         // Attackk runs after Movve, so its lunge overrides Movve's horizontal velocity for this
         // frame.
-        if (sightAtt == true && hurt == false && chet == false)
+        if (sightAtt == true && hurt == false && chet == false && sk3 == false)
         {
             Attackk();
         }

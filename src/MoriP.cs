@@ -118,7 +118,7 @@ public class MoriP : MonoBehaviour
             Debug.DrawLine(stat.transform.position, attt.transform.position, Color.red);
             sightAtt = Physics2D.Linecast(stat.transform.position, attt.transform.position, mas);
         }
-        if (sightAtt == true && hurt == false && chet == false)
+        if (sightAtt == true && hurt == false && chet == false && sk1 == false && sk3 == false)
         {
             Attackk();
         }

@@ -134,7 +134,7 @@ public class Mr1E : MonoBehaviour
             sightAtt = Physics2D.Linecast(stat.transform.position, attt.transform.position,mas);
         }
 
-        if (sightAtt && hurt == false && chet == false)
+        if (sightAtt && hurt == false && chet == false && sk1 == false && sk2 == false && sk3 == false)
         {
             Attackk();
         }

@@ -82,7 +82,7 @@ public class SaboE : MonoBehaviour
             Debug.DrawLine(stat.transform.position, attt.transform.position, Color.red);
             sightAtt = (Physics2D.Linecast(stat.transform.position, attt.transform.position, mas));
         }
-        if (sightAtt == true && hurt == false && chet == false) { Attackk(); }
+        if (sightAtt == true && hurt == false && chet == false && sk2 == false && sk3 == false) { Attackk(); }
         else { att = false; }
         // Skill 1 blocks jumping for one second. Each skill's end writes fixed values, jumpHigh 12
         // and speed 10, not the Inspector values.

@@ -74,7 +74,7 @@ public class SaboP : MonoBehaviour
             Debug.DrawLine(stat.transform.position, attt.transform.position, Color.red);
             sightAtt = (Physics2D.Linecast(stat.transform.position,attt.transform.position,mas));
         }
-        if (sightAtt == true && hurt == false && chet == false) { Attackk(); }
+        if (sightAtt == true && hurt == false && chet == false && sk2 == false && sk3 == false) { Attackk(); }
         else { att = false; }
         // Skill 1 blocks jumping for one second. Skill 2 doubles speed for one second, and skill 3
         // roots for two. Each end restores the fixed values jumpHigh 12 and speed 10.

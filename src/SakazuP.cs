@@ -172,7 +172,7 @@ public class SakazuP : MonoBehaviour
             sightAtt = Physics2D.Linecast(this.stat.transform.position, this.attt.transform.position, mas);
         }
 
-        if (sightAtt && !hurt && !chet)
+        if (sightAtt && !hurt && !chet && !sk1 && !sk2 && !sk3)
         {
             Attackk();
         }

@@ -116,7 +116,7 @@ public class SanJEne : MonoBehaviour
             Debug.DrawLine(stat.transform.position, attt.transform.position, Color.red);
             sightAtt = Physics2D.Linecast(stat.transform.position, attt.transform.position, mas);
         }
-        if (sightAtt && !hurt && !chet)
+        if (sightAtt && !hurt && !chet && !sk1 && !sk2 && !sk3)
         {
             Attackk();
         }

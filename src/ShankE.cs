@@ -135,7 +135,7 @@ public class ShankE : MonoBehaviour
                     Debug.DrawLine(stat.transform.position, attt.transform.position, Color.red);
                     sightAtt = Physics2D.Linecast(stat.transform.position, attt.transform.position, mas);
                 }
-        if (sightAtt==true && hurt==false && chet==false)
+        if (sightAtt==true && hurt==false && chet==false && sk2==false)
         {
             Attackk();
         }

@@ -155,7 +155,7 @@ public class ShikP : MonoBehaviour
 
         // While the target is in the line, Attackk runs every frame and keeps pushing forward at a
         // quarter of speed.
-        if (sightAtt && !hurt && !chet)
+        if (sightAtt && !hurt && !chet && !sk1 && !sk2 && !sk3)
         {
             Attackk();
         }

@@ -114,7 +114,7 @@ public class SmokeEn : MonoBehaviour
 
 
         }
-        if (sightAtt == true && hurt == false && chet == false)
+        if (sightAtt == true && hurt == false && chet == false && sk1 == false && sk2 == false && sk3 == false)
         {
             Attackk();
         }

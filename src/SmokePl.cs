@@ -95,7 +95,7 @@ public class SmokePl : MonoBehaviour
 
         // Runs after Movve, so the slow forward push of an attack replaces whatever horizontal
         // velocity Movve set this frame.
-        if (sightAtt == true && !hurt && !die && !chet)
+        if (sightAtt == true && !hurt && !die && !chet && !sk1 && !sk2 && !sk3)
         {
             Attackk();
         } else
