@@ -134,7 +134,8 @@ public class AceeEn : MonoBehaviour
             doubleJump = false;
         }
         // sightAtt is refreshed only when the fighter is not hurt and not in a skill. Otherwise it
-        // keeps its last value, and Attackk keeps running from it.
+        // keeps its last value; Attackk keeps running from it during a skill, but not while hurt
+        // or out of health (chet).
         if (hurt == false && sk1 == false && sk2 == false && sk3 == false)
         {
             Debug.DrawLine(stat.transform.position, attt.transform.position, Color.red);

@@ -129,7 +129,8 @@ public class ArlongEn : MonoBehaviour
         }
 
         // The sight line is only refreshed while idle. During a hit or a skill, sightAtt keeps its
-        // last value, so an attack already running keeps pushing.
+        // last value, but Attackk waits until the fighter is free again (not hurt, chet or in a
+        // skill).
         if (hurt == false && sk1 == false && sk2==false && sk3==false)
         {
             Debug.DrawLine(stat.transform.position, attt.transform.position, Color.red);

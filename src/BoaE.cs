@@ -102,7 +102,8 @@ public class BoaE : MonoBehaviour {
 			doubleJump =false;
 		}
 		// The sight line is only re-cast when no skill or hurt is active. Otherwise the last
-		// result stays, and the attack state carries on from it unless the boss is hurt.
+		// result stays, but Attackk waits until the boss is free again (not hurt, chet or in a
+		// skill).
 		if(hurt==false && sk1==false && sk2==false && sk3==false){
 			Debug.DrawLine(stat.transform.position, attt.transform.position, Color.red);
 			sightAtt = Physics2D.Linecast(stat.transform.position, attt.transform.position, mas);

@@ -107,7 +107,8 @@ public class BoaP: MonoBehaviour {
             doubleJump = false;
         }
         // The sight line is cast again only when not hurt and no skill runs. Otherwise sightAtt
-        // keeps its last value, and Attackk goes on firing if that value was true.
+        // keeps its last value, but Attackk waits until the fighter is free again (not hurt, chet
+        // or in a skill).
         if (!hurt && !sk1 && !sk2 && !sk3) {
             Debug.DrawLine(stat.transform.position, attt.transform.position, Color.red);
             sightAtt = Physics2D.Linecast(stat.transform.position, attt.transform.position, mas);

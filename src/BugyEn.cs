@@ -107,8 +107,8 @@ public class BugyEn : MonoBehaviour
             doubleJump = false;
         }
 
-        // While hurt or using a skill, sightAtt keeps its last value, so attacking is not
-        // re-evaluated until those end.
+        // While hurt or using a skill, sightAtt keeps its last value, so during a skill attacking
+        // is not re-evaluated until it ends; while hurt or out of health (chet) Attackk is off.
         if(hurt == false && sk1 == false && sk2 == false && sk3 == false)
         {
             Debug.DrawLine(stat.transform.position, attt.transform.position, Color.red);

@@ -91,8 +91,8 @@ public class ChopEne : MonoBehaviour
 		if(ground){
 			doubleJump = false;
 		}
-		// During hurt or any skill, sightAtt keeps its last value, so Attackk keeps running or
-		// stays off until these end.
+		// During hurt or any skill, sightAtt keeps its last value, but Attackk stays off until
+		// these end (and while chet).
 		if(!hurt&&!sk1&&!sk2&&!sk3){
 			Debug.DrawLine(stat.transform.position, attt.transform.position, Color.red);
 			sightAtt = Physics2D.Linecast(stat.transform.position,attt.transform.position, mas);

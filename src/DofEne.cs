@@ -101,7 +101,7 @@ public class DofEne : MonoBehaviour
             doubleJump = false;
         }
         // sightAtt is only refreshed when free. During hurt, sk1 or sk3 it keeps its last value,
-        // so an attack already under way goes on.
+        // but Attackk waits until the fighter is free again (not hurt, chet, sk1 or sk3).
         if (!hurt && !sk1 && !sk3)
         {
             Debug.DrawLine(stat.transform.position, attt.transform.position, Color.red);

@@ -92,8 +92,8 @@ public class DofPla : MonoBehaviour
         {
             doubleJump = false;
         }
-        // While hurt, sk1 or sk3 is set, sightAtt keeps its last value, so an ongoing attack
-        // continues.
+        // While hurt, sk1 or sk3 is set, sightAtt keeps its last value, but Attackk waits until
+        // the fighter is free again (not hurt, chet, sk1 or sk3).
         if (!hurt && !sk1 && !sk3)
         {
             Debug.DrawLine(stat.transform.position, attt.transform.position, Color.red);

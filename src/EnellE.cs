@@ -100,8 +100,9 @@ public class EnellE : MonoBehaviour
             Debug.DrawLine(stat.transform.position, attt.transform.position, Color.red);
             sightAtt = Physics2D.Linecast(stat.transform.position, attt.transform.position, mas);
         }
-        // While sightAtt holds and the fighter is neither hurt nor dead, Attackk runs every frame,
-        // so the lunge velocity is reapplied each frame and att stays on.
+        // While sightAtt holds and the fighter is not hurt, knocked down (die) or out of health
+        // (chet), Attackk runs every frame, so the lunge velocity is reapplied each frame and att
+        // stays on.
         if (sightAtt && !hurt && !die && !chet)
         {
             Attackk();

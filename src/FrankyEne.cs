@@ -137,7 +137,8 @@ public class FrankyEne : MonoBehaviour {
         {
             Debug.DrawLine(stat.transform.position, attt.transform.position, Color.red);
             // While hurt or in a skill the linecast is skipped and sightAtt keeps its last value,
-            // so Attackk can keep running.
+            // so Attackk can keep running during a skill, but not while hurt or out of health
+            // (chet).
             sightAtt = Physics2D.Linecast(stat.transform.position, attt.transform.position, mas);
         }
           

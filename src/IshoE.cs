@@ -131,14 +131,14 @@ public class IshoE : MonoBehaviour
         }
 
         // The sight line is frozen while hurt or using a skill. sightAtt keeps its last value
-        // then, so an attack under way can continue.
+        // then, but Attackk waits until the fighter is free again.
         if (!hurt && !sk1 && !sk2 && !sk3)
         {
             Debug.DrawLine(stat.transform.position, attt.transform.position, Color.red);
             sightAtt = Physics2D.Linecast(stat.transform.position, attt.transform.position, mas);
         }
         // This runs after Movve, so the attack lunge overrides any walk chosen this frame. att
-        // follows sightAtt while the fighter is not hurt, knocked down or dead.
+        // follows sightAtt while the fighter is not hurt, knocked down, dead or in a skill.
         if (sightAtt && !hurt && !chet && !die && !sk1 && !sk2 && !sk3)
         {
             Attackk();

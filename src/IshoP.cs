@@ -110,7 +110,7 @@ public class IshoP : MonoBehaviour
             doubleJump = false;
         }
         // The sight check is only refreshed outside hurt and skills. Otherwise sightAtt keeps its
-        // last value, so an attack seen before a skill carries on during it.
+        // last value, but Attackk waits until hurt, die, chet and the skill flags are all clear.
         if (hurt == false && sk1 == false && sk2 == false && sk3 == false)
         {
             Debug.DrawLine(stat.transform.position, attt.transform.position, Color.red);

@@ -94,8 +94,8 @@ public class JinBiEn : MonoBehaviour
         {
             doubleJump = false;
         }
-        // While hurt or in a skill the linecast is skipped and sightAtt keeps its last value, so
-        // Attackk can keep running.
+        // While hurt or in a skill the linecast is skipped and sightAtt keeps its last value, but
+        // Attackk waits until hurt, chet and the skill flags are all clear.
         if(!hurt && !sk1 && !sk2 && !sk3)
         {
             Debug.DrawLine(stat.transform.position, attt.transform.position, Color.red);

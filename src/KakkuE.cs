@@ -127,7 +127,7 @@ public class KakkuE : MonoBehaviour
         if(hurt == false && sk1 == false && sk2 == false)
         {
             // Sight is refreshed only when not stunned and no skill 1 or 2 runs; otherwise the
-            // last result is kept and attacking goes on from it.
+            // last result is kept, but attacking waits until hurt, chet, sk1 and sk2 are clear.
             Debug.DrawLine(stat.transform.position, attt.transform.position, Color.red);
             sightAtt = Physics2D.Linecast(stat.transform.position,  attt.transform.position, mas);
         }

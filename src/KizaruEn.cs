@@ -93,7 +93,8 @@ public class KizaruEn : MonoBehaviour
             doubleJump = false;
         }
         // sightAtt is only refreshed when the opponent is not hurt and no skill is running.
-        // Otherwise it keeps its last value, and Attackk can go on firing.
+        // Otherwise it keeps its last value, and Attackk can go on firing during a skill, but
+        // not while hurt or chet is set.
         if(!hurt && !sk1 && !sk2 && !sk3)
         {
             Debug.DrawLine(stat.transform.position, attt.transform.position, Color.red);

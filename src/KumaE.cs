@@ -131,7 +131,7 @@ public class KumaE : MonoBehaviour
         if (!hurt && !sk1 && !sk2 && !sk3)//nếu ai ko bị đánh thì đánh ko bị đánh sẽ đánh
         {
             // sightAtt is only refreshed when not hurt and no skill is active. Otherwise it keeps
-            // its last value, so an attack in progress keeps pushing.
+            // its last value, but Attackk waits until hurt, chet, die and the skill flags are off.
             Debug.DrawLine(stat.transform.position, attt.transform.position, Color.red);//nếu tia đụng vào nó sẽ đánh
 
             sightAtt = Physics2D.Linecast(stat.transform.position, attt.transform.position, mas);

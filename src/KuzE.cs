@@ -117,8 +117,8 @@ public class KuzE : MonoBehaviour
             doubleJump = false;
         }
       
-        // While hurt or using a skill, sightAtt keeps its last value, so an attack already in
-        // progress keeps pushing forward.
+        // While hurt or using a skill, sightAtt keeps its last value, but Attackk waits until
+        // hurt, chet and the skill flags are all clear.
         if (hurt == false && sk1==false && sk2==false && sk3 == false)
         {
             Debug.DrawLine(stat.transform.position, attt.transform.position, Color.red);

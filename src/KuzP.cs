@@ -130,8 +130,8 @@ public class KuzP : MonoBehaviour
             Debug.DrawLine(stat.transform.position, attt.transform.position, Color.red);
             sightAtt = Physics2D.Linecast(stat.transform.position, attt.transform.position, mas);
         }
-        // att follows sightAtt each frame, so Attackk re-applies its lunge every frame the target
-        // stays in the line.
+        // Unless hurt, chet or in a skill, att follows sightAtt each frame, so Attackk re-applies
+        // its lunge every frame the target stays in the line.
         if (sightAtt && !hurt && !chet && !sk1 && !sk2 && !sk3)
         {
             Attackk();

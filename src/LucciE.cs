@@ -108,7 +108,7 @@ public class LucciE : MonoBehaviour
     		doubleJump = false;
     	}
     	// The reach test is skipped while hurt or during skill 1 or 2. sightAtt keeps its last
-    	// value meanwhile, so an attack already under way goes on.
+    	// value meanwhile, but the attack waits until hurt, chet, sk1 and sk2 are all clear.
     	if (hurt == false) {
     		if (sk1 == false && sk2 == false) {
     			Debug.DrawLine (stat.transform.position, attt.transform.position, Color.red);

@@ -107,8 +107,8 @@ public class LucciP : MonoBehaviour
     	{
     		doubleJump = false;
     	}
-    	// sightAtt is frozen while hurt or in skill 1 or 2, so the attack state carries over those
-    	// spans.
+    	// sightAtt is frozen while hurt or in skill 1 or 2, but the attack waits until hurt, chet,
+    	// sk1 and sk2 are all clear.
     	if (hurt == false) {
     		if (sk1 == false && sk2 == false) {
     			Debug.DrawLine (stat.transform.position, attt.transform.position, Color.red);

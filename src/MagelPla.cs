@@ -106,7 +106,8 @@ public class MagelPla : MonoBehaviour {
 		}
       
         // Line of sight is re-tested only when not hurt and no skill runs. Otherwise sightAtt
-        // keeps its last value and attacking carries on.
+        // keeps its last value; attacking carries on during a skill, but not while hurt, die or
+        // chet is set.
         if (hurt == false && sk1 == false && sk2 == false && sk3 == false)
         {
             Debug.DrawLine(stat.transform.position, attt.transform.position, Color.red);

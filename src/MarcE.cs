@@ -105,8 +105,8 @@ public class MarcE : MonoBehaviour {
 		}
 		if (hurt == false && sk1 == false && sk2 == false) {
 			Debug.DrawLine (stat.transform.position, attt.transform.position, Color.red);
-			// sightAtt keeps its last value while hurt or during skills 1 and 2, so an attack in
-			// progress can continue through them.
+			// sightAtt keeps its last value while hurt or during skills 1 and 2, but Attackk waits
+			// until the fighter is free of them again and chet is false.
 			sightAtt = Physics2D.Linecast (stat.transform.position, attt.transform.position, mas);
 		}
 		if (sightAtt && hurt == false && chet == false && sk1 == false && sk2 == false) {

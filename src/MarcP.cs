@@ -135,8 +135,8 @@ public class MarcP : MonoBehaviour
             doubleJump = false;
         }
 
-        // The sight line is kept from the last check while hurt or in skill 1 or 2, so an attack
-        // can go on with a stale result.
+        // The sight line is kept from the last check while hurt or in skill 1 or 2, but Attackk
+        // waits until the fighter is free of them again and neither die nor chet is set.
         if (!hurt && !sk1 && !sk2)
         {
             Debug.DrawLine(stat.transform.position, attt.transform.position, Color.red);

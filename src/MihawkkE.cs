@@ -140,8 +140,9 @@ public class MihawkkE : MonoBehaviour
             sightAtt = Physics2D.Linecast(stat.transform.position, attt.transform.position, mas);
 
         }
-        // While the player is in sight, Attackk runs every frame, so att stays on and the forward
-        // lunge is reapplied continuously.
+        // While the player is in sight and the fighter is neither hurt nor out of health (chet),
+        // Attackk runs every frame, so att stays on and the forward lunge is reapplied
+        // continuously.
         if (sightAtt == true && hurt == false && chet == false)
         {
 

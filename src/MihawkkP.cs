@@ -120,7 +120,8 @@ public class MihawkkP : MonoBehaviour
         }
 
         // While hurt or in a skill, the sight line is not recast and sightAtt keeps its last
-        // value, so an attack already under way carries on.
+        // value, so an attack already under way carries on through a skill, but Attackk stops
+        // while hurt or out of health (chet).
         if (hurt == false && sk1 == false && sk2 == false && sk3 == false)
         {
             Debug.DrawLine(stat.transform.position, attt.transform.position, Color.red);
@@ -331,8 +332,8 @@ public class MihawkkP : MonoBehaviour
 
     }
     /// <summary>
-    /// Called every frame while sightAtt holds. Creeps forward at a quarter of speed in the facing
-    /// direction.
+    /// Called every frame while sightAtt holds and the fighter is neither hurt nor out of health
+    /// (chet). Creeps forward at a quarter of speed in the facing direction.
     /// </summary>
     public void Attackk()
     {

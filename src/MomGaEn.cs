@@ -79,8 +79,8 @@ public class MomGaEn : MonoBehaviour
 		}
 		if(ground)
             doubleJump=false;
-		// While hurt or using a skill, sightAtt keeps its last value, so an attack already under
-		// way continues.
+		// While hurt or using a skill, sightAtt keeps its last value, but Attackk waits until the
+		// fighter is free again and chet is false.
 		if(!hurt && !sk1 && !sk2 && !sk3){
 			Debug.DrawLine(stat.transform.position, attt.transform.position, Color.red);
         sightAtt = Physics2D.Linecast(stat.transform.position, attt.transform.position, mas);

@@ -97,7 +97,8 @@ public class MoriE : MonoBehaviour
                 {
                     Debug.DrawLine(stat.transform.position, attt.transform.position, Color.red);
                     // sightAtt is refreshed only outside hurt, sk1 and sk3. In those states it
-                    // keeps its last value, so Attackk may go on running.
+                    // keeps its last value; Attackk may still run during sk1, but not while hurt,
+                    // in sk3 or with chet set.
                     sightAtt = Physics2D.Linecast(stat.transform.position, attt.transform.position, mas);
                 }
             }

@@ -111,7 +111,7 @@ public class MoriP : MonoBehaviour
         }
 
         // While hurt, firing the volley or armoured, sightAtt is not refreshed and keeps its last
-        // value, so a melee attack already underway carries on.
+        // value, but the melee attack waits until the boss is free again and chet is false.
         if (hurt == false && sk1 == false && sk3 == false)
         {
 

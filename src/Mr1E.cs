@@ -127,7 +127,7 @@ public class Mr1E : MonoBehaviour
        
         
         // While hurt or during a skill the linecast is skipped and sightAtt keeps its last value,
-        // so an attack that was under way carries on.
+        // but Attackk waits until the fighter is free again and chet is false.
         if(hurt == false && sk1 == false && sk2 == false && sk3 == false)
         {
             Debug.DrawLine(stat.transform.position, attt.transform.position, Color.red);

@@ -109,7 +109,7 @@ public class NamiiEne : MonoBehaviour
             doubleJump = false;
         }
         // While hurt or casting, sightAtt keeps its last value, so an attack already in reach
-        // carries on through the stun.
+        // carries on through a cast, but not through the stun or once chet is set.
         if (hurt==false && sk1==false)
         {
             Debug.DrawLine(stat.transform.position, attt.transform.position, Color.red);
@@ -119,8 +119,8 @@ public class NamiiEne : MonoBehaviour
         }
         if (sightAtt==true && chet==false && hurt==false)
         {
-            // Called every frame while in reach, which re-applies the quarter-speed lunge each
-            // frame.
+            // Called every frame while in reach and neither hurt nor chet is set, which re-applies
+            // the quarter-speed lunge each frame.
             Attackk();
         }
         else

@@ -95,7 +95,7 @@ public class NamiiPla : MonoBehaviour
             doubleJump = false;
         }
         // The sight line is frozen while hurt or casting Skill1, so sightAtt keeps its last value
-        // and Attackk can keep firing during that time.
+        // and Attackk can keep firing while casting Skill1, but not while hurt or once chet is set.
         if(hurt == false && sk1 == false)
         {
             Debug.DrawLine(stat.transform.position, attt.transform.position, Color.red);
@@ -244,8 +244,8 @@ public class NamiiPla : MonoBehaviour
         }
     }
     /// <summary>
-    /// Called every frame while the sight line hits, so the fighter keeps creeping forward at a
-    /// quarter of its speed while the attack animation plays.
+    /// Called every frame while the sight line hits and neither hurt nor chet is set, so the
+    /// fighter keeps creeping forward at a quarter of its speed while the attack animation plays.
     /// </summary>
     public void Attackk()
     {

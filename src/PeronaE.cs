@@ -121,7 +121,8 @@ public class PeronaE : MonoBehaviour
 
         
             // The sight line is refreshed only when not hurt and no skill runs. Otherwise the last
-            // result stays and Attackk keeps being called.
+            // result stays and Attackk keeps being called during a skill, but not while hurt or
+            // once chet is set.
             if (!hurt&&!sk1&&!sk2&&!sk3)
             {
                 Debug.DrawLine(stat.transform.position, attt.transform.position, Color.red);
@@ -129,7 +130,8 @@ public class PeronaE : MonoBehaviour
 
             }
 
-            // Attackk runs every frame while the line hits, repeating the quarter-speed lunge.
+            // Attackk runs every frame while the line hits and neither hurt nor chet is set,
+            // repeating the quarter-speed lunge.
             if (sightAtt && !hurt && !chet)
             {
                 Attackk();

@@ -109,7 +109,8 @@ public class RayleiP : MonoBehaviour
         }
 
         // While hurt or in a skill, sightAtt keeps its last value instead of being recomputed, so
-        // an attack already under way carries on.
+        // an attack already under way carries on through a skill, but stops while hurt or once
+        // chet is set.
         if (!hurt && !sk1 && !sk2 && !sk3)
         {
             Debug.DrawLine(stat.transform.position, attt.transform.position, Color.red);
@@ -319,8 +320,8 @@ public class RayleiP : MonoBehaviour
         }
     }
     /// <summary>
-    /// Lunges forward at a quarter of speed. Update calls this on every frame that sightAtt holds,
-    /// and att drops only when the linecast misses.
+    /// Lunges forward at a quarter of speed. Update calls this on every frame that sightAtt holds
+    /// and neither hurt nor chet is set; otherwise att drops.
     /// </summary>
     public void Attackk()
     {

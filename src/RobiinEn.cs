@@ -159,7 +159,8 @@ using System.Collections;
             }
 
             // While hurt or casting, sightAtt keeps its last value, so an attack already under way
-            // carries on unless the fighter is stunned or out of health.
+            // carries on through a cast, but not while hurt, knocked down (die) or out of health
+            // (chet).
             if (!hurt && !sk1 && !sk2 && !sk3)
             {
                 Debug.DrawLine(stat.transform.position, attt.transform.position, Color.red);

@@ -415,7 +415,8 @@ public class SakazuP : MonoBehaviour
 
 
     /// <summary>
-    /// Called each frame while sightAtt holds; it moves forward at a quarter of speed.
+    /// Called each frame while sightAtt holds and the fighter is not hurt, out of health (chet)
+    /// or in a skill; it moves forward at a quarter of speed.
     /// </summary>
     public void Attackk() // ham danh thuong
     {

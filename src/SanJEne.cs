@@ -109,8 +109,8 @@ public class SanJEne : MonoBehaviour
         }
 
 
-        // While hurt or during a skill, sightAtt is not recomputed. The last result keeps driving
-        // Attackk.
+        // While hurt or during a skill, sightAtt is not recomputed and keeps its last result, but
+        // Attackk waits until the fighter is free again and not out of health (chet).
         if (!hurt && !sk1 && !sk2 && !sk3)
         {
             Debug.DrawLine(stat.transform.position, attt.transform.position, Color.red);

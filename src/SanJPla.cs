@@ -113,7 +113,7 @@ public class SanJPla : MonoBehaviour
         }
 
         // sightAtt is refreshed only while free. While hurt or in a skill it keeps its last value,
-        // and Attackk keeps running if that value was true and the fighter is not hurt.
+        // but Attackk waits until the fighter is free again and not out of health (chet).
         if (!hurt && !sk1 && !sk2 && !sk3)
         {
             Debug.DrawLine(stat.transform.position, attt.transform.position, Color.red);

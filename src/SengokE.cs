@@ -95,7 +95,7 @@ public class SengokE : MonoBehaviour
             doubleJump = false;
         }
         // While hurt or in skill 1 or 2, sightAtt is not probed again and keeps its last value, so
-        // attacking carries on.
+        // attacking carries on during skill 1 or 2, but not while hurt or out of health (chet).
         if (!hurt&&!sk1&&!sk2)
         {
             Debug.DrawLine(stat.transform.position, attt.transform.position, Color.red);

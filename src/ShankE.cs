@@ -127,7 +127,8 @@ public class ShankE : MonoBehaviour
         }
 
         // While hurt or in skill 1 or 2, the linecast is skipped and sightAtt keeps its last
-        // value, so an attack already running carries on.
+        // value, so an attack already running carries on during skill 1, but not while hurt, out of
+        // health (chet) or in skill 2.
         if (hurt == false)
             if (sk1 == false)
                 if (sk2 == false)

@@ -121,7 +121,7 @@ public class ShankP : MonoBehaviour
         }
 
         // When the linecast is skipped, sightAtt keeps its old value, so an attack keeps driving
-        // during hurt or skill 1 or 2.
+        // during skill 1, but not while hurt, out of health (chet) or in skill 2.
         if (hurt == false)
             if (sk1 == false)
                 if (sk2 == false)

@@ -97,8 +97,8 @@ public class ShikE : MonoBehaviour
         }
 
         // The attack sight is only refreshed while no skill or hurt state is active. Otherwise
-        // sightAtt keeps its last value, so an attack that started before a skill keeps pushing
-        // the boss forward.
+        // sightAtt keeps its last value, but Attackk waits until the boss is free again and not
+        // out of health (chet).
         if (hurt == false && sk1 == false && sk2 == false && sk3 == false)
         {
             Debug.DrawLine(stat.transform.position, attt.transform.position, Color.red);

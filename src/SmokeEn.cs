@@ -359,8 +359,7 @@ public class SmokeEn : MonoBehaviour
     }
     /// <summary>
     /// After 0.1 s, dashes at five times speed in the facing direction with vertical velocity
-    /// zeroed. Movve is off during skill 2, but Attackk can still overwrite the dash while sightAtt
-    /// holds.
+    /// zeroed. Movve and Attackk are both off during skill 2, so neither overwrites the dash.
     /// </summary>
     IEnumerator SKK2()
     {

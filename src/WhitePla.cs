@@ -139,7 +139,8 @@ public class WhitePla : MonoBehaviour
             doubleJump = false;
         }
         // The sight line is sampled again only outside hurt and skills. Otherwise sightAtt keeps
-        // its last value and Attackk can keep firing.
+        // its last value, and Attackk can keep firing during a skill, but not while hurt or out
+        // of health (chet).
         if(hurt == false && sk1 == false && sk2 == false && sk3 == false)
         {
              // no se tao tu nhan vat den vi tri  att - > kiem tra diem cuoi att  

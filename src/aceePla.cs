@@ -131,7 +131,7 @@ public class aceePla : MonoBehaviour
             doubleJump = false;
         }
         // While hurt or in a skill, sightAtt keeps its last value, and Attackk keeps running from
-        // it.
+        // it during a skill, but not while hurt or out of health (chet).
         if (hurt == false && sk1 == false && sk2 == false && sk3 == false)
         {
             Debug.DrawLine(stat.transform.position, attt.transform.position, Color.red);
