@@ -26,6 +26,18 @@ public class FighterTests
         PlayerLoop.Run(0.3f);
         Assert.True(HealthEne.Mau < 10);
         Assert.Equal(pla, HealthPla.Mau);
+
+        // Stunned with its target in reach, it stops attacking until the stun ends.
+        PlayerLoop.Reset();
+        Game.Place(typeof(Zooro), 7, 1).GetComponent<Rigidbody2D>().gravityScale = 0;
+        var arlong = Game.Place(typeof(ArlongEn), 10, 1).GetComponent<ArlongEn>();
+        arlong.GetComponent<Rigidbody2D>().gravityScale = 0;
+        PlayerLoop.Run(1);
+        Assert.True(arlong.att);
+        Game.Thing("danh", arlong.transform.position.x, 1);
+        PlayerLoop.Run(0.1f);
+        Assert.True(arlong.hurt);
+        Assert.False(arlong.att);
     }
 
     [Fact]
