@@ -100,7 +100,7 @@ public static class Scenes
         waiting.Add(camera);
         foreach (var (name, x) in new[] { ("HaiQuan", 4f), ("HqBan", 8f) })
         {
-            var marine = (GameObject)Object.Instantiate(Prefabs.Fighter(Prefabs.Game.GetType(name)), new Vector3(x, 1, 0), Quaternion.identity);
+            var marine = Object.Instantiate(Prefabs.Fighter(Prefabs.Game.GetType(name)), new Vector3(x, 1, 0), Quaternion.identity);
             marine.SetActive(false);
             waiting.Add(marine);
         }
@@ -126,10 +126,10 @@ public static class Scenes
 
     static void Peer(string hero, string panel, float x, bool mine)
     {
-        var go = (GameObject)Object.Instantiate(Prefabs.Fighter(Prefabs.Game.GetType(hero)), new Vector3(x, 1, 0), Quaternion.identity);
+        var go = Object.Instantiate(Prefabs.Fighter(Prefabs.Game.GetType(hero)), new Vector3(x, 1, 0), Quaternion.identity);
         go.AddComponent<NetworkView>().isMine = mine;
         if (panel == null) return;
-        var p = (GameObject)Object.Instantiate(Prefabs.Panel(Prefabs.Game.GetType(panel)), Vector3.zero, Quaternion.identity);
+        var p = Object.Instantiate(Prefabs.Panel(Prefabs.Game.GetType(panel)), Vector3.zero, Quaternion.identity);
         p.GetComponent<NetworkView>().isMine = mine;
     }
 }

@@ -34,5 +34,5 @@ public static class Game
     }
 
     public static GameObject Place(Type fighter, float x, float y) =>
-        (GameObject)UnityEngine.Object.Instantiate(Prefabs.Fighter(fighter), new Vector3(x, y, 0), Quaternion.identity);
+        UnityEngine.Object.Instantiate(Prefabs.Fighter(fighter), new Vector3(x, y, 0), Quaternion.identity);
 }
