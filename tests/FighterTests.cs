@@ -38,6 +38,18 @@ public class FighterTests
         PlayerLoop.Run(0.1f);
         Assert.True(arlong.hurt);
         Assert.False(arlong.att);
+
+        // A hitbox without a SpriteRenderer hurts as any other, and throws nothing.
+        PlayerLoop.Reset();
+        var marc = Game.Place(typeof(MarcP), 0, 1).GetComponent<MarcP>();
+        marc.GetComponent<Rigidbody2D>().gravityScale = 0;
+        PlayerLoop.Run(0.1f);
+        var bare = new GameObject("danh1") { tag = "danh1" };
+        bare.transform.position = marc.transform.position;
+        bare.AddComponent<BoxCollider2D>().isTrigger = true;
+        PlayerLoop.Run(0.1f);
+        Assert.True(marc.hurt);
+        Assert.Empty(PlayerLoop.errors);
     }
 
     [Fact]
