@@ -44,9 +44,7 @@ public class FighterTests
         var marc = Game.Place(typeof(MarcP), 0, 1).GetComponent<MarcP>();
         marc.GetComponent<Rigidbody2D>().gravityScale = 0;
         PlayerLoop.Run(0.1f);
-        var bare = new GameObject("danh1") { tag = "danh1" };
-        bare.transform.position = marc.transform.position;
-        bare.AddComponent<BoxCollider2D>().isTrigger = true;
+        Game.Thing("danh1", marc.transform.position.x, 1, sprite: false);
         PlayerLoop.Run(0.1f);
         Assert.True(marc.hurt);
         Assert.Empty(PlayerLoop.errors);

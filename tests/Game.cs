@@ -23,13 +23,13 @@ public static class Game
 
     public static T Find<T>() where T : UnityEngine.Object => UnityEngine.Object.FindObjectOfType<T>();
 
-    // A blank object at a place, with a box collider and a sprite, as the scenes' art would be.
-    public static GameObject Thing(string tag, float x, float y, bool trigger = true)
+    // A blank object at a place, with a box collider and, unless sprite is false, a sprite, as the scenes' art would be.
+    public static GameObject Thing(string tag, float x, float y, bool trigger = true, bool sprite = true)
     {
         var go = new GameObject(tag) { tag = tag };
         go.transform.position = new Vector3(x, y, 0);
         go.AddComponent<BoxCollider2D>().isTrigger = trigger;
-        go.AddComponent<SpriteRenderer>();
+        if (sprite) go.AddComponent<SpriteRenderer>();
         return go;
     }
 
